@@ -1,0 +1,40 @@
+using System.Collections.Generic;
+using Gml;
+using UI.Validation.Core;
+using UI.Validation.Core.Output;
+using UI.Validation.SYDAVEL.Architectural.Extracting;
+using UI.Validation.SYDAVEL.CommonControls;
+using UI.Validation.Utility;
+
+namespace UI.Validation.SYDAVEL.Architectural.VCommonAreaInterior
+{
+    public sealed class BoundedBysIDValidator : IValidator<CommonAreaInteriorExtraction>, IValidator<CityModelExtraction>
+    {
+        public void Validate(CommonAreaInteriorExtraction extraction, IValidationOutput output)
+        {
+            if (extraction.CommonAreaInstallation.BoundedBys != null && extraction.CommonAreaInstallation.BoundedBys.Elements != null)
+            {
+                List<SingleInnerClassNodeProperty<AbstractBoundarySurface>> boundedBys = extraction.CommonAreaInstallation.BoundedBys.Elements;
+
+                for (int i = 0; i < boundedBys.Count; i++)
+                {
+                    if (boundedBys[i] == null || boundedBys[i].Element == null)
+                        continue;
+
+                    GeneralSurfaceControls.PolygonIDControl(extraction.CommonAreaInstallation.AddIDText(), boundedBys[i].Element, output);
+                    GeneralSurfaceControls.LinearRingIDControl(boundedBys[i].Element.Lod4MultiSurface.Element, output, extraction.CommonAreaInstallation.AddIDText());
+                }
+            }
+        }
+
+        public string Name => "boundedByIDs";
+
+        public void Validate(CityModelExtraction extraction, IValidationOutput output)
+        {
+            for (int i = 0; i < extraction.CommonAreaInteriorExtractions.Count; i++)
+            {
+                Validate(extraction.CommonAreaInteriorExtractions[i], output);
+            }
+        }
+    }
+}

@@ -1,0 +1,110 @@
+using Gml;
+using System.Collections.Generic;
+using UI.Localization;
+using UI.Validation.Core;
+using UI.Validation.Core.Output;
+using UI.Validation.SYDAVEL.Architectural.Extracting;
+using UI.Validation.Utility;
+
+namespace UI.Validation.SYDAVEL.Architectural.VBuilding
+{
+	public sealed class Lod0RoofEdgeValidator : IValidator<BuildingExtraction>, IValidator, IValidator<CityModelExtraction>
+	{
+		private const int POLYGON_COUNT_LIMIT = 3;
+
+		private Envelope envelope;
+
+		private List<SingleInnerClassNodeProperty<AbstractSurface>> surfaceMembers;
+
+		public string Name => "lod0RoofEdge";
+
+		public void Validate(BuildingExtraction extraction, IValidationOutput output)
+		{
+			Building building = extraction.Building;
+			if (!CheckAndLoadVariables(building, output))
+			{
+				return;
+			}
+			int num = 0;
+			for (int i = 0; i < surfaceMembers.Count; i++)
+			{
+				if (!GeneralUtilities.IsSurfaceInEnvelope(surfaceMembers[i].Element, envelope))
+				{
+					string text = ((surfaceMembers[i].Element.Id != null && surfaceMembers[i].Element.Id.HasValue) ? surfaceMembers[i].Element.Id.Value : "Missing ID");
+					output.OutputError(LocalizationManager.GetLocalizedWordForKey("LK_EnvolepeViolation", text), GeneralUtilities.AddIDText(building));
+				}
+				if (surfaceMembers[i].Element is Polygon)
+				{
+					num++;
+					Polygon polygon = surfaceMembers[i].Element as Polygon;
+					if (polygon.Id == null || polygon.Id.Value == null)
+					{
+						output.OutputError(GeneralErrors.NotFoundMessage("Polygon ID"), GeneralUtilities.AddIDText(building));
+					}
+					else if (!polygon.Id.Value.StartsWith("Lod0RoofEdge_"))
+					{
+						output.OutputError(LocalizationManager.GetLocalizedWordForKey("LK_PolygonIDError", "Lod0RoofEdge_"), GeneralUtilities.AddIDText(building));
+					}
+					else
+					{
+						string s = polygon.Id.Value.Split('_')[1];
+						if (!System.Guid.TryParse(s, out var _))
+						{
+							output.OutputError(GeneralErrors.NotValidMessage("GUID"), GeneralUtilities.AddIDText(building));
+						}
+						if (polygon.Exterior == null || polygon.Exterior.Element == null)
+						{
+							output.OutputError(GeneralErrors.NotFoundMessage("Polygon Exterior"), GeneralUtilities.AddIDText(building));
+						}
+						else if (polygon.Exterior.Element.Id == null || polygon.Exterior.Element.Id.Value == null)
+						{
+							output.OutputError(GeneralErrors.NotFoundMessage("Linear Ring ID"), GeneralUtilities.AddIDText(building));
+						}
+						else if (polygon.Exterior.Element.Id.Value.StartsWith("LinearRing_"))
+						{
+							s = polygon.Exterior.Element.Id.Value.Split('_')[1];
+							if (!System.Guid.TryParse(s, out var _))
+							{
+								output.OutputError(GeneralErrors.NotValidMessage("GUID"), GeneralUtilities.AddIDText(building));
+							}
+						}
+						else
+						{
+							output.OutputError(LocalizationManager.GetLocalizedWordForKey("LK_RingIDError"), GeneralUtilities.AddIDText(building));
+						}
+					}
+				}
+				else
+				{
+					output.OutputError(LocalizationManager.GetLocalizedWordForKey("LK_NonPolygonGeometriInMultiSurface"), GeneralUtilities.AddIDText(building));
+				}
+			}
+			if (num > 3)
+			{
+				output.OutputError(LocalizationManager.GetLocalizedWordForKey("LK_PolygonCountError", "Lod0RoofEdge", 3.ToString(), num.ToString()), GeneralUtilities.AddIDText(building));
+			}
+		}
+
+		public void Validate(CityModelExtraction extraction, IValidationOutput output)
+		{
+			envelope = extraction.Model.BoundedBy.Element;
+			Validate(extraction.BuildingExtraction, output);
+		}
+
+		private bool CheckAndLoadVariables(Building building, IValidationOutput output)
+		{
+			if (building.Lod0RoofEdge == null || building.Lod0RoofEdge.Element == null)
+			{
+				output.OutputError(GeneralErrors.NotFoundMessage(Name), GeneralUtilities.AddIDText(building));
+				return false;
+			}
+			if (building.Lod0RoofEdge.Element.SurfaceMembers == null || building.Lod0RoofEdge.Element.SurfaceMembers.Elements == null)
+			{
+				output.OutputError(GeneralErrors.NotFoundMessage("Lod0RoofEdge surface members"), GeneralUtilities.AddIDText(building));
+				return false;
+			}
+			surfaceMembers = building.Lod0RoofEdge.Element.SurfaceMembers.Elements;
+			return true;
+		}
+	}
+}

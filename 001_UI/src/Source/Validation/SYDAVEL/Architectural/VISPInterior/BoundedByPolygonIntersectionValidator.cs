@@ -1,0 +1,37 @@
+using UI.Localization;
+using UI.Validation.Core;
+using UI.Validation.Core.Output;
+using UI.Validation.SYDAVEL.Architectural.Extracting;
+using UI.Validation.Utility;
+
+namespace UI.Validation.SYDAVEL.Architectural.VISPInterior
+{
+    public sealed class BoundedByPolygonIntersectionValidator : IValidator<ISPInteriorExtraction, CityModelExtraction>
+    {
+        public string Name => "boundedByPolygonIntersection";
+        public void Validate(ISPInteriorExtraction extraction, IValidationOutput output)
+        {
+            if(extraction.RoomInstallation.BoundedBys == null || extraction.RoomInstallation.BoundedBys.Elements == null)
+                return;
+
+            var elements = extraction.RoomInstallation.BoundedBys.Elements;
+            for (int i = 0; i < elements.Count; i++)
+            {
+                if (elements[i] == null || elements[i].Element == null)
+                    continue;
+
+                if (elements[i].Element is Gml.RoofSurface)
+                    continue;
+
+                GeneralUtilities.CheckIntersectionPolygons(elements[i].Element, output);
+            }
+        }
+        public void Validate(CityModelExtraction extraction, IValidationOutput output)
+        {
+            for (int i = 0; i < extraction.ISPInteriorExtractions.Count; i++)
+            {
+                Validate(extraction.ISPInteriorExtractions[i], output);
+            }
+        }
+    }
+}

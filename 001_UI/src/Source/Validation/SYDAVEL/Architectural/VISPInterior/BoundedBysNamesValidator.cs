@@ -1,0 +1,35 @@
+using UI.Validation.Core;
+using UI.Validation.Core.Output;
+using UI.Validation.SYDAVEL.Architectural.Extracting;
+using UI.Validation.SYDAVEL.Architectural.Geometry;
+using UI.Validation.SYDAVEL.CommonControls;
+using UI.Validation.Utility;
+
+namespace UI.Validation.SYDAVEL.Architectural.VISPInterior
+{
+    public sealed class BoundedBysNamesValidator : IValidator<ISPInteriorExtraction, CityModelExtraction>
+    {
+        public string Name => "boundedByNames";
+        public void Validate(ISPInteriorExtraction extraction, IValidationOutput output)
+        {
+            if (extraction.RoomInstallation.BoundedBys != null && extraction.RoomInstallation.BoundedBys.Elements != null)
+            {
+                var elements = extraction.RoomInstallation.BoundedBys.Elements;
+                for (int i = 0; i < elements.Count; i++)
+                {
+                    if (elements[i] == null || elements[i].Element == null)
+                        continue;
+
+                    GeneralSurfaceControls.ControlSurfaceName(elements[i].Element, output, extraction.RoomInstallation.AddIDText());
+                }
+            }
+        }
+        public void Validate(CityModelExtraction extraction, IValidationOutput output)
+        {
+            for (int i = 0; i < extraction.ISPInteriorExtractions.Count; i++)
+            {
+                Validate(extraction.ISPInteriorExtractions[i], output);
+            }
+        }
+    }
+}

@@ -1,0 +1,40 @@
+using UI.Validation.Core;
+using UI.Validation.Core.Output;
+using UI.Validation.SYDAVEL.Photogrammetric.Extracting;
+using UI.VTKGM.Validator;
+using UI.VTKGM.Validator.SYDAVEL;
+using static UI.Validation.Utility.GeneralUtilities;
+
+namespace UI.Validation.SYDAVEL.Photogrammetric.VBuilding
+{
+    public class ParcelNumberDatabaseValidator : IValidator<BuildingExtraction>
+    {
+        #region ATTRIBUTES
+
+        public string Name => "parcelNumber";
+
+        private string parcelNumberDB;
+
+        #endregion ATTRIBUTES
+
+        #region METHODS
+
+        public void Validate(BuildingExtraction extraction, IValidationOutput output)
+        {
+            if (extraction.ProjectProperties.ParcelNumber != null && extraction.ProjectProperties.ParcelNumber[0] != "-1")
+            {
+                if (extraction.ProjectProperties.ParcelNumber[0] != parcelNumberDB)
+                    output.OutputError(GeneralErrors.NotEqualWithDB(extraction.ProjectProperties.ParcelNumber[0], parcelNumberDB, Name), AddIDText(extraction.Building));
+            }
+        }
+
+        public void Validate(CityModelExtraction extraction, IValidationOutput output)
+        {
+            parcelNumberDB = extraction.BuildingExtraction.DatabaseInformation.ParselNo;
+            if (parcelNumberDB == null) return;
+            Validate(extraction.BuildingExtraction, output);
+        }
+
+        #endregion METHODS
+    }
+}

@@ -1,0 +1,45 @@
+using UI.Validation.Core;
+using UI.Validation.Core.Output;
+using UI.Validation.SYDAVEL.Photogrammetric.Extracting;
+using UI.VTKGM.Validator;
+using UI.VTKGM.Validator.SYDAVEL;
+using static UI.Validation.Utility.GeneralUtilities;
+
+namespace UI.Validation.SYDAVEL.Photogrammetric.VBuilding
+{
+    public sealed class ParcelNumberPropertyValidator : IValidator<BuildingExtraction>
+    {
+        #region ATTRIBUTES
+
+        public string Name => "parcelNumber";
+
+        #endregion ATTRIBUTES
+
+        #region METHODS
+
+        public void Validate(BuildingExtraction extraction, IValidationOutput output)
+        {
+            if (extraction.ProjectProperties.ParcelNumber == null)
+                output.OutputError(GeneralErrors.NotFoundMessage(Name), AddIDText(extraction.Building));
+            else if (extraction.ProjectProperties.ParcelNumber.Length > 1)
+                output.OutputError(GeneralErrors.DuplicateValueMessage(Name), AddIDText(extraction.Building));
+            else if (!IsAllUpperCased(extraction.ProjectProperties.ParcelNumber[0]))
+                output.OutputError(GeneralErrors.NotUpperCaseMessage(Name), AddIDText(extraction.Building));
+            else
+            {
+                if (extraction.ProjectProperties.TakbisPropertyIdentityNumber != null && extraction.ProjectProperties.TakbisPropertyIdentityNumber[0] != 0)
+                {
+                    if (extraction.ProjectProperties.TakbisPropertyIdentityNumber[0] == -1 && extraction.ProjectProperties.ParcelNumber[0] != "-1")
+                        output.OutputError(UI.Localization.LocalizationManager.GetLocalizedWordForKey("LK_TakbisParcelNoMinusOne"), AddIDText(extraction.Building));
+                }
+            }
+        }
+
+        public void Validate(CityModelExtraction extraction, IValidationOutput output)
+        {
+            Validate(extraction.BuildingExtraction, output);
+        }
+
+        #endregion METHODS
+    }
+}

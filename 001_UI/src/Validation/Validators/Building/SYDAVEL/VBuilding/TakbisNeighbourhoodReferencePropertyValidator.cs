@@ -1,0 +1,44 @@
+using UI.Validation.Core;
+using UI.Validation.Core.Output;
+using UI.Validation.SYDAVEL.Photogrammetric.Extracting;
+using UI.Validation.Utility;
+using UI.VTKGM.Validator;
+using UI.VTKGM.Validator.SYDAVEL;
+using static UI.Validation.Utility.GeneralUtilities;
+
+namespace UI.Validation.SYDAVEL.Photogrammetric.VBuilding
+{
+    public sealed class TakbisNeighbourhoodReferencePropertyValidator : IValidator<BuildingExtraction>
+    {
+        #region ATTRIBUTES
+
+        public string Name => "takbisNeighbourhoodReference";
+
+        #endregion ATTRIBUTES
+
+        #region METHODS
+
+        public void Validate(BuildingExtraction extraction, IValidationOutput output)
+        {
+            if (extraction.ProjectProperties.TakbisNeighbourhoodReference == null)
+                output.OutputError(GeneralErrors.NotFoundMessage(Name), AddIDText(extraction.Building));
+            else if (extraction.ProjectProperties.TakbisNeighbourhoodReference.Length > 1)
+                output.OutputError(GeneralErrors.DuplicateValueMessage(Name), AddIDText(extraction.Building));
+            else
+            {
+                if (extraction.ProjectProperties.TakbisPropertyIdentityNumber != null && extraction.ProjectProperties.TakbisPropertyIdentityNumber[0] != 0)
+                {
+                    if (extraction.ProjectProperties.TakbisPropertyIdentityNumber[0] == -1 && extraction.ProjectProperties.TakbisNeighbourhoodReference[0] != -1)
+                        output.OutputError(UI.Localization.LocalizationManager.GetLocalizedWordForKey("LK_TakbisNeighborNoMinusOne"), AddIDText(extraction.Building));
+                }
+            }
+        }
+
+        public void Validate(CityModelExtraction extraction, IValidationOutput output)
+        {
+            Validate(extraction.BuildingExtraction, output);
+        }
+
+        #endregion METHODS
+    }
+}

@@ -1,0 +1,35 @@
+using UI.Validation.Core;
+using UI.Validation.Core.Output;
+using UI.Validation.SYDAVEL.Photogrammetric.Extracting;
+using UI.VTKGM.Validator;
+using UI.VTKGM.Validator.SYDAVEL;
+using static UI.Validation.Utility.GeneralUtilities;
+
+namespace UI.Validation.SYDAVEL.Photogrammetric.VBuilding
+{
+    public sealed class TakbisPropertyIdentityNumberPropertyValidator : IValidator<BuildingExtraction>
+    {
+        #region ATTRIBUTES
+
+        public string Name => "takbisPropertyIdentityNumber";
+
+        #endregion ATTRIBUTES
+
+        #region METHODS
+
+        public void Validate(BuildingExtraction extraction, IValidationOutput output)
+        {
+            if (extraction.ProjectProperties.TakbisPropertyIdentityNumber == null)
+                output.OutputError(GeneralErrors.NotFoundMessage(Name), AddIDText(extraction.Building));
+            else if (extraction.ProjectProperties.TakbisPropertyIdentityNumber.Length != 1)
+                output.OutputError(GeneralErrors.DuplicateValueMessage(Name), AddIDText(extraction.Building));
+        }
+
+        public void Validate(CityModelExtraction extraction, IValidationOutput output)
+        {
+            Validate(extraction.BuildingExtraction, output);
+        }
+
+        #endregion METHODS
+    }
+}

@@ -1,0 +1,36 @@
+using Gml;
+using UI.Validation.Core;
+using UI.Validation.Core.Output;
+using UI.Validation.SYDAVEL.Architectural.Extracting;
+using UI.Validation.SYDAVEL.CommonControls;
+using UI.Validation.Utility;
+
+namespace UI.Validation.SYDAVEL.Architectural.VCommonArea
+{
+    public sealed class BoundedBysNamesValidator : IValidator<CommonAreaExtraction>, IValidator<CityModelExtraction>
+    {
+        public string Name => "boundedByNames";
+
+        public void Validate(CommonAreaExtraction extraction, IValidationOutput output)
+        {
+            if (extraction.Room.BoundedBys != null && extraction.Room.BoundedBys.Elements != null)
+            {
+                var elements = extraction.Room.BoundedBys.Elements;
+                for (int i = 0; i < elements.Count; i++)
+                {
+                    if (elements[i] == null || elements[i].Element == null)
+                        continue;
+                    GeneralSurfaceControls.ControlSurfaceName(elements[i].Element, output, GeneralUtilities.AddIDText(extraction.Room));
+                }
+            }
+        }
+
+        public void Validate(CityModelExtraction extraction, IValidationOutput output)
+        {
+            for (int i = 0; i < extraction.CommonAreaExtractions.Count; i++)
+            {
+                Validate(extraction.CommonAreaExtractions[i], output);
+            }
+        }
+    }
+}

@@ -1,0 +1,13 @@
+using CityGmlParser.Standards.OWCFirst.Gml.Xml.Core;
+
+namespace Gml
+{
+    [CommonSchemaType("BridgeSchema", "BuildingSchema", "TunnelSchema")]
+    public sealed class ClosureSurface : AbstractBoundarySurface
+    {
+        public ClosureSurface(IGmlDocument ownerDocument)
+            : base(ownerDocument, BuildingSchemaUtility.NameSpace)
+        {
+        }
+    }
+}

@@ -1,0 +1,13 @@
+using CityGmlParser.Standards.OWCFirst.Gml.Xml.Core;
+
+namespace Gml
+{
+    [CommonSchemaType("BridgeSchema", "TunnelSchema")]
+    public sealed class OuterCeilingSurface : AbstractBoundarySurface
+    {
+        public OuterCeilingSurface(IGmlDocument ownerDocument)
+            : base(ownerDocument, BuildingSchemaUtility.NameSpace)
+        {
+        }
+    }
+}

@@ -1,0 +1,13 @@
+using CityGmlParser.Standards.OWCFirst.Gml.Xml.Core;
+
+namespace Gml
+{
+    [CommonSchemaType("BridgeSchema", "TunnelSchema")]
+    public sealed class OuterFloorSurface : AbstractBoundarySurface
+    {
+        public OuterFloorSurface(IGmlDocument ownerDocument)
+            : base(ownerDocument, BuildingSchemaUtility.NameSpace)
+        {
+        }
+    }
+}

@@ -1,0 +1,12 @@
+using UnityEngine;
+using GeoLib;
+
+namespace CityGmlParser.Essentials.Mathematics.Topology.Core.Extrusion
+{
+	public sealed class PolygonXZDExtrusionInformation
+	{
+		public PolygonXZDExtrusionInformation()
+		{
+		}
+	}
+}

@@ -1,0 +1,44 @@
+using System.Collections.Generic;
+using CityGmlParser.Essentials.Mathematics.Topology.Core;
+
+namespace CityGmlParser.Essentials.Geography.Geodesy.Core
+{
+    public class CoordinateSystemTurkeyThreader : CoordinateSystemAbstract
+    {
+        public readonly string ThreaderName;
+
+        private static Dictionary<string, CoordinateSystemTurkeyThreader> instances = new Dictionary<string, CoordinateSystemTurkeyThreader>();
+
+        public static CoordinateSystemTurkeyThreader GetInstanceByThreaderName(string threaderName)
+        {
+            CoordinateSystemTurkeyThreader instance;
+            if (!instances.TryGetValue(threaderName, out instance))
+            {
+                instance = new CoordinateSystemTurkeyThreader(threaderName);
+                instances.Add(threaderName, instance);
+            }
+            return instance;
+        }
+
+        private CoordinateSystemTurkeyThreader(string threaderName)
+            : base("CoordinateSystemTurkeyThreader#" + threaderName)
+        {
+            ThreaderName = threaderName;
+        }
+
+        public override CoordinateSystemMarkerAbstract Marker
+        {
+            get { return CoordinateSystemMarkerTurkeyThreader.Instance; }
+        }
+
+        public override Point3D ConvertTo(Point3D p, CoordinateSystemRenderSpace targetCoordinateSystem)
+        {
+            return ConvertTo(p, targetCoordinateSystem.MarkerRenderSpace.WorldSpaceCoordinateSystem)-targetCoordinateSystem.MarkerRenderSpace.Origin;
+        }
+
+        public override Coordinate3D ConvertTo(Point3D p, CoordinateSystemMarkerRenderSpace targetCoordinateSystemMarker)
+        {
+            return new Coordinate3D(ConvertTo(p, targetCoordinateSystemMarker.WorldSpaceCoordinateSystem) - targetCoordinateSystemMarker.Origin, targetCoordinateSystemMarker.RenderSpaceCoordinateSystem);
+        }
+    }
+}

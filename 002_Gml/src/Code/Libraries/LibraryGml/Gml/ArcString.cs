@@ -1,0 +1,14 @@
+using CityGmlParser.Essentials.Mathematics.Topology.Core;
+using Gml.Visualization;
+using CityGmlParser.Standards.OGC.FirstVersion.Visualization;
+
+namespace Gml
+{
+	public sealed class ArcString : AbstractCurveSegment
+	{
+		public ArcString()
+			: base()
+		{ 
+		}
+	}
+}

@@ -1,0 +1,40 @@
+using CityGmlParser.Essentials.Mathematics.Topology.Core;
+using CityGmlParser.Standards.OGC.FirstVersion.Visualization;
+using CityGmlParser.Standards.W3C.Xml.Core;
+using Gml.Visualization;
+using System;
+using System.Xml;
+
+namespace Gml
+{
+    public abstract class AbstractSingleNullableValueNodeProperty<T> : AbstractNodeProperty where T : struct
+    {
+        public T? Value = null;
+        protected abstract T ParseFromNode(XmlNode node);
+        protected abstract void WriteToNode(XmlNode node, T value);
+
+        protected AbstractSingleNullableValueNodeProperty(IGmlDocument ownerDocument, T? defaultValue, XmlNameSpace gmlNameSpace, String gmlLocalName) : base(ownerDocument, gmlNameSpace, gmlLocalName, Gml.Visualization.VisualizationBehaviour.Ignore) 
+        {
+            Value = defaultValue;
+        }
+        public override void DisposeGmlObject()
+        {
+            Value = null;
+            base.DisposeGmlObject();
+        }
+
+        public sealed override void Serialize(XmlNode parentNode)
+        {
+            if (Value.HasValue)
+            {
+                var node = parentNode.CreateAndAppendElement(GmlNameSpace, GmlLocalName);
+                WriteToNode(node, Value.Value);
+            }
+        }
+        public sealed override void Deserialize(XmlNode node, GmlDeserializationInformation deserializationInformation) { Value = ParseFromNode(node); }
+        public sealed override void AddBinaryResource(VisualizationDocument visualizationDocument) { }
+        public sealed override void AddToVisualizationTree(VisualizationNode node, Matrix3D transformationMatrix, Type significantType, LodMask lod) { }
+        public sealed override void CalculateVertexCount(LodMask lod, ref int? vertexCount) { }
+        public sealed override void CalculateBoundingBox(Matrix3D transformationMatrix, LodMask lod, ref Nullable<Point3D> southWest, ref Nullable<Point3D> northEast) { }
+    }
+}

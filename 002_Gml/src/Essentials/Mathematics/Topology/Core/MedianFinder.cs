@@ -1,0 +1,56 @@
+namespace CityGmlParser.Essentials.Mathematics.Topology.Core
+{
+	/// <summary>
+	/// Find median value: https://en.wikipedia.org/wiki/Selection_algorithm#Median_selection.
+	/// </summary>
+	public static class MedianFinder
+	{
+		private static void Split(float[] values, int n, float x, ref int i, ref int j)
+		{
+			do
+			{
+				while (values[i] <= x && i < n)
+				{
+					i = i + 1;
+				}
+
+				while (values[j] >= x && j >= 0)
+				{
+					j = j - 1;
+				}
+
+				float w = values[i];
+				values[i] = values[j];
+				values[j] = w;
+			}
+			while (i < j);
+		}
+
+		public static int Find(float[] values)
+		{
+			int n = values.Length;
+			int k = 0;
+			int l = n - 1;
+			int m = n / 2;
+			while (k < l)
+			{
+				float x = values[m];
+				int i = k, j = l;
+
+				Split(values, n, x, ref i, ref j);
+
+				if (j <= m)
+				{
+					k = i;
+				}
+
+				if (i >= m)
+				{
+					l = j;
+				}
+			}
+
+			return m;
+		}
+	}
+}

@@ -1,0 +1,6 @@
+namespace Gml {
+    public class Placemark {
+        public Placemark () {
+        }
+    }
+}

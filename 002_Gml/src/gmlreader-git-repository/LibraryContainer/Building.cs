@@ -1,0 +1,12 @@
+using CityGmlParser.Essentials.CityGml.Core;
+
+namespace Gml
+{
+    public sealed class Building : AbstractBuilding
+    {
+        public Building(IGmlDocument ownerDocument)
+            : base(ownerDocument, BuildingSchemaUtility.NameSpace)
+        {
+        }
+    }
+}

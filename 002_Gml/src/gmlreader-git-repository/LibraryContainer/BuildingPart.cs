@@ -1,0 +1,12 @@
+using CityGmlParser.Essentials.CityGml.Core;
+
+namespace Gml
+{
+    public sealed class BuildingPart : AbstractBuilding
+    {
+        public BuildingPart(IGmlDocument ownerDocument)
+            : base(ownerDocument, BuildingSchemaUtility.NameSpace)
+        {
+        }
+    }
+}

@@ -1,0 +1,6 @@
+namespace Gml {
+  public sealed class MeasuredHeight {
+    public string Uom;
+    public double Value;
+  }
+}

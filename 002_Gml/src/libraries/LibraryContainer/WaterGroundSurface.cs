@@ -1,0 +1,5 @@
+namespace Gml {
+  public sealed class WaterGroundSurface : AbstractWaterBoundarySurface {
+    public WaterGroundSurface(IGmlDocument ownerDocument) : base(ownerDocument, WaterBodySchemaUtility.NameSpace) { }
+  }
+}
