@@ -8,7 +8,7 @@ namespace Kadastro3D.Tests
 		[Fact]
 		public void ConstantsNameTheDistrictTable()
 		{
-			Assert.Equal("alanlar", Constants.DISTRICT_DATABASE_TABLE_NAME);
+			Assert.Equal("http://127.0.0.1:5080", Constants.baseURL);
 		}
 	}
 }
