@@ -1,0 +1,9 @@
+namespace CityGmlParser.Essentials.Expansion.Core
+{
+    public enum ResponseState
+    {
+        Working,
+        Success,
+        Failure
+    }
+}

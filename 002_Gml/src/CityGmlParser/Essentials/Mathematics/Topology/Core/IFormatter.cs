@@ -1,0 +1,7 @@
+namespace CityGmlParser.Essentials.Mathematics.Topology.Core
+{
+    public interface IFormatter<T>
+    {
+        string Format(T value);
+    }
+}

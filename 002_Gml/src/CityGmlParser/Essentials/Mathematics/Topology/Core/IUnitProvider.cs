@@ -1,0 +1,8 @@
+namespace CityGmlParser.Essentials.Mathematics.Topology.Core
+{
+    public interface IUnitProvider
+    {
+        IUnit Unit { get; }
+        string Format { get; }
+    }
+}

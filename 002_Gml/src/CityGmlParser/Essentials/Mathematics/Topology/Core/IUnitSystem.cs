@@ -1,0 +1,6 @@
+namespace CityGmlParser.Essentials.Mathematics.Topology.Core
+{
+    public interface IUnitSystem
+    {
+    }
+}
