@@ -1,0 +1,8 @@
+namespace CityGmlParser.Essentials.Geography.Geodesy.Core
+{
+    public enum HemisphereType
+    {
+        Northern,
+        Southern
+    }
+}
