@@ -5,7 +5,6 @@ namespace CityGmlParser.Essentials.Geography.Geodesy.Core
     using System.Text;
 
     using CityGmlParser.Essentials.Mathematics.Topology.Core;
-    using CityGmlParser.Essentials.Mathematics.Topology.Topology2D;
 
     using Point3D = CityGmlParser.Essentials.Mathematics.Topology.Core.Point3D;
 
@@ -201,5 +200,10 @@ namespace CityGmlParser.Essentials.Geography.Geodesy.Core
                        base.ConvertTo( p, targetCoordinateSystemMarker.WorldSpaceCoordinateSystem ) - targetCoordinateSystemMarker.Origin,
                        targetCoordinateSystemMarker.RenderSpaceCoordinateSystem ); // Wrap the result with the render space coordinate system ( target )
         }
+
+        /// <summary>
+        /// MGRS squares have no EPSG code.
+        /// </summary>
+        public override int EPSGCode => -1;
     }
 }

@@ -134,5 +134,10 @@ namespace CityGmlParser.Essentials.Geography.Geodesy.Core
                        MarkerRenderSpace.WorldSpaceCoordinateSystem.ConvertTo( p + MarkerRenderSpace.Origin, targetCoordinateSystemMarker.WorldSpaceCoordinateSystem ) - targetCoordinateSystemMarker.Origin,
                        targetCoordinateSystemMarker.RenderSpaceCoordinateSystem );
         }
+
+        /// <summary>
+        /// A render space (shifted world space) has no EPSG code.
+        /// </summary>
+        public override int EPSGCode => -1;
     }
 }

@@ -55,6 +55,11 @@ namespace CityGmlParser.Essentials.Geography.Geodesy.Core
             return CoordinateSystemWGS84.Instance.ConvertTo(ConvertTo(p, CoordinateSystemWGS84.Instance), targetCoordinateSystem);
         }
 
+        public override Point3D ConvertTo(Point3D p, CoordinateSystemMGRS targetCoordinateSystem)
+        {
+            return CoordinateSystemWGS84.Instance.ConvertTo(ConvertTo(p, CoordinateSystemWGS84.Instance), targetCoordinateSystem);
+        }
+
         public override Point3D ConvertTo(Point3D p, CoordinateSystemWGS84 targetCoordinateSystem)
         {
             var result = p;

@@ -36,6 +36,22 @@ namespace CityGmlParser.Essentials.Geography.Geodesy.Core
             return result;
         }
 
+        public override Point3D ConvertTo(Point3D p, CoordinateSystemED50 targetCoordinateSystem)
+        {
+            return CoordinateSystemED50.FromWGS84(p);
+        }
+
+        public override Point3D ConvertTo(Point3D p, CoordinateSystemMGRS targetCoordinateSystem)
+        {
+            HemisphereType hemisphere;
+            int zone;
+            double squareEasting, squareNorthing;
+            MilitaryGridReferenceSystem.Convert(targetCoordinateSystem.Zone, targetCoordinateSystem.Band, targetCoordinateSystem.E100k, targetCoordinateSystem.N100k, 0, 0,
+                out hemisphere, out zone, out squareEasting, out squareNorthing);
+            var utm = ConvertTo(p, CoordinateSystemUTM.GetInstanceByZone(hemisphere, zone));
+            return new Point3D(utm.X - squareEasting, p.Y, utm.Z - squareNorthing);
+        }
+
         public override Point3D ConvertTo(Point3D p, CoordinateSystemWGS84 targetCoordinateSystem)
         {
             return p;

@@ -129,7 +129,7 @@ namespace CityGmlParser.Essentials.Mathematics.Topology.Core
             return d >= 0f ? (long)d + 1L : (long)d - 1L;
         }
 
-        public static int RoundToInt32(double d)
+        public static int RoundToInt32(this double d)
         {
             return FloorToInt32(d + 0.5);
         }
