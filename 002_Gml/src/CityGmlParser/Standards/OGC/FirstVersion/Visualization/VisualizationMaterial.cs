@@ -1,0 +1,6 @@
+namespace CityGmlParser.Standards.OGC.FirstVersion.Visualization
+{
+    public abstract class VisualizationMaterial
+    {
+    }
+}

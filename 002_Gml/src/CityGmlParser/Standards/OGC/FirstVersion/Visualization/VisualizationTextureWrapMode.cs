@@ -1,0 +1,8 @@
+namespace CityGmlParser.Standards.OGC.FirstVersion.Visualization
+{
+    public enum VisualizationTextureWrapMode
+    {
+        Repeat,
+        Clamp
+    }
+}
