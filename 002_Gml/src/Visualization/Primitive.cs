@@ -1,4 +1,3 @@
-using CityGmlParser.Essentials.Topology;
 using CityGmlParser.Standards.OGC.FirstVersion.Visualization;
 using System.Collections.Generic;
 

@@ -1,4 +1,3 @@
-using CityGmlParser.Standards.OWCFirst.Gml.Xml.Core;
 
 namespace Gml
 {

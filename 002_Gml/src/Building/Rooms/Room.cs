@@ -1,7 +1,3 @@
-using CityGmlParser.Standards.OWCFirst.Gml.Xml.Core;
-using CityGmlParser.Essentials.Reflection.Core;
-using CityGmlParser.Essentials.Indexes.Core;
-using CityGmlParser.Essentials.Documentation.Core;
 using Gml.Visualization;
 using System.Xml.XPath;
 using CityGmlParser.Standards.W3C.Xml.Core;

@@ -4,7 +4,7 @@ namespace Gml
 {
     public class MultipleSingleInnerClassNodePropertyNodeProperty<T> : AbstractMultipleSingleInnerClassNodePropertyNodeProperty<SingleInnerClassNodeProperty<T>, T> where T : AbstractGmlNodeObject
     {
-        public MultipleSingleInnerClassNodePropertyNodeProperty(IGmlDocument ownerDocument, XmlNameSpace gmlNameSpace, string gmlLocalName, Gml.Visualization.VisualizationBehaviour visualizationBehaviour) : base(ownerDocument, gmlNameSpace, gmlLocalName, visualizationBehaviour)
+        public MultipleSingleInnerClassNodePropertyNodeProperty(IGmlDocument ownerDocument, XmlNameSpace gmlNameSpace, string gmlLocalName, Gml.Visualization.VisualizationBehaviour visualizationBehaviour = Gml.Visualization.VisualizationBehaviour.AddNode) : base(ownerDocument, gmlNameSpace, gmlLocalName, visualizationBehaviour)
         {
         }
 

@@ -5,7 +5,6 @@ using System.Xml;
 using CityGmlParser.Essentials.Geography.Geodesy.Core;
 using CityGmlParser.Standards.OGC.FirstVersion.Visualization;
 using CityGmlParser.Essentials.Mathematics.Topology.Core;
-using CityGmlParser.Essentials.FileSystem.Core;
 using Gml.Visualization;
 
 namespace Gml

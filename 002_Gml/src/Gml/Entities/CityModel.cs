@@ -6,7 +6,6 @@ using System.Xml;
 using CityGmlParser.Essentials.Geography.Geodesy.Core;
 using Gml.Visualization;
 using CityGmlParser.Standards.OGC.FirstVersion.Visualization;
-using CityGmlParser.Essentials.FileSystem.Core;
 
 
 namespace Gml

@@ -1,4 +1,3 @@
-using CityGmlParser.Essentials.Mathematics.Vector.Core;
 using CityGmlParser.Standards.W3C.Xml.Core;
 using Gml.Visualization;
 

@@ -1,4 +1,3 @@
-using CityGmlParser.Essentials.CityGml.Core;
 
 namespace Gml
 {

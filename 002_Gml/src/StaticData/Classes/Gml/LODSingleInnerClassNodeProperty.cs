@@ -9,7 +9,7 @@ namespace Gml
     {
         private LodMask Lod;
 
-        public LodSingleInnerClassNodeProperty(IGmlDocument ownerDocument, LodMask lod, XmlNameSpace gmlNameSpace, string gmlLocalName, Gml.Visualization.VisualizationBehaviour visualizationBehaviour) : base(ownerDocument, gmlNameSpace, gmlLocalName, visualizationBehaviour)
+        public LodSingleInnerClassNodeProperty(IGmlDocument ownerDocument, LodMask lod, XmlNameSpace gmlNameSpace, string gmlLocalName, Gml.Visualization.VisualizationBehaviour visualizationBehaviour = Gml.Visualization.VisualizationBehaviour.AddNode) : base(ownerDocument, gmlNameSpace, gmlLocalName, visualizationBehaviour)
         {
             Lod = lod;
         }

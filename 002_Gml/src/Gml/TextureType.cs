@@ -1,0 +1,12 @@
+namespace Gml
+{
+    /// <summary>
+    /// CityGML app:TextureTypeType.
+    /// </summary>
+    public enum TextureType
+    {
+        specific,
+        typical,
+        unknown
+    }
+}

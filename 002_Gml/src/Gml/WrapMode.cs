@@ -1,0 +1,14 @@
+namespace Gml
+{
+    /// <summary>
+    /// CityGML app:WrapModeType.
+    /// </summary>
+    public enum WrapMode
+    {
+        none,
+        wrap,
+        mirror,
+        clamp,
+        border
+    }
+}
