@@ -23,6 +23,28 @@ namespace CityGmlParser.Essentials.Mathematics.Topology.Core
 
         public Point3D CastToPoint3DWithY(double y) => new Point3D(X, y, Z);
 
+        public PointXZD Normalized => (1.0 / Math.Sqrt(X * X + Z * Z)) * this;
+
+        /// <summary>
+        /// This vector turned by a quarter turn (X east, Z north: clockwise turns (1, 0) into (0, -1)).
+        /// </summary>
+        public PointXZD RotatedPiOverTwoRadians(CurveOrientation orientation) =>
+            orientation == CurveOrientation.ClockWise ? new PointXZD(Z, -X) : new PointXZD(-Z, X);
+
+        /// <summary>
+        /// Unit vector halving the angle swept from <paramref name="from"/> to <paramref name="to"/> in the given turning sense.
+        /// </summary>
+        public static PointXZD NormalizedBisectorOf(PointXZD from, PointXZD to, CurveOrientation orientation)
+        {
+            double angle = Math.Atan2(from.X * to.Z - from.Z * to.X, from.X * to.X + from.Z * to.Z);
+            if (orientation == CurveOrientation.CounterClockWise && angle <= 0.0)
+                angle += 2.0 * Math.PI;
+            else if (orientation == CurveOrientation.ClockWise && angle >= 0.0)
+                angle -= 2.0 * Math.PI;
+            double cos = Math.Cos(angle / 2.0), sin = Math.Sin(angle / 2.0);
+            return new PointXZD(from.X * cos - from.Z * sin, from.X * sin + from.Z * cos).Normalized;
+        }
+
         public static PointXZD Min(PointXZD a, PointXZD b) => new PointXZD(Math.Min(a.X, b.X), Math.Min(a.Z, b.Z));
 
         public static PointXZD Max(PointXZD a, PointXZD b) => new PointXZD(Math.Max(a.X, b.X), Math.Max(a.Z, b.Z));

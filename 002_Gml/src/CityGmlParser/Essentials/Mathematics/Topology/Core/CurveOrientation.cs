@@ -1,0 +1,8 @@
+namespace CityGmlParser.Essentials.Mathematics.Topology.Core
+{
+    public enum CurveOrientation
+    {
+        ClockWise,
+        CounterClockWise
+    }
+}
