@@ -7,6 +7,7 @@ using CityGmlParser.Essentials.Mathematics.Topology.Core;
 using CityGmlParser.External.Library.ImageFormats.Core;
 using CityGmlParser.Standards.OGC.FirstVersion.Visualization;
 using CityGmlParser.Standards.W3C.Xml.Core;
+using Gml.Visualization;
 
 namespace Gml
 {

@@ -1,5 +1,6 @@
 using CityGmlParser.Standards.OGC.FirstVersion.Visualization;
 using CityGmlParser.Standards.W3C.Xml.Core;
+using Gml.Visualization;
 
 namespace Gml
 {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using CityGmlParser.Standards.W3C.Xml.Core;
 using CityGmlParser.Essentials.Mathematics.Topology.Core;
 using System.Xml;
-using CityGmlParser.Essentials.Geography.Geodesy.Core;
 using Gml.Visualization;
 using CityGmlParser.Standards.OGC.FirstVersion.Visualization;
 

@@ -1,6 +1,5 @@
 using CityGmlParser.Essentials.Mathematics.Topology.Core;
 using CityGmlParser.Standards.W3C.Xml.Core;
-using CityGmlParser.Essentials.Geography.Geodesy.Core;
 using Gml.Visualization;
 
 namespace Gml

@@ -1,7 +1,6 @@
 using System;
 using CityGmlParser.Standards.W3C.Xml.Core;
 using CityGmlParser.Essentials.Mathematics.Topology.Core;
-using CityGmlParser.Essentials.Geography.Geodesy.Core;
 using Gml.Visualization;
 
 namespace Gml

@@ -1,9 +1,6 @@
 using System;
 using CityGmlParser.Essentials.Mathematics.Topology.Core;
 using Gml.Visualization;
-using CityGmlParser.External.Library.CG.TriangleNet.Core;
-using CityGmlParser.External.Library.CG.TriangleNet.Core.Data;
-using CityGmlParser.External.Library.CG.TriangleNet.Core.Geometry;
 using CityGmlParser.Standards.OGC.FirstVersion.Visualization;
 using CityGmlParser.Standards.W3C.Xml.Core;
 namespace Gml

@@ -20,6 +20,7 @@ namespace Gml
 
         public sealed override void Serialize(XmlNode parentNode)
         {
+            if (Value == null) return;
             var node = parentNode.CreateAndAppendElement(GmlNameSpace, GmlLocalName);
             WriteToNode(node, Value);
         }
