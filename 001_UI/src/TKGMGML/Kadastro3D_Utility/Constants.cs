@@ -37,5 +37,6 @@ namespace UI.Validation.SYDAVEL
         public static string DISTRICT_DATABASE_PATH;
 
         public static string baseURL = ConfigurationManager.AppSettings.Get("RESTapiURL");
+        public static string codeListURL = ConfigurationManager.AppSettings.Get("CodeListURL");
     }
 }

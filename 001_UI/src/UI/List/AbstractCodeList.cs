@@ -23,7 +23,7 @@ namespace UI.List
         /// <returns>CodeListMember list</returns>
         public List<CodeListMember> Collect(string fileName)
         {
-            string serverPath = "https://codelists.example/3d/schema/1.0/" + fileName;
+            string serverPath = UI.Validation.SYDAVEL.Constants.codeListURL + fileName;
 
             WebClient webClient = new WebClient();
             byte[] datas = webClient.DownloadData(serverPath);
