@@ -3,7 +3,6 @@ using System.Collections.Generic;
 
 using UnityEngine;
 using SU = UnityEngine.Mathf;
-using GeoLib;
 
 namespace CityGmlParser.Essentials.Mathematics.Topology.Core.Extrusion
 {

@@ -2,7 +2,6 @@ using System;
 using UnityEngine;
 using SU = UnityEngine.Mathf;
 
-using GeoLib;
 using CityGmlParser.Essentials.RandomAccessFrameImplementation;
 
 namespace CityGmlParser.Essentials.Mathematics.Topology.Core.Extrusion

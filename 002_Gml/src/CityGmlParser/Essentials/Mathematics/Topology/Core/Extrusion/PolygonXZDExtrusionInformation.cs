@@ -1,5 +1,4 @@
 using UnityEngine;
-using GeoLib;
 
 namespace CityGmlParser.Essentials.Mathematics.Topology.Core.Extrusion
 {

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 
 using UnityEngine;
-using GeoLib;
 
 namespace CityGmlParser.Essentials.Mathematics.Topology.Core.Extrusion
 {
