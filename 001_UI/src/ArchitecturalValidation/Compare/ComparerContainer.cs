@@ -1,7 +1,6 @@
 using Gml;
 using System.Collections;
 using UI.Validation.Core.Output;
-using UI.Validation.SYDAVEL.Architectural.Compare;
 
 namespace UI.Comparison
 {

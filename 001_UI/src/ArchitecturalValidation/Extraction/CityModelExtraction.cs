@@ -4,7 +4,6 @@ using Gml;
 using UI.Validation.Utility;
 using System.Collections.Generic;
 using System;
-using UI.Validation.SYDAVEL.Architectural.Extracting.DataObjects;
 
 namespace UI.Validation.SYDAVEL.Architectural.Extracting
 {

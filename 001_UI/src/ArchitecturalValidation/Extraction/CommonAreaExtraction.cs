@@ -1,5 +1,4 @@
 using Gml;
-using UI.Validation.SYDAVEL.Architectural.Extracting.DataObjects;
 
 namespace UI.Validation.SYDAVEL.Architectural.Extracting
 {

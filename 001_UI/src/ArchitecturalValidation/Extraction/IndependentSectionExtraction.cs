@@ -1,6 +1,5 @@
 using Gml;
 using System.Data.SQLite;
-using UI.Validation.SYDAVEL.Architectural.Extracting.DataObjects;
 
 namespace UI.Validation.SYDAVEL.Architectural.Extracting
 {

@@ -1,6 +1,5 @@
 using Gml;
 
-using UI.Validation.SYDAVEL.Architectural.Extracting.DataObjects;
 
 namespace UI.Validation.SYDAVEL.Architectural.Extracting
 {

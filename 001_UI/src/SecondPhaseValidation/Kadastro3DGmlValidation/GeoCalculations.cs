@@ -1,5 +1,4 @@
 using Gml;
-using Gml.Complexes;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -2,6 +2,7 @@ using Gml;
 using System.Collections.Generic;
 using UI.Localization;
 using UI.Validation.Core;
+using Output = UI.Validation.Core.Output;
 using UI.Validation.SYDAVEL.Architectural.Extracting;
 using UI.Validation.SYDAVEL.CommonControls;
 using UI.Validation.Utility;

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using UI.Localization;
 using UI.Validation.Core;
+using Output = UI.Validation.Core.Output;
 using UI.Validation.SYDAVEL.Architectural.Extracting;
 using UI.Validation.Utility;
 

@@ -1,5 +1,6 @@
 using UI.Localization;
 using UI.Validation.Core;
+using Output = UI.Validation.Core.Output;
 using UI.Validation.SYDAVEL.Architectural.Extracting;
 using UI.Validation.Utility;
 

@@ -4,7 +4,8 @@ namespace UI.Validation.Utility
     {
         V2019,
         V2022,
-        Lite
+        Lite,
+        Guncelleme
     }
 
     public enum ValidationMaksProjectType

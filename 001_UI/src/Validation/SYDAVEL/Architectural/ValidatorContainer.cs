@@ -1,7 +1,6 @@
 using System;
 using UI.Localization;
 using UI.Validation.Core;
-using UI.Validation.Core.Managing;
 using UI.Validation.Core.Output;
 using UI.Validation.SYDAVEL.Architectural.Extracting;
 using UI.Validation.SYDAVEL.Architectural.VArchitecturalBuildingGroup;

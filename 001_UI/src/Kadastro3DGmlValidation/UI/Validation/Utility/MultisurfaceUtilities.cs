@@ -6,7 +6,7 @@ using Polygon = NetTopologySuite.Geometries.Polygon;
 using LinearRing = NetTopologySuite.Geometries.LinearRing;
 
 namespace UI.Validation.Utility {
-  public sealed class MultiSurfaceUtilities {
+  public static class MultiSurfaceUtilities {
     public static bool GetNtsPolygonsOfMultiSurface(MultiSurface multiSurface, out List<Polygon> polygons) {
       polygons = new List<Polygon>();
 
@@ -25,7 +25,7 @@ namespace UI.Validation.Utility {
       return true;
     }
 
-    public static bool GetGmlPolygonsOfMultiSurface(MultiSurface multiSurface, out List<Gml.Polygon> polygons) {
+    public static bool GetGmlPolygonsOfMultiSurface(this MultiSurface multiSurface, out List<Gml.Polygon> polygons) {
       polygons = new List<Gml.Polygon>();
 
       if (multiSurface.SurfaceMembers == null || multiSurface.SurfaceMembers.Elements == null || multiSurface.SurfaceMembers.Elements.Count == 0) return false;

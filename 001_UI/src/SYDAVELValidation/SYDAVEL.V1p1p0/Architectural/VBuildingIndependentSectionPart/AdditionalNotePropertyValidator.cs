@@ -9,7 +9,7 @@ namespace UI.Validation.SYDAVEL.Architectural.VBuildingIndependentSectionPart
     /// Validates 'additionalNote' property
     /// Room
     /// </summary>
-    public sealed class AdditionalNotePropertyValidator : IValidator<IndependentSectionPartExtraction>
+    public sealed class AdditionalNotePropertyValidator : IValidator<IndependentSectionPartExtraction>, IValidator<CityModelExtraction>
     {
         /// <summary>
         /// Gets the name of the validator

@@ -21,7 +21,7 @@ namespace UI.Validation.SYDAVEL.Architectural.VBuildingIndependentSectionPart
     ///                     Lod4MultiSurface
     ///                         Polygon
     /// </summary>
-    public sealed class BoundedBysValidator : IValidator<IndependentSectionPartExtraction>
+    public sealed class BoundedBysValidator : IValidator<IndependentSectionPartExtraction>, IValidator<CityModelExtraction>
     {
         Envelope envelope;
         /// <summary>

@@ -12,7 +12,7 @@ namespace UI.Validation.SYDAVEL.Architectural.VBuildingIndependentSectionPart
     /// Validates 'calculatedArea' property
     ///     Room
     /// </summary>
-    public sealed class CalculatedAreaPropertyValidator : IValidator<IndependentSectionPartExtraction>
+    public sealed class CalculatedAreaPropertyValidator : IValidator<IndependentSectionPartExtraction>, IValidator<CityModelExtraction>
     {
         /// <summary>
         /// Gets the name of the validator

@@ -10,7 +10,7 @@ namespace UI.Validation.SYDAVEL.Architectural.VBuildingIndependentSectionPart
     /// <summary>
     /// Bina Bagimsiz Bolum Kisimlarinin class degeri BagimsizBolumKisim olmalı
     /// </summary>
-    public sealed class ClassPropertyValidator : IValidator<IndependentSectionPartExtraction>
+    public sealed class ClassPropertyValidator : IValidator<IndependentSectionPartExtraction>, IValidator<CityModelExtraction>
     {
         string classValue = "BagimsizBolumKisim";
 

@@ -17,7 +17,7 @@ namespace UI.Validation.SYDAVEL.Architectural.VBuildingIndependentSectionPart
     ///                 Lod4MultiSurface
     ///                     Polygon
     /// </summary>
-    public sealed class GeometryExtraIdsValidator : IValidator<IndependentSectionPartExtraction>
+    public sealed class GeometryExtraIdsValidator : IValidator<IndependentSectionPartExtraction>, IValidator<CityModelExtraction>
     {
         /// <summary>
         /// Gets the name of the validator

@@ -14,7 +14,7 @@ namespace UI.Validation.SYDAVEL.Architectural.VBuildingIndependentSectionPart
     /// Room
     ///     relation: BuildingIndependentSectionPart (1) -> (n) BuildingIndependentSectionPart
     /// </summary>
-    public sealed class RedundantAttributesValidator : IValidator<IndependentSectionPartExtraction>
+    public sealed class RedundantAttributesValidator : IValidator<IndependentSectionPartExtraction>, IValidator<CityModelExtraction>
     {
         List<string> attributeNames = new List<string>
         {

@@ -14,13 +14,13 @@ using UI.Validation.Utility;
 using System.Threading.Tasks;
 using System.Data.SQLite;
 using CityGmlParser.Essentials.Mathematics.Topology.Core;
-using Gml.Complexes;
 using Gml;
 using UI.Validation.GeneralProcesses;
 using Polygon = NetTopologySuite.Geometries.Polygon;
 using LinearRing = NetTopologySuite.Geometries.LinearRing;
 using MultiPolygon = NetTopologySuite.Geometries.MultiPolygon;
 using Geometry = NetTopologySuite.Geometries.Geometry;
+using Coordinate = NetTopologySuite.Geometries.Coordinate;
 
 namespace UI
 {

@@ -73,12 +73,12 @@ namespace UI.Validation.SYDAVEL.CommonControls
                     Gml.Polygon polygon = list[i].Element as Gml.Polygon;
                     if (polygon.Exterior.Element == null)
                     {
-                        output.OutputError(UI.Validation.Utility.GeneralErrors.NotFoundMessage("Polygon Exterior"), objectID);
+                        output.OutputError(UI.Validation.SYDAVEL.GeneralErrors.NotFoundMessage("Polygon Exterior"), objectID);
                         continue;
                     }
                     if (polygon.Exterior.Element.Id == null || !polygon.Exterior.Element.Id.HasValue)
                     {
-                        output.OutputError(UI.Validation.Utility.GeneralErrors.NotFoundMessage("LinearRing ID"), objectID);
+                        output.OutputError(UI.Validation.SYDAVEL.GeneralErrors.NotFoundMessage("LinearRing ID"), objectID);
                         continue;
                     }
 
@@ -91,7 +91,7 @@ namespace UI.Validation.SYDAVEL.CommonControls
                     string guid = polygon.Exterior.Element.Id.Value.Split('_')[1];
                     if (!Guid.TryParse(guid, out Guid result))
                     {
-                        output.OutputError(UI.Validation.Utility.GeneralErrors.NotValidMessage("GUID "), objectID);
+                        output.OutputError(UI.Validation.SYDAVEL.GeneralErrors.NotValidMessage("GUID "), objectID);
                     }
 
                 }
@@ -117,7 +117,7 @@ namespace UI.Validation.SYDAVEL.CommonControls
                             string guid = splitted[1];
                             if (!Guid.TryParse(guid, out Guid result))
                             {
-                                output.OutputError(UI.Validation.Utility.GeneralErrors.NotValidMessage("GUID"), objectID);
+                                output.OutputError(UI.Validation.SYDAVEL.GeneralErrors.NotValidMessage("GUID"), objectID);
                             }
                         }
                     }
@@ -144,7 +144,7 @@ namespace UI.Validation.SYDAVEL.CommonControls
                             string guid = splitted[1];
                             if (!Guid.TryParse(guid, out Guid result))
                             {
-                                output.OutputError(UI.Validation.Utility.GeneralErrors.NotValidMessage("GUID "), objectID);
+                                output.OutputError(UI.Validation.SYDAVEL.GeneralErrors.NotValidMessage("GUID "), objectID);
                             }
                         }
                     }
@@ -162,7 +162,7 @@ namespace UI.Validation.SYDAVEL.CommonControls
             {
                 if (surface.Names == null || surface.Names.Values.Count == 0)
                 {
-                    output.OutputError(UI.Validation.Utility.GeneralErrors.NotFoundMessage(surface.GmlLocalName + " Name"), objectID);
+                    output.OutputError(UI.Validation.SYDAVEL.GeneralErrors.NotFoundMessage(surface.GmlLocalName + " Name"), objectID);
                     return;
                 }
                 var requestedName = surface.Names.Values[0];

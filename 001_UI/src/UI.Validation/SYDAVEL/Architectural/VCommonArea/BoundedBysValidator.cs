@@ -1,14 +1,14 @@
 using UI.Validation.Core;
+using Output = UI.Validation.Core.Output;
 using UI.Validation.SYDAVEL.Architectural.VCommonArea;
 using UI.Validation.SYDAVEL.Architectural.Extracting;
 using UI.Validation.Utility;
-using UI.Validation.Utility.HelperClasses;
 using Gml;
 using UI.Localization;
 
 namespace UI.Validation.SYDAVEL.Architectural.VCommonArea
 {
-    public sealed class BoundedBysValidator : IValidator<CommonAreaExtraction>
+    public sealed class BoundedBysValidator : IValidator<CommonAreaExtraction>, IValidator<CityModelExtraction>
     {
         private Envelope envelope;
         public string Name => "boundedBy";

@@ -2,6 +2,7 @@ using System;
 using static UI.Validation.Utility.GeneralUtilities;
 using UI.Localization;
 using UI.Validation.Core;
+using Output = UI.Validation.Core.Output;
 using UI.Validation.SYDAVEL.Architectural.VCommonArea;
 using UI.Validation.SYDAVEL.Architectural.Extracting;
 using UI.Validation.Utility;
@@ -11,7 +12,7 @@ using CityGmlParser.Essentials.Mathematics.Topology.Core;
 
 namespace UI.Validation.SYDAVEL.Architectural.VCommonArea
 {
-    public sealed class CalculatedAreaPropertyValidator : IValidator<CommonAreaExtraction>
+    public sealed class CalculatedAreaPropertyValidator : IValidator<CommonAreaExtraction>, IValidator<CityModelExtraction>
     {
         public string Name => "calculatedArea";
 

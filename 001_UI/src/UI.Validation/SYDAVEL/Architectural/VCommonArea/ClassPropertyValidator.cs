@@ -1,12 +1,12 @@
 using UI.Validation.Core;
+using Output = UI.Validation.Core.Output;
 using UI.Validation.SYDAVEL.Architectural.Extracting;
 using UI.Validation.Utility;
-using UI.Validation.Utility.HelperClasses;
 using UI.Localization;
 
 namespace UI.Validation.SYDAVEL.Architectural.VCommonArea
 {
-    public sealed class ClassPropertyValidator : IValidator<CommonAreaExtraction>
+    public sealed class ClassPropertyValidator : IValidator<CommonAreaExtraction>, IValidator<CityModelExtraction>
     {
         private string classValue = "OrtakAlan";
         public string Name => "class";

@@ -1,13 +1,13 @@
 using System.Linq;
 using UI.List;
 using UI.Validation.Core;
+using Output = UI.Validation.Core.Output;
 using UI.Validation.SYDAVEL.Architectural.Extracting;
 using UI.Validation.Utility;
-using UI.Validation.Utility.HelperClasses;
 
 namespace UI.Validation.SYDAVEL.Architectural.VCommonArea
 {
-    public sealed class CommonAreaUsagePropertyValidator : IValidator<CommonAreaExtraction>
+    public sealed class CommonAreaUsagePropertyValidator : IValidator<CommonAreaExtraction>, IValidator<CityModelExtraction>
     {
         public string Name => "commonAreaUsage";
 

@@ -1,13 +1,14 @@
 using Gml;
 using UI.Localization;
 using UI.Validation.Core;
+using Output = UI.Validation.Core.Output;
 using UI.Validation.SYDAVEL.Architectural.VCommonArea;
 using UI.Validation.SYDAVEL.Architectural.Extracting;
 using UI.Validation.Utility;
 
 namespace UI.Validation.SYDAVEL.Architectural.VCommonArea
 {
-    public sealed class GeographicalLocationValidator : IValidator<CommonAreaExtraction>
+    public sealed class GeographicalLocationValidator : IValidator<CommonAreaExtraction>, IValidator<CityModelExtraction>
     {
         public string Name => "geographicalLocation";
 

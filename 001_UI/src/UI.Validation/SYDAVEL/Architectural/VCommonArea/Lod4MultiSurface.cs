@@ -1,18 +1,17 @@
 using UI.Validation.Core;
+using Output = UI.Validation.Core.Output;
 using UI.Validation.SYDAVEL.Architectural.Extracting;
 using UI.Validation.Utility;
-using UI.Validation.Utility.HelperClasses;
 using Gml;
 using System.Collections.Generic;
 using UI.Localization;
 using System.Linq;
 using System;
 using UI.List;
-using CityGmlParser.Parsing;
 
 namespace UI.Validation.SYDAVEL.Architectural.VCommonArea
 {
-    public sealed class Lod4MultiSurface : IValidator<CommonAreaExtraction>
+    public sealed class Lod4MultiSurface : IValidator<CommonAreaExtraction>, IValidator<CityModelExtraction>
     {
         public string Name => "lod4MultiSurface";
 

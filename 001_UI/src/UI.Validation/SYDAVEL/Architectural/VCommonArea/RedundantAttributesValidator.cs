@@ -4,12 +4,13 @@ using System.Collections.Generic;
 using System.Linq;
 using UI.Localization;
 using UI.Validation.Core;
+using Output = UI.Validation.Core.Output;
 using UI.Validation.SYDAVEL.Architectural.Extracting;
 using UI.Validation.Utility;
 
 namespace UI.Validation.SYDAVEL.Architectural.VCommonArea
 {
-    public sealed class RedundantAttributesValidator : IValidator<CommonAreaExtraction>
+    public sealed class RedundantAttributesValidator : IValidator<CommonAreaExtraction>, IValidator<CityModelExtraction>
     {
         private List<string> attributeNames = new List<string>
         {

@@ -2,7 +2,6 @@ using System;
 using UI.Localization;
 using UI.Validation.Core;
 using UI.Validation.Core.Output;
-using UI.Validation.Core.Validating;
 using UI.Validation.SYDAVEL.Architectural.Extracting;
 using UI.Validation.Utility;
 

@@ -8,7 +8,7 @@ using UI.Validation.Utility;
 
 namespace UI.Validation.SYDAVEL.Architectural.VBalcony
 {
-	public sealed class BoundedBysValidator : IValidator<BalconyExtraction>
+	public sealed class BoundedBysValidator : IValidator<BalconyExtraction>, IValidator<CityModelExtraction>
 	{
 		public string Name => "boundedBy";
 

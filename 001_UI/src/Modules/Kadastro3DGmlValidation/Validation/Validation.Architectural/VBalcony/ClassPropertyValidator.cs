@@ -5,7 +5,7 @@ using UI.Validation.Utility;
 
 namespace UI.Validation.SYDAVEL.Architectural.VBalcony
 {
-	public sealed class ClassPropertyValidator : IValidator<BalconyExtraction>
+	public sealed class ClassPropertyValidator : IValidator<BalconyExtraction>, IValidator<CityModelExtraction>
 	{
 		string classValue = ClassNames.ClassCodeValues.Balkon;
 

@@ -6,7 +6,7 @@ using UI.Validation.Utility;
 
 namespace UI.Validation.SYDAVEL.Architectural.VBalcony
 {
-	public sealed class GeographicalLocationValidator : IValidator<BalconyExtraction>
+	public sealed class GeographicalLocationValidator : IValidator<BalconyExtraction>, IValidator<CityModelExtraction>
 	{
 		public string Name => "geographicalLocation";
 

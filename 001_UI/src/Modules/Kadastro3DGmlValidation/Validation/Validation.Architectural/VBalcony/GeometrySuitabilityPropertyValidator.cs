@@ -6,7 +6,7 @@ using UI.Validation.Utility;
 
 namespace UI.Validation.SYDAVEL.Architectural.VBalcony
 {
-	public sealed class GeometrySuitabilityPropertyValidator : IValidator<BalconyExtraction>
+	public sealed class GeometrySuitabilityPropertyValidator : IValidator<BalconyExtraction>, IValidator<CityModelExtraction>
 	{
 		public string Name => "geometrySuitability";
 

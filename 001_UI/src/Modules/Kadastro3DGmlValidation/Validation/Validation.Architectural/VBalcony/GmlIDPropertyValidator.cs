@@ -7,7 +7,7 @@ using UI.Validation.Utility;
 
 namespace UI.Validation.SYDAVEL.Architectural.VBalcony
 {
-	public sealed class GmlIDPropertyValidator : IValidator<BalconyExtraction>
+	public sealed class GmlIDPropertyValidator : IValidator<BalconyExtraction>, IValidator<CityModelExtraction>
 	{
 
 		public string Name => "id";

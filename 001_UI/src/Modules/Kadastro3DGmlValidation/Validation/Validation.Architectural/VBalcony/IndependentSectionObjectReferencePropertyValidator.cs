@@ -5,7 +5,7 @@ using UI.Validation.Utility;
 
 namespace UI.Validation.SYDAVEL.Architectural.VBalcony
 {
-	public sealed class IndependentSectionObjectReferencePropertyValidator : IValidator<BalconyExtraction>
+	public sealed class IndependentSectionObjectReferencePropertyValidator : IValidator<BalconyExtraction>, IValidator<CityModelExtraction>
 	{
 		public string Name => "independentSectionObjectReference";
 

@@ -8,7 +8,7 @@ using UI.Validation.Utility;
 
 namespace UI.Validation.SYDAVEL.Architectural.VBalcony
 {
-	public sealed class RedundantAttributesValidator : IValidator<BalconyExtraction>
+	public sealed class RedundantAttributesValidator : IValidator<BalconyExtraction>, IValidator<CityModelExtraction>
 	{
 		List<string> attributeNames = new List<string>
 		{

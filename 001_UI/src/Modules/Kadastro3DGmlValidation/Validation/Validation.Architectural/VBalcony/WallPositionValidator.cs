@@ -7,7 +7,7 @@ using UI.Validation.SYDAVEL.Architectural.Extracting;
 using UI.Validation.Utility;
 
 namespace UI.Validation.SYDAVEL.Architectural.VBalcony {
-	public sealed class WallPositionValidator : IValidator<BalconyExtraction>
+	public sealed class WallPositionValidator : IValidator<BalconyExtraction>, IValidator<CityModelExtraction>
 	{
 		public string Name => "wallPosition";
 

@@ -6,7 +6,7 @@ using UI.Validation.Utility;
 
 namespace UI.Validation.SYDAVEL.Architectural.VISPInterior
 {
-    public sealed class BoundedByContentValidator : IValidator<ISPInteriorExtraction, CityModelExtraction>
+    public sealed class BoundedByContentValidator : IValidator<ISPInteriorExtraction>, IValidator<CityModelExtraction>
     {
         public string Name => "boundedByContent";
         public void Validate(ISPInteriorExtraction extraction, IValidationOutput output)

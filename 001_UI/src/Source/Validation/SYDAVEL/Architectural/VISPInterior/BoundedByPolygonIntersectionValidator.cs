@@ -6,7 +6,7 @@ using UI.Validation.Utility;
 
 namespace UI.Validation.SYDAVEL.Architectural.VISPInterior
 {
-    public sealed class BoundedByPolygonIntersectionValidator : IValidator<ISPInteriorExtraction, CityModelExtraction>
+    public sealed class BoundedByPolygonIntersectionValidator : IValidator<ISPInteriorExtraction>, IValidator<CityModelExtraction>
     {
         public string Name => "boundedByPolygonIntersection";
         public void Validate(ISPInteriorExtraction extraction, IValidationOutput output)

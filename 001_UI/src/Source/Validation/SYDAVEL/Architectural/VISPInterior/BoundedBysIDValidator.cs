@@ -1,13 +1,12 @@
 using UI.Validation.Core;
 using UI.Validation.Core.Output;
 using UI.Validation.SYDAVEL.Architectural.Extracting;
-using UI.Validation.SYDAVEL.Architectural.Geometry;
 using UI.Validation.SYDAVEL.CommonControls;
 using UI.Validation.Utility;
 
 namespace UI.Validation.SYDAVEL.Architectural.VISPInterior
 {
-    public sealed class BoundedBysIDValidator : IValidator<ISPInteriorExtraction, CityModelExtraction>
+    public sealed class BoundedBysIDValidator : IValidator<ISPInteriorExtraction>, IValidator<CityModelExtraction>
     {
         public string Name => "boundedByIDs";
         public void Validate(ISPInteriorExtraction extraction, IValidationOutput output)

@@ -4,12 +4,11 @@ using UI.Localization;
 using UI.Validation.Core;
 using UI.Validation.Core.Output;
 using UI.Validation.SYDAVEL.Architectural.Extracting;
-using UI.Validation.SYDAVEL.Architectural.Geometry;
 using UI.Validation.Utility;
 
 namespace UI.Validation.SYDAVEL.Architectural.VISPInterior
 {
-    public sealed class BoundedBysValidator : IValidator<ISPInteriorExtraction, CityModelExtraction>
+    public sealed class BoundedBysValidator : IValidator<ISPInteriorExtraction>, IValidator<CityModelExtraction>
     {
         public string Name => "boundedBy";
         Envelope envelope;

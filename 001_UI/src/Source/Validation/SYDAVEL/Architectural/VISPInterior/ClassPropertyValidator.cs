@@ -6,7 +6,7 @@ using UI.Validation.Utility;
 
 namespace UI.Validation.SYDAVEL.Architectural.VISPInterior
 {
-    public sealed class ClassPropertyValidator : IValidator<ISPInteriorExtraction, CityModelExtraction>
+    public sealed class ClassPropertyValidator : IValidator<ISPInteriorExtraction>, IValidator<CityModelExtraction>
     {
         private string classValue = "BagimsizBolumKisimIcYapi";
         public string Name => "class";

@@ -9,7 +9,7 @@ using UI.Validation.Utility;
 
 namespace UI.Validation.SYDAVEL.Architectural.VISPInterior
 {
-    public sealed class GmlIDPropertyValidator : IValidator<ISPInteriorExtraction, CityModelExtraction>
+    public sealed class GmlIDPropertyValidator : IValidator<ISPInteriorExtraction>, IValidator<CityModelExtraction>
     {
         public string Name => "id";
         public void Validate(ISPInteriorExtraction extraction, IValidationOutput output)

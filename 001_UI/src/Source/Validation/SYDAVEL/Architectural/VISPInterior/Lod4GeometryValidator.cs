@@ -11,7 +11,7 @@ using UI.Validation.Utility;
 
 namespace UI.Validation.SYDAVEL.Architectural.VISPInterior
 {
-    public sealed class Lod4GeometryValidator : IValidator<ISPInteriorExtraction, CityModelExtraction>
+    public sealed class Lod4GeometryValidator : IValidator<ISPInteriorExtraction>, IValidator<CityModelExtraction>
     {
         public string Name => "lod4Geometry";
         public void Validate(ISPInteriorExtraction extraction, IValidationOutput output)

@@ -7,7 +7,7 @@ using UI.Validation.Utility;
 
 namespace UI.Validation.SYDAVEL.Architectural.VISPInterior
 {
-    public sealed class UsagePropertyValidator : IValidator<ISPInteriorExtraction, CityModelExtraction>
+    public sealed class UsagePropertyValidator : IValidator<ISPInteriorExtraction>, IValidator<CityModelExtraction>
     {
         public string Name => "usage";
         public void Validate(ISPInteriorExtraction extraction, IValidationOutput output)

@@ -124,7 +124,7 @@ namespace UI.Validation.SYDAVEL.Architectural.VBuilding
 
         public void Validate(CityModelExtraction extraction, IValidationOutput output)
         {
-            if (extraction.ProjectType == ProjectType.Guncelleme && extraction.BuildingExtraction.ProjectProperties.GeometrySuitability != null && extraction.BuildingExtraction.ProjectProperties.GeometrySuitability[0] == 1004)
+            if (extraction.ProjectType == ValidationProjectType.Guncelleme && extraction.BuildingExtraction.ProjectProperties.GeometrySuitability != null && extraction.BuildingExtraction.ProjectProperties.GeometrySuitability[0] == 1004)
             {
                 return;
             }

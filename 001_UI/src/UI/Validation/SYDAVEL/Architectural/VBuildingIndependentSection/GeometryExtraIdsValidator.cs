@@ -13,7 +13,7 @@ namespace UI.Validation.SYDAVEL.Architectural.VBuildingIndependentSection
     /// <summary>
     /// Bağımsız bölüm planlarının içindeki model poligonlarında kullanılan ID değerleri doğru yazılmamıştır.
     /// </summary>
-    public sealed class GeometryExtraIdsValidator : IValidator<IndependentSectionExtraction>
+    public sealed class GeometryExtraIdsValidator : IValidator<IndependentSectionExtraction>, IValidator<CityModelExtraction>
     {
         #region IValidator3 Members
 

@@ -13,7 +13,7 @@ namespace UI.Validation.SYDAVEL.Architectural.VBuildingIndependentSection
     /// <summary>
     /// CityModel içerisindeki bağımsız bölüm ve genel öznitelikleri standartta verilen tanımlarla uyumlu olmalıdır. Fazladan öznitelik girilip girilmediği kontrol edilir.
     /// </summary>
-    public sealed class RedundantAttributesValidator : IValidator<IndependentSectionExtraction>
+    public sealed class RedundantAttributesValidator : IValidator<IndependentSectionExtraction>, IValidator<CityModelExtraction>
     {
         private List<string> attributeNames = new List<string>()
         {

@@ -15,7 +15,7 @@ namespace UI.Validation.SYDAVEL.Architectural.VBuildingIndependentSection
     /// <summary>
     /// Kat ve bağımsız bölüm dokunma kural doğrulaması. Bağımsız Bölümün alanı kat planı üzerinde olmalıdır.
     /// </summary>
-    public sealed class StoreyTouchValidator : IValidator<IndependentSectionExtraction>
+    public sealed class StoreyTouchValidator : IValidator<IndependentSectionExtraction>, IValidator<CityModelExtraction>
     {
         private const double TOLERANCE = 0.001;
 

@@ -11,7 +11,7 @@ using UI.Validation.Utility;
 namespace UI.Validation.SYDAVEL.Architectural.VDoor
 {
     public sealed class Lod4MultiSurfaceValidator :
-        IValidator<DoorExtraction>
+        IValidator<DoorExtraction>, IValidator<CityModelExtraction>
     {
         public string Name
         {

@@ -1,11 +1,7 @@
 using UI.Validation.Core;
-using UI.Validation.Core.Collections;
 using UI.Validation.Core.Output;
 using UI.Validation.Utility;
 using UI.Validation.SYDAVEL.Architectural.Extracting;
-using GmlValidator.Extracting;
-using GmlValidator.Tests.ExtractionTests;
-using GmlValidator.Tests.Collections;
 using System.Collections.Generic;
 using Gml;
 using CityGmlParser.Essentials.Mathematics.Topology.Core;
@@ -14,7 +10,7 @@ using CityGmlParser.Essentials.Mathematics.Topology.Core;
 
 namespace UI.Validation.SYDAVEL.Architectural.VTerrace
 {
-    public sealed class FloorThicknessValidator : IValidator<TerraceExtraction>
+    public sealed class FloorThicknessValidator : IValidator<TerraceExtraction>, IValidator<CityModelExtraction>
     {
         public string Name { get { return "floorThickness"; } }
 

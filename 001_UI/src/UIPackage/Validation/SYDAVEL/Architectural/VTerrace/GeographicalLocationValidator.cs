@@ -1,4 +1,3 @@
-using GmlValidator;
 using UI.Validation.Core;
 using System.Collections.Generic;
 using Gml;
@@ -10,7 +9,7 @@ using ProjNet.CoordinateSystems;
 
 namespace UI.Validation.SYDAVEL.Architectural.VTerrace
 {
-   public sealed class GeographicalLocationValidator : IValidator<TerraceExtraction>
+   public sealed class GeographicalLocationValidator : IValidator<TerraceExtraction>, IValidator<CityModelExtraction>
     {
         public string Name { get { return "GeographicalLocation"; } }
 

@@ -3,10 +3,6 @@ using UI.Validation.Core;
 using UI.Validation.Core.Output;
 using UI.Validation.SYDAVEL.Architectural.Extracting;
 using UI.Validation.Utility;
-using GmlValidator.Extracting;
-using GmlValidator;
-using GmlValidator.Tests.ExtractionTests;
-using GmlValidator.Tests.Collections;
 using System.Collections.Generic;
 using ProjNet.CoordinateSystems;
 using CityGmlParser.Essentials.Mathematics.Topology.Core;
@@ -15,7 +11,7 @@ using Gml;
 
 namespace UI.Validation.SYDAVEL.Architectural.VTerrace
 {
-    public sealed class GeometryExtraIdsValidator : IValidator<TerraceExtraction>
+    public sealed class GeometryExtraIdsValidator : IValidator<TerraceExtraction>, IValidator<CityModelExtraction>
     {
         public string Name { get { return "geometryExtraIds"; } }
         public void Validate(TerraceExtraction extraction, IValidationOutput output)

@@ -2,7 +2,6 @@ using System;
 using UI.Validation.Core;
 using System.Collections.Generic;
 using UI.List;
-using GmlValidator;
 using Gml;
 using UI.Validation.Core.Output;
 using UI.Validation.Utility;
@@ -16,7 +15,7 @@ namespace UI.Validation.SYDAVEL.Architectural.VTerrace
     /// <summary>
     /// A class that validates the "geometrySuitability" Node Property.
     /// </summary>
-    public sealed class GeometrySuitabilityPropertyValidator : IValidator<TerraceExtraction>
+    public sealed class GeometrySuitabilityPropertyValidator : IValidator<TerraceExtraction>, IValidator<CityModelExtraction>
     {
         public string Name { get { return "geometrySuitability"; } }
 

@@ -1,6 +1,5 @@
 using System;
 using UI.Validation.Core;
-using GmlValidator;
 using Gml;
 using UI.Validation.Core.Output;
 using UI.Validation.Utility;
@@ -10,7 +9,7 @@ using ProjNet.CoordinateSystems;
 
 namespace UI.Validation.SYDAVEL.Architectural.VTerrace
 {
-    public sealed class GmlIDPropertyValidator : IValidator<TerraceExtraction>
+    public sealed class GmlIDPropertyValidator : IValidator<TerraceExtraction>, IValidator<CityModelExtraction>
     {
         public string Name { get { return "id"; } }
 

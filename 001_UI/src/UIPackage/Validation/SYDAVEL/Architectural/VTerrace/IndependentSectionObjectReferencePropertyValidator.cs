@@ -1,6 +1,5 @@
 using UI.Validation.Core;
 using UI.List;
-using GmlValidator;
 using Gml;
 using UI.Validation.Core.Output;
 using UI.Validation.Utility;
@@ -10,7 +9,7 @@ using ProjNet.CoordinateSystems;
 
 namespace UI.Validation.SYDAVEL.Architectural.VTerrace
 {
-    public sealed class IndependentSectionObjectReferencePropertyValidator : IValidator<TerraceExtraction>
+    public sealed class IndependentSectionObjectReferencePropertyValidator : IValidator<TerraceExtraction>, IValidator<CityModelExtraction>
     {
         public string Name { get { return "independentSectionObjectReference";} }
 

@@ -1,6 +1,5 @@
 using System;
 
-using GmlValidator;
 using UI.Validation.Core;
 using System.Collections.Generic;
 using System.Linq;
@@ -13,7 +12,7 @@ using ProjNet.CoordinateSystems;
 
 namespace UI.Validation.SYDAVEL.Architectural.VTerrace
 {
-    public sealed class Lod2GeometryValidator : IValidator<TerraceExtraction>
+    public sealed class Lod2GeometryValidator : IValidator<TerraceExtraction>, IValidator<CityModelExtraction>
     {
         private Envelope envelope;
         public string Name { get { return "lod2Geometry"; } }

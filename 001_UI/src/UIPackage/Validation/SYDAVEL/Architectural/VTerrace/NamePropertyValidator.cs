@@ -2,10 +2,7 @@ using System;
 using System.Collections.Generic;
 using UI.Validation.Core;
 using UI.Validation.Core.Output;
-using GmlValidator.Extracting;
-using GmlValidator.AttributeWrapper;
 using UI.Localization;
-using GmlValidator;
 using Gml;
 using UI.Validation.Utility;
 using UI.Validation.SYDAVEL.Architectural.Extracting;
@@ -16,7 +13,7 @@ using ProjNet.CoordinateSystems;
 
 namespace UI.Validation.SYDAVEL.Architectural.VTerrace
 {
-    public sealed class NamePropertyValidator : IValidator<TerraceExtraction>
+    public sealed class NamePropertyValidator : IValidator<TerraceExtraction>, IValidator<CityModelExtraction>
     {
         private const string namePostfix = "_Teras";
         public string Name { get { return "name"; } }

@@ -10,7 +10,7 @@ using UI.Validation.SYDAVEL.Architectural.Extracting;
 
 namespace UI.Validation.SYDAVEL.Architectural.VBalcony
 {
-public sealed class FloorThicknessValidator : IValidator<BalconyExtraction>
+public sealed class FloorThicknessValidator : IValidator<BalconyExtraction>, IValidator<CityModelExtraction>
 {
     private const float THICKNESS_LIMIT = 0.090f;
 

@@ -13,7 +13,7 @@ using MultiSurface = Gml.MultiSurface;
 
 namespace UI.Validation.SYDAVEL.Architectural.VBalcony
 {
-public sealed class GeometryExtraIdsValidator : IValidator<BalconyExtraction>
+public sealed class GeometryExtraIdsValidator : IValidator<BalconyExtraction>, IValidator<CityModelExtraction>
 {
     public string Name
     {

@@ -8,7 +8,7 @@ using UI.Validation.SYDAVEL.Architectural.Extracting;
 
 namespace UI.Validation.SYDAVEL.Architectural.VBalcony
 {
-public sealed class ISWallSuitabilityValidator : IValidator<BalconyExtraction>
+public sealed class ISWallSuitabilityValidator : IValidator<BalconyExtraction>, IValidator<CityModelExtraction>
 {
     private MultiSurface ISMultiSurface;
     private MultiSurface BalkonyMultiSurface;

@@ -10,7 +10,7 @@ using UI.Validation.SYDAVEL.Architectural.Extracting;
 
 namespace UI.Validation.SYDAVEL.Architectural.VBalcony
 {
-    public sealed class IndependentSectionAndBalconyFloorThicknessValidator : IValidator<BalconyExtraction>
+    public sealed class IndependentSectionAndBalconyFloorThicknessValidator : IValidator<BalconyExtraction>, IValidator<CityModelExtraction>
     {
         private double TOLERANCE = 0.001;
 

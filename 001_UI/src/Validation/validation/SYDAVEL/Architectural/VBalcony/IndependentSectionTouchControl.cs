@@ -8,6 +8,7 @@ using CityGmlParser.Essentials.Mathematics.Topology.Core;
 using NetTopologySuite.Geometries;
 using Polygon = NetTopologySuite.Geometries.Polygon;
 using LineSegment = NetTopologySuite.Geometries.LineSegment;
+using LinearRing = NetTopologySuite.Geometries.LinearRing;
 using UI.Localization;
 using UI.Validation.Utility;
 using UI.Validation.SYDAVEL.Architectural.Extracting;

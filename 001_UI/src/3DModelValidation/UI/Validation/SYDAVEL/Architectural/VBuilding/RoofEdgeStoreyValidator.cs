@@ -9,6 +9,7 @@ using UI.Validation.Core.Output;
 using UI.Validation.Utility;
 using Polygon = NetTopologySuite.Geometries.Polygon;
 using Point = Gml.Point;
+using LinearRing = NetTopologySuite.Geometries.LinearRing;
 
 namespace UI.Validation.SYDAVEL.Architectural.VBuilding
 {

@@ -7,7 +7,7 @@ using UI.Validation.Utility;
 
 namespace UI.Validation.SYDAVEL.Architectural.VStorey
 {
-    public sealed class ClassPropertyValidator : IValidator<StoreyExtraction>
+    public sealed class ClassPropertyValidator : IValidator<StoreyExtraction>, IValidator<CityModelExtraction>
     {
         public string Name => "class";
         private string classValue = "Kat";

@@ -7,7 +7,7 @@ using UI.Validation.Utility;
 
 namespace UI.Validation.SYDAVEL.Architectural.VStorey
 {
-    public sealed class GeographicalLocationValidator : IValidator<StoreyExtraction>
+    public sealed class GeographicalLocationValidator : IValidator<StoreyExtraction>, IValidator<CityModelExtraction>
     {
         public string Name => "geographicalLocation";
 

@@ -1,9 +1,7 @@
 using Gml;
-using Gml.Core;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using UI.Attribute;
 using UI.Localization;
 using UI.Validation.Core;
 using UI.Validation.Core.Output;
@@ -12,7 +10,7 @@ using UI.Validation.Utility;
 
 namespace UI.Validation.SYDAVEL.Architectural.VStorey
 {
-    public sealed class GeometryExtraIdsValidator : IValidator<StoreyExtraction>
+    public sealed class GeometryExtraIdsValidator : IValidator<StoreyExtraction>, IValidator<CityModelExtraction>
     {
         public string Name => "geometryExtraIds";
 

@@ -1,5 +1,4 @@
 using Gml;
-using Gml.Core;
 using System.Collections.Generic;
 using UI.Localization;
 using UI.Validation.Core;
@@ -8,7 +7,7 @@ using UI.Validation.SYDAVEL.Architectural.Extracting;
 
 namespace UI.Validation.SYDAVEL.Architectural.VStorey
 {
-    public sealed class RedundantAttributesValidator : IValidator<StoreyExtraction>
+    public sealed class RedundantAttributesValidator : IValidator<StoreyExtraction>, IValidator<CityModelExtraction>
     {
         public string Name => "redundantAttributes";
 

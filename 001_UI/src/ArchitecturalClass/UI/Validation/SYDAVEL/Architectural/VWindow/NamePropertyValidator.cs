@@ -1,7 +1,5 @@
 using Gml;
-using Gml.Core;
 using NetTopologySuite.Geometries;
-using UI.Attribute;
 using UI.List;
 using UI.Localization;
 using UI.Validation.Core;
@@ -11,7 +9,7 @@ using UI.Validation.Utility;
 
 namespace UI.Validation.SYDAVEL.Architectural.VWindow
 {
-    public sealed class NamePropertyValidator : IValidator<WindowExtraction>
+    public sealed class NamePropertyValidator : IValidator<WindowExtraction>, IValidator<CityModelExtraction>
     {
         public string Name => "name";
 

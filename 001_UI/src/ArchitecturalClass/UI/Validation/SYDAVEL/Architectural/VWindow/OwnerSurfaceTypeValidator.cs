@@ -1,6 +1,4 @@
 using Gml;
-using Gml.Core;
-using UI.Attribute;
 using UI.Localization;
 using UI.Validation.Core;
 using UI.Validation.Core.Output;
@@ -9,7 +7,7 @@ using UI.Validation.Utility;
 
 namespace UI.Validation.SYDAVEL.Architectural.VWindow
 {
-    public sealed class OwnerSurfaceTypeValidator : IValidator<WindowExtraction>
+    public sealed class OwnerSurfaceTypeValidator : IValidator<WindowExtraction>, IValidator<CityModelExtraction>
     {
         public string Name => "ownerSurfaceType";
 

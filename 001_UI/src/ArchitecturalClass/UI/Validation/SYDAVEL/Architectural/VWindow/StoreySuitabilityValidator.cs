@@ -1,8 +1,6 @@
 using Gml;
-using Gml.Core;
 using System;
 using System.Collections.Generic;
-using UI.Attribute;
 using UI.List;
 using UI.Localization;
 using UI.Validation.Core;
@@ -14,7 +12,6 @@ using NetTopologySuite.Utilities;
 using NetTopologySuite.Triangulate;
 using NetTopologySuite.Noding;
 using NetTopologySuite.Geometries;
-using CityGmlParser.Essentials.Mathematics.Distance;
 
 namespace UI.Validation.SYDAVEL.Architectural.VWindow
 {

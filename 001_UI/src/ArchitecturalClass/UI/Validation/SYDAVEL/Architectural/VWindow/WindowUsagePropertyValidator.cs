@@ -1,7 +1,5 @@
-using Gml.Core;
 using System;
 using System.Linq;
-using UI.Attribute;
 using UI.List;
 using UI.Validation.Core;
 using UI.Validation.Core.Output;
@@ -10,7 +8,7 @@ using UI.Validation.Utility;
 
 namespace UI.Validation.SYDAVEL.Architectural.VWindow
 {
-    public sealed class WindowUsagePropertyValidator : IValidator<WindowExtraction>
+    public sealed class WindowUsagePropertyValidator : IValidator<WindowExtraction>, IValidator<CityModelExtraction>
     {
         public string Name => "windowUsage";
 

@@ -8,7 +8,7 @@ using UI.Validation.Utility;
 
 namespace UI.Validation.SYDAVEL.Architectural.VBuildingIndependentSection
 {
-    public sealed class PropertyLotPropertyValidator : IValidator<IndependentSectionExtraction>
+    public sealed class PropertyLotPropertyValidator : IValidator<IndependentSectionExtraction>, IValidator<CityModelExtraction>
     {
         public string Name => "propertyLot";
 
@@ -118,7 +118,7 @@ namespace UI.Validation.SYDAVEL.Architectural.VBuildingIndependentSection
     }
 
 
-    public sealed class RegisteredInstallationPropertyValidator : IValidator<IndependentSectionExtraction>
+    public sealed class RegisteredInstallationPropertyValidator : IValidator<IndependentSectionExtraction>, IValidator<CityModelExtraction>
     {
         public string Name => "registeredInstallation";
 
@@ -151,7 +151,7 @@ namespace UI.Validation.SYDAVEL.Architectural.VBuildingIndependentSection
     }
 
 
-    public sealed class RegisteredQualityPropertyValidator : IValidator<IndependentSectionExtraction>
+    public sealed class RegisteredQualityPropertyValidator : IValidator<IndependentSectionExtraction>, IValidator<CityModelExtraction>
     {
         public string Name => "registeredQuality";
 

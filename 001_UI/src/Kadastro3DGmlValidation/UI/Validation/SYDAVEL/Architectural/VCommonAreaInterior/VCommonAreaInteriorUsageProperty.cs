@@ -8,7 +8,7 @@ using UI.Validation.Utility;
 
 namespace UI.Validation.SYDAVEL.Architectural.VCommonAreaInterior
 {
-    public sealed class UsagePropertyValidator : IValidator<CommonAreaInteriorExtraction>
+    public sealed class UsagePropertyValidator : IValidator<CommonAreaInteriorExtraction>, IValidator<CityModelExtraction>
     {
         public string Name
         {

@@ -9,7 +9,7 @@ using UI.Validation.Utility;
 
 namespace UI.Validation.SYDAVEL.Architectural.VDoor
 {
-    public sealed class NamePropertyValidator : IValidator<DoorExtraction>
+    public sealed class NamePropertyValidator : IValidator<DoorExtraction>, IValidator<CityModelExtraction>
     {
         public string Name
         {

@@ -7,7 +7,7 @@ using UI.Validation.Utility;
 
 namespace UI.Validation.SYDAVEL.Architectural.VDoor
 {
-    public sealed class GmlIDPropertyValidator : IValidator<DoorExtraction>
+    public sealed class GmlIDPropertyValidator : IValidator<DoorExtraction>, IValidator<CityModelExtraction>
     {
         public string Name
         {

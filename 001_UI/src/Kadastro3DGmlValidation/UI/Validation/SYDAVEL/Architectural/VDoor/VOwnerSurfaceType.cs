@@ -8,7 +8,7 @@ using UI.Validation.Utility;
 namespace UI.Validation.SYDAVEL.Architectural.VDoor
 {
     public sealed class OwnerSurfaceTypeValidator :
-        IValidator<DoorExtraction>
+        IValidator<DoorExtraction>, IValidator<CityModelExtraction>
     {
         public string Name
         {

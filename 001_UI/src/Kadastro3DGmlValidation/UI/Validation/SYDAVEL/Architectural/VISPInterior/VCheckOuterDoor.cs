@@ -9,7 +9,7 @@ using UI.Validation.Utility;
 namespace UI.Validation.SYDAVEL.Architectural.VDoor
 {
     internal class CheckOuterDoorValidator :
-        IValidator<DoorExtraction>
+        IValidator<DoorExtraction>, IValidator<CityModelExtraction>
     {
         public string Name
         {

@@ -9,7 +9,7 @@ using UI.Validation.Utility;
 
 namespace UI.Validation.SYDAVEL.Architectural.VISPInterior
 {
-    public sealed class NamePropertyValidator : IValidator<ISPInteriorExtraction>
+    public sealed class NamePropertyValidator : IValidator<ISPInteriorExtraction>, IValidator<CityModelExtraction>
     {
         public string Name
         {

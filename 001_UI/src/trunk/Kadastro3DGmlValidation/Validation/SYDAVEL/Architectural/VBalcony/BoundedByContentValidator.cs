@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Gml;
-using UI.GlobalMessages;
 using UI.Localization;
 using UI.Validation.Core;
 using UI.Validation.Core.Output;

@@ -5,8 +5,6 @@ using UI.Localization;
 using UI.Validation.Core;
 using UI.Validation.Core.Output;
 using UI.Validation.SYDAVEL.Architectural.Extracting;
-using UI.Validation.SYDAVEL.Architectural.Validation;
-using UI.Validation.SYDAVEL.Architectural.Validation.Core;
 using UI.Validation.Utility;
 
 namespace UI.Validation.SYDAVEL.Architectural.VBuildingIndependentSectionPart

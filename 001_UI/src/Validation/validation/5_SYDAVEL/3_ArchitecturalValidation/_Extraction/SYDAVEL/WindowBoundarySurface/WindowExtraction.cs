@@ -44,6 +44,7 @@ namespace UI.Validation.SYDAVEL.Architectural.Extracting
             Parent = parentExtraction;
             Surface = surface;
             Window = window;
+            IndependentSectionOfParent = (parentExtraction as IndependentSectionPartExtraction)?.IndependentSectionExtraction.IndependentSection;
             ProjectProperties = FillProjectProperties();
         }
 

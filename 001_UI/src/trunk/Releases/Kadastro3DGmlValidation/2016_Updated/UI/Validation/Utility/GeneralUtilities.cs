@@ -1,12 +1,10 @@
 using CityGmlParser.Essentials.Mathematics.Topology.Core;
 using Gml;
-using Kadastro3D.Validation.SYDAVEL.Utility;
 using NetTopologySuite.Geometries;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using UI.Localization;
-using UI.Properties;
 using UI.Validation.Core.Output;
 using UI.Validation.SYDAVEL.Architectural.Extracting;
 using UI.Validation.Utility;
@@ -19,7 +17,7 @@ namespace UI.Validation.Utility
 {
     public static class GeneralUtilities
     {
-        public static string AddIDText(AbstractFeature feature) { return (feature.Id != null) ? feature.Id.Value : ""; }
+        public static string AddIDText(this AbstractFeature feature) { return (feature.Id != null) ? feature.Id.Value : ""; }
         public static bool IsAllLetter(string val)
         {
             for (int i = 0; i < val.Length; i++)
@@ -30,7 +28,7 @@ namespace UI.Validation.Utility
             return true;
         }
 
-        public static bool IsAllUpperCased(string val)
+        public static bool IsAllUpperCased(this string val)
         {
             for (int i = 0; i < val.Length; i++)
             {
@@ -159,7 +157,7 @@ namespace UI.Validation.Utility
             return null;
         }
 
-        public static bool HasSurfaceValidTMCoordinates(AbstractSurface surface)
+        public static bool HasSurfaceValidTMCoordinates(this AbstractSurface surface)
         {
             bool hasCorrectTMCoordinate = true;
 
@@ -273,7 +271,7 @@ namespace UI.Validation.Utility
         /// <param name="surface">Abstract surface</param>
         /// <param name="envelope">Envelope which the surface of the cityObject is expected to be in</param>
         /// <returns>Whether surface is inside of given envelope</returns>
-        public static bool IsSurfaceInEnvelope(AbstractSurface surface, Envelope envelope)
+        public static bool IsSurfaceInEnvelope(this AbstractSurface surface, Envelope envelope)
         {
             List<Point3D> points = GetPointsOfSurface(surface);
             for (int i = 0; i < points.Count; i++)
@@ -296,7 +294,7 @@ namespace UI.Validation.Utility
         /// </summary>
         /// <param name="independentSection"></param>
         /// <returns>Gross area, or -1 if no such surface is found</returns>
-        public static double CalculateISGrossArea(GenericCityObject independentSection)
+        public static double CalculateISGrossArea(this GenericCityObject independentSection)
         {
             if (independentSection.Lod2Geometry != null && independentSection.Lod2Geometry.Element != null)
             {
@@ -464,7 +462,7 @@ namespace UI.Validation.Utility
             }
         }
 
-        public static bool DoesAllPointsOfSurfaceHaveNDecimalDigits(AbstractSurface surface)
+        public static bool DoesAllPointsOfSurfaceHaveNDecimalDigits(this AbstractSurface surface)
         {
             return true;
         }

@@ -1,4 +1,3 @@
-using Common.CoordinateSystems;
 using NetTopologySuite.Geometries;
 using System;
 using System.Collections.Generic;

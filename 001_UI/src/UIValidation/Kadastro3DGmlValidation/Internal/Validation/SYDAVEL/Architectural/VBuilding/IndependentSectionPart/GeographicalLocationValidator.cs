@@ -8,7 +8,7 @@ using UI.Validation.Utility;
 
 namespace UI.Validation.SYDAVEL.Architectural.VBuildingIndependentSectionPart
 {
-    public sealed class GeographicalLocationValidator : IValidator<IndependentSectionPartExtraction>
+    public sealed class GeographicalLocationValidator : IValidator<IndependentSectionPartExtraction>, IValidator<CityModelExtraction>
     {
         public string Name => "geographicalLocation";
 

@@ -9,7 +9,7 @@ using UI.Localization;
 
 namespace UI.Validation.SYDAVEL.Architectural.VBuildingIndependentSectionPart
 {
-    public sealed class GeometrySuitabilityPropertyValidator : IValidator<IndependentSectionPartExtraction>
+    public sealed class GeometrySuitabilityPropertyValidator : IValidator<IndependentSectionPartExtraction>, IValidator<CityModelExtraction>
     {
         private bool isLite;
         public string Name => "geometrySuitability";

@@ -6,7 +6,7 @@ using System;
 
 namespace UI.Validation.SYDAVEL.Architectural.VBuildingIndependentSectionPart
 {
-    public sealed class GmlIDPropertyValidator : IValidator<IndependentSectionPartExtraction>
+    public sealed class GmlIDPropertyValidator : IValidator<IndependentSectionPartExtraction>, IValidator<CityModelExtraction>
     {
         public string Name => "id";
 

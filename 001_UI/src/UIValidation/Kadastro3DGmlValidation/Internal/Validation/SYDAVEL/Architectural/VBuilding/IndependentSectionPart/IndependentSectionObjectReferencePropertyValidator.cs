@@ -2,12 +2,11 @@ using UI.Validation.Core;
 using UI.Validation.Core.Output;
 using UI.Validation.SYDAVEL.Architectural.Extracting;
 using UI.Validation.Utility;
-using Utility;
 using UI.Localization;
 
 namespace UI.Validation.SYDAVEL.Architectural.VBuildingIndependentSectionPart
 {
-    public sealed class IndependentSectionObjectReferencePropertyValidator : IValidator<IndependentSectionPartExtraction>
+    public sealed class IndependentSectionObjectReferencePropertyValidator : IValidator<IndependentSectionPartExtraction>, IValidator<CityModelExtraction>
     {
         public string Name => "independentSectionObjectReference";
 

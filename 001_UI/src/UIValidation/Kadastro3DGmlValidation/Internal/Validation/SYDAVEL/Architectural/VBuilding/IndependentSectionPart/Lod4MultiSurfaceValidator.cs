@@ -9,7 +9,7 @@ using UI.Validation.Utility;
 
 namespace UI.Validation.SYDAVEL.Architectural.VBuildingIndependentSectionPart
 {
-    public sealed class Lod4MultiSurfaceValidator : IValidator<IndependentSectionPartExtraction>
+    public sealed class Lod4MultiSurfaceValidator : IValidator<IndependentSectionPartExtraction>, IValidator<CityModelExtraction>
     {
         public string Name => "lod4MultiSurface";
 

@@ -8,7 +8,7 @@ using UI.Localization;
 
 namespace UI.Validation.SYDAVEL.Architectural.VBuildingIndependentSectionPart
 {
-    public sealed class NamePropertyValidator : IValidator<IndependentSectionPartExtraction>
+    public sealed class NamePropertyValidator : IValidator<IndependentSectionPartExtraction>, IValidator<CityModelExtraction>
     {
         string ISPName, blockName, entrance, ISNumber, usage;
         public string Name => "name";

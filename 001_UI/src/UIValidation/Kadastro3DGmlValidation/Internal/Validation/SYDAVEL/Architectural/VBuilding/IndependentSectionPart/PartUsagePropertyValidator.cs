@@ -7,7 +7,7 @@ using UI.List;
 
 namespace UI.Validation.SYDAVEL.Architectural.VBuildingIndependentSectionPart
 {
-    public sealed class PartUsagePropertyValidator : IValidator<IndependentSectionPartExtraction>
+    public sealed class PartUsagePropertyValidator : IValidator<IndependentSectionPartExtraction>, IValidator<CityModelExtraction>
     {
         public string Name => "partUsage";
 

@@ -5,7 +5,7 @@ using UI.Validation.Utility;
 
 namespace UI.Validation.SYDAVEL.Architectural.VBuildingIndependentSectionPart
 {
-    public sealed class PlanAreaPropertyValidator : IValidator<IndependentSectionPartExtraction>
+    public sealed class PlanAreaPropertyValidator : IValidator<IndependentSectionPartExtraction>, IValidator<CityModelExtraction>
     {
         public string Name => "planArea";
 

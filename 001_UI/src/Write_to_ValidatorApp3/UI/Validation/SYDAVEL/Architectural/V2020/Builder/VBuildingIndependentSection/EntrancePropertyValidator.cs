@@ -1,4 +1,3 @@
-using GeoAPI.Geometries;
 using UI.Validation.Core;
 using UI.Validation.Core.Output;
 using UI.Validation.SYDAVEL.Architectural.Extracting;
