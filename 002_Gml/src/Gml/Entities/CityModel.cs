@@ -3,10 +3,8 @@ using System.Collections.Generic;
 using CityGmlParser.Standards.W3C.Xml.Core;
 using CityGmlParser.Essentials.Mathematics.Topology.Core;
 using System.Xml;
-using CityGmlParser.Essentials.Geography.Geodesy.Core;
 using Gml.Visualization;
 using CityGmlParser.Standards.OGC.FirstVersion.Visualization;
-using CityGmlParser.Essentials.FileSystem.Core;
 
 
 namespace Gml
