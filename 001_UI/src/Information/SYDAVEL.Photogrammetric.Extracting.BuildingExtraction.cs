@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Data.SQLite;
-using UI.Validation.Photogrammetric.Environment;
 using UI.Validation.Utility;
 
 namespace UI.Validation.SYDAVEL.Photogrammetric.Extracting

@@ -1,6 +1,7 @@
 using System;
 using UI.Validation.SYDAVEL.Photogrammetric.Extracting;
 using UI.Validation.Core;
+using UI.Validation.Core.Output;
 
 namespace UI.Validation.SYDAVEL.Photogrammetric.VBuildingInstallation
 {

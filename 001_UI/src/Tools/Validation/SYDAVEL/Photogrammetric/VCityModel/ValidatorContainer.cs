@@ -1,5 +1,6 @@
 using UI.Validation.SYDAVEL.Photogrammetric.Extracting;
 using UI.Validation.Core;
+using UI.Validation.Core.Output;
 
 namespace UI.Validation.SYDAVEL.Photogrammetric.VCityModel
 {

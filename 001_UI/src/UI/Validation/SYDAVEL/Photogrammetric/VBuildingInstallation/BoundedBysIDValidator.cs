@@ -7,7 +7,7 @@ using UI.Validation.Utility;
 
 namespace UI.Validation.SYDAVEL.Photogrammetric.VBuildingInstallation
 {
-    public sealed class BoundedBysIDValidator : Core.IValidator<BuildingInstallationExtraction>
+    public sealed class BoundedBysIDValidator : Core.IValidator<BuildingInstallationExtraction>, Core.IValidator<CityModelExtraction>
     {
         public string Name
         {

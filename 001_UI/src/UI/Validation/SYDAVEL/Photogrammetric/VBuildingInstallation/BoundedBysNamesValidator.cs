@@ -7,7 +7,7 @@ using UI.Validation.Utility;
 
 namespace UI.Validation.SYDAVEL.Photogrammetric.VBuildingInstallation
 {
-    public sealed class BoundedBysNamesValidator : Core.IValidator<BuildingInstallationExtraction>
+    public sealed class BoundedBysNamesValidator : Core.IValidator<BuildingInstallationExtraction>, Core.IValidator<CityModelExtraction>
     {
         public string Name
         {

@@ -2,7 +2,6 @@ using System;
 using UI.Validation.Core;
 using UI.Validation.Core.Output;
 using UI.Validation.SYDAVEL.Photogrammetric.Extracting;
-using UI.Validation.SYDAVEL.Photogrammetric.VGeneralPart;
 
 namespace UI.Validation.SYDAVEL.Photogrammetric.VBuildingPart
 {

@@ -1,13 +1,11 @@
 using UI.Validation.Core;
 using UI.Validation.Core.Output;
 using UI.Validation.SYDAVEL.Photogrammetric.Extracting;
-using UI.VTKGM.Validator;
-using UI.VTKGM.Validator.SYDAVEL;
 using static UI.Validation.Utility.GeneralUtilities;
 
 namespace UI.Validation.SYDAVEL.Photogrammetric.VBuilding
 {
-    public class TakbisNeighbourhoodReferenceDatabaseValidator : IValidator<BuildingExtraction>
+    public class TakbisNeighbourhoodReferenceDatabaseValidator : IValidator<BuildingExtraction>, IValidator<CityModelExtraction>
     {
         #region ATTRIBUTES
 

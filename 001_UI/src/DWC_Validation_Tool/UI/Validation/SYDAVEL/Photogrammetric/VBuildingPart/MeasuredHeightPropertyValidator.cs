@@ -10,7 +10,7 @@ using UI.Validation.Utility;
 
 namespace UI.Validation.SYDAVEL.Photogrammetric.VBuildingPart
 {
-    public sealed class MeasuredHeightPropertyValidator : IValidator<BuildingPartExtraction>
+    public sealed class MeasuredHeightPropertyValidator : IValidator<BuildingPartExtraction>, IValidator<CityModelExtraction>
     {
         public string Name
         {

@@ -7,7 +7,7 @@ using UI.Validation.Utility;
 
 namespace UI.Validation.SYDAVEL.Photogrammetric.VBuildingPart
 {
-    public sealed class NamePropertyValidator : IValidator<BuildingPartExtraction>
+    public sealed class NamePropertyValidator : IValidator<BuildingPartExtraction>, IValidator<CityModelExtraction>
     {
         private string namePrefix = "Part_";
 

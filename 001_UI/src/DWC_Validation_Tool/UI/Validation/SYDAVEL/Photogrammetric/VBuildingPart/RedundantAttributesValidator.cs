@@ -8,7 +8,7 @@ using UI.Validation.SYDAVEL.Photogrammetric.Extracting;
 
 namespace UI.Validation.SYDAVEL.Photogrammetric.VBuildingPart
 {
-    public sealed class RedundantAttributesValidator : IValidator<BuildingPartExtraction>
+    public sealed class RedundantAttributesValidator : IValidator<BuildingPartExtraction>, IValidator<CityModelExtraction>
     {
         private List<String> attributeNames = new List<string> { "roofProjectionArea" };
 

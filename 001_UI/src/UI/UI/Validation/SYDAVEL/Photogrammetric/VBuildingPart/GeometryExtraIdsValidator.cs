@@ -8,7 +8,7 @@ using UI.Localization;
 
 namespace UI.Validation.SYDAVEL.Photogrammetric.VBuildingPart
 {
-    public sealed class GeometryExtraIdsValidator : IValidator<BuildingPartExtraction>
+    public sealed class GeometryExtraIdsValidator : IValidator<BuildingPartExtraction>, IValidator<CityModelExtraction>
     {
         public string Name
         {

@@ -8,7 +8,7 @@ using UI.Localization;
 
 namespace UI.Validation.SYDAVEL.Photogrammetric.VBuildingPart
 {
-    public sealed class GmlIDPropertyValidator : IValidator<BuildingPartExtraction>
+    public sealed class GmlIDPropertyValidator : IValidator<BuildingPartExtraction>, IValidator<CityModelExtraction>
     {
         public string Name
         {

@@ -9,7 +9,7 @@ using UI.Localization;
 
 namespace UI.Validation.SYDAVEL.Photogrammetric.VBuildingPart
 {
-    public sealed class Lod0FootPrintTicValidator : IValidator<BuildingPartExtraction>
+    public sealed class Lod0FootPrintTicValidator : IValidator<BuildingPartExtraction>, IValidator<CityModelExtraction>
     {
         public string Name
         {

@@ -7,7 +7,7 @@ using UI.Localization;
 using Gml;
 namespace UI.Validation.SYDAVEL.Photogrammetric.VBuildingPart
 {
-    public sealed class Lod0FootPrintValidator : IValidator<BuildingPartExtraction>
+    public sealed class Lod0FootPrintValidator : IValidator<BuildingPartExtraction>, IValidator<CityModelExtraction>
     {
         private const int POLYGON_COUNT_LIMIT = 3 ;
                         

@@ -7,7 +7,7 @@ using Gml;
 
 namespace UI.Validation.SYDAVEL.Photogrammetric.VBuildingPart
 {
-    public sealed class Lod0IDValidator : IValidator<BuildingPartExtraction>
+    public sealed class Lod0IDValidator : IValidator<BuildingPartExtraction>, IValidator<CityModelExtraction>
     {
         public string Name
         {

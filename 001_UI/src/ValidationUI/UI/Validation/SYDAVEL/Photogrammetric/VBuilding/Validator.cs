@@ -12,14 +12,13 @@ using UI.List;
 using UI.Localization;
 using UI.Validation.Core;
 using UI.Validation.Core.Output;
-using UI.Validation.FileSearch;
 using UI.Validation.SYDAVEL.CommonControls;
 using UI.Validation.SYDAVEL.Photogrammetric.Extracting;
 using UI.Validation.Utility;
 
 namespace UI.Validation.SYDAVEL.Photogrammetric.VBuilding
 {
-    public sealed class AppearanceValidator : IValidator<BuildingExtraction>
+    public sealed class AppearanceValidator : IValidator<BuildingExtraction>, IValidator<CityModelExtraction>
     {
         FileInfo gmlFileInfo;
         public string Name => "appearanceBuilding";
@@ -79,7 +78,7 @@ namespace UI.Validation.SYDAVEL.Photogrammetric.VBuilding
         }
     }
 
-    public sealed class BlockNumberPropertyValidator : IValidator<BuildingExtraction>
+    public sealed class BlockNumberPropertyValidator : IValidator<BuildingExtraction>, IValidator<CityModelExtraction>
     {
         public string Name => "blockNumber";
 
@@ -119,7 +118,7 @@ namespace UI.Validation.SYDAVEL.Photogrammetric.VBuilding
         }
     }
 
-    public sealed class BlockNumberDatabaseValidator : IValidator<BuildingExtraction>
+    public sealed class BlockNumberDatabaseValidator : IValidator<BuildingExtraction>, IValidator<CityModelExtraction>
     {
         string blockNumberDB = null;
         public string Name => "blockNumber";
@@ -144,7 +143,7 @@ namespace UI.Validation.SYDAVEL.Photogrammetric.VBuilding
         }
     }
 
-    public sealed class BoundedByContentValidator : IValidator<BuildingExtraction>
+    public sealed class BoundedByContentValidator : IValidator<BuildingExtraction>, IValidator<CityModelExtraction>
     {
         public string Name => "boundedByContent";
 
@@ -210,7 +209,7 @@ namespace UI.Validation.SYDAVEL.Photogrammetric.VBuilding
         }
     }
 
-    public sealed class BoundedBysIDValidator : IValidator<BuildingExtraction>
+    public sealed class BoundedBysIDValidator : IValidator<BuildingExtraction>, IValidator<CityModelExtraction>
     {
         public string Name => "boundedByIDs";
 
@@ -232,7 +231,7 @@ namespace UI.Validation.SYDAVEL.Photogrammetric.VBuilding
         }
     }
 
-    public sealed class BoundedBysNamesValidator : IValidator<BuildingExtraction>
+    public sealed class BoundedBysNamesValidator : IValidator<BuildingExtraction>, IValidator<CityModelExtraction>
     {
         public string Name => "boundedByNames";
 
@@ -254,7 +253,7 @@ namespace UI.Validation.SYDAVEL.Photogrammetric.VBuilding
         }
     }
 
-    public sealed class BuildingTypePropertyValidator : IValidator<BuildingExtraction>
+    public sealed class BuildingTypePropertyValidator : IValidator<BuildingExtraction>, IValidator<CityModelExtraction>
     {
         public string Name => "buildingType";
 
@@ -307,7 +306,7 @@ namespace UI.Validation.SYDAVEL.Photogrammetric.VBuilding
         }
     }
 
-    public sealed class ConstructionIDPropertyValidator : IValidator<BuildingExtraction>
+    public sealed class ConstructionIDPropertyValidator : IValidator<BuildingExtraction>, IValidator<CityModelExtraction>
     {
         private string TenderRef { get; set; }
         private string CityRef { get; set; }
@@ -398,7 +397,7 @@ namespace UI.Validation.SYDAVEL.Photogrammetric.VBuilding
         }
     }
 
-    public sealed class FileNameValidator : IValidator<BuildingExtraction>
+    public sealed class FileNameValidator : IValidator<BuildingExtraction>, IValidator<CityModelExtraction>
     {
         string filename;
         public string Name => "File Name";
@@ -420,7 +419,7 @@ namespace UI.Validation.SYDAVEL.Photogrammetric.VBuilding
         }
     }
 
-    public sealed class FootPrintRoofEdgeSuitabilityValidator : IValidator<BuildingExtraction>
+    public sealed class FootPrintRoofEdgeSuitabilityValidator : IValidator<BuildingExtraction>, IValidator<CityModelExtraction>
     {
         int Epsg;
         string EPSGCode;

@@ -5,7 +5,6 @@ using UI.Localization;
 using UI.Validation.Core;
 using UI.Validation.Core.Output;
 using UI.Validation.SYDAVEL.Photogrammetric.Extracting;
-using UI.Validation.SYDAVEL.Photogrammetric.Optimizations;
 using UI.Validation.Utility;
 
 namespace UI.Validation.SYDAVEL.Photogrammetric.VBuilding

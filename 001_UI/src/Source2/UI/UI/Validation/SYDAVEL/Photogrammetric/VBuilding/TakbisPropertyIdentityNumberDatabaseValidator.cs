@@ -1,7 +1,6 @@
 using UI.Validation.Core;
 using UI.Validation.Core.Output;
 using UI.Validation.SYDAVEL.Photogrammetric.Extracting;
-using UI.Validation.SYDAVEL.Photogrammetric.Optimizations;
 using UI.Validation.Utility;
 
 namespace UI.Validation.SYDAVEL.Photogrammetric.VBuilding
