@@ -87,7 +87,7 @@ namespace UI.Validation.SYDAVEL.Photogrammetric.VBuildingPart
                                     buildingInstalltions[i].Element.BoundedBys.Elements == null)
                                     continue;
 
-                            List<SingleInnerClassNodeProperty<AbstractBoundarySurface>> boundedBys = buildingInstalltions[i].Element.BoundedBys.Elements;
+                            boundedBys = buildingInstalltions[i].Element.BoundedBys.Elements;
                             for (int j = 0; j < boundedBys.Count; j++)
                             {
                                 if (boundedBys[j].Element is RoofSurface ||
