@@ -22,7 +22,7 @@ namespace UI.Validation.SYDAVEL.Photogrammetric.VBuilding
             if (extraction.ProjectProperties.ParcelNumber != null && extraction.ProjectProperties.ParcelNumber[0] != "-1")
             {
                 if (extraction.ProjectProperties.ParcelNumber[0] != parcelNumberDB)
-                    output.OutputError(GeneralErrors.NotEqualWithDB(extraction.ProjectProperties.ParcelNumber[0], parcelNumberDB, Name), AddIDText(extraction.Building));
+                    output.OutputError(GeneralErrors.NotEqualWithDB(extraction.ProjectProperties.ParcelNumber[0], parcelNumberDB, Name), extraction.Building.AddIDText());
             }
         }
 

@@ -18,17 +18,17 @@ namespace UI.Validation.SYDAVEL.Photogrammetric.VBuilding
         public void Validate(BuildingExtraction extraction, IValidationOutput output)
         {
             if (extraction.ProjectProperties.ParcelNumber == null)
-                output.OutputError(GeneralErrors.NotFoundMessage(Name), AddIDText(extraction.Building));
+                output.OutputError(GeneralErrors.NotFoundMessage(Name), extraction.Building.AddIDText());
             else if (extraction.ProjectProperties.ParcelNumber.Length > 1)
-                output.OutputError(GeneralErrors.DuplicateValueMessage(Name), AddIDText(extraction.Building));
-            else if (!IsAllUpperCased(extraction.ProjectProperties.ParcelNumber[0]))
-                output.OutputError(GeneralErrors.NotUpperCaseMessage(Name), AddIDText(extraction.Building));
+                output.OutputError(GeneralErrors.DuplicateValueMessage(Name), extraction.Building.AddIDText());
+            else if (!extraction.ProjectProperties.ParcelNumber[0].IsAllUpperCased())
+                output.OutputError(GeneralErrors.NotUpperCaseMessage(Name), extraction.Building.AddIDText());
             else
             {
                 if (extraction.ProjectProperties.TakbisPropertyIdentityNumber != null && extraction.ProjectProperties.TakbisPropertyIdentityNumber[0] != 0)
                 {
                     if (extraction.ProjectProperties.TakbisPropertyIdentityNumber[0] == -1 && extraction.ProjectProperties.ParcelNumber[0] != "-1")
-                        output.OutputError(UI.Localization.LocalizationManager.GetLocalizedWordForKey("LK_TakbisParcelNoMinusOne"), AddIDText(extraction.Building));
+                        output.OutputError(UI.Localization.LocalizationManager.GetLocalizedWordForKey("LK_TakbisParcelNoMinusOne"), extraction.Building.AddIDText());
                 }
             }
         }

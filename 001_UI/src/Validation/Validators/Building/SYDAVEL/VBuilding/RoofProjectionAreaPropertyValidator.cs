@@ -23,14 +23,14 @@ namespace UI.Validation.SYDAVEL.Photogrammetric.VBuilding
         public void Validate(BuildingExtraction extraction, IValidationOutput output)
         {
             if (extraction.ProjectProperties.RoofProjectionArea == null)
-                output.OutputError(GeneralErrors.NotFoundMessage(Name), AddIDText(extraction.Building));
+                output.OutputError(GeneralErrors.NotFoundMessage(Name), extraction.Building.AddIDText());
             else
             {
                 double roofProjectionArea = extraction.ProjectProperties.RoofProjectionArea[0];
                 if (extraction.ProjectProperties.RoofProjectionArea.Length > 1)
-                    output.OutputError(GeneralErrors.DuplicateValueMessage(Name), AddIDText(extraction.Building));
+                    output.OutputError(GeneralErrors.DuplicateValueMessage(Name), extraction.Building.AddIDText());
                 else if (roofProjectionArea <= 0 || double.IsNaN(roofProjectionArea))
-                    output.OutputError(GeneralErrors.NotValidMessage(Name), AddIDText(extraction.Building));
+                    output.OutputError(GeneralErrors.NotValidMessage(Name), extraction.Building.AddIDText());
                 else
                 {
                     double totalArea = 0;
@@ -44,7 +44,7 @@ namespace UI.Validation.SYDAVEL.Photogrammetric.VBuilding
                             totalArea += GeoCalculations.CalculateAreaOfPolygon(roofPointList);
                         }
                         if (Math.Abs(totalArea - roofProjectionArea) > 0.1)
-                            output.OutputError(Localization.LocalizationManager.GetLocalizedWordForKey("LK_RoofProjectionAreaAndRoofEdgeNotSuit", roofProjectionArea.ToString(), totalArea.ToString()), AddIDText(extraction.Building));
+                            output.OutputError(Localization.LocalizationManager.GetLocalizedWordForKey("LK_RoofProjectionAreaAndRoofEdgeNotSuit", roofProjectionArea.ToString(), totalArea.ToString()), extraction.Building.AddIDText());
                     }
                 }
             }

@@ -22,7 +22,7 @@ namespace UI.Validation.SYDAVEL.Photogrammetric.VBuilding
             if (extraction.ProjectProperties.TakbisNeighbourhoodReference != null && extraction.ProjectProperties.TakbisNeighbourhoodReference[0] != -1)
             {
                 if (extraction.ProjectProperties.TakbisNeighbourhoodReference[0] != takbisNeighbourhoodReferenceDB)
-                    output.OutputError(GeneralErrors.NotEqualWithDB(extraction.ProjectProperties.TakbisNeighbourhoodReference[0].ToString(), takbisNeighbourhoodReferenceDB.ToString(), Name), AddIDText(extraction.Building));
+                    output.OutputError(GeneralErrors.NotEqualWithDB(extraction.ProjectProperties.TakbisNeighbourhoodReference[0].ToString(), takbisNeighbourhoodReferenceDB.ToString(), Name), extraction.Building.AddIDText());
             }
         }
 

@@ -19,15 +19,15 @@ namespace UI.Validation.SYDAVEL.Photogrammetric.VBuilding
         public void Validate(BuildingExtraction extraction, IValidationOutput output)
         {
             if (extraction.ProjectProperties.TakbisNeighbourhoodReference == null)
-                output.OutputError(GeneralErrors.NotFoundMessage(Name), AddIDText(extraction.Building));
+                output.OutputError(GeneralErrors.NotFoundMessage(Name), extraction.Building.AddIDText());
             else if (extraction.ProjectProperties.TakbisNeighbourhoodReference.Length > 1)
-                output.OutputError(GeneralErrors.DuplicateValueMessage(Name), AddIDText(extraction.Building));
+                output.OutputError(GeneralErrors.DuplicateValueMessage(Name), extraction.Building.AddIDText());
             else
             {
                 if (extraction.ProjectProperties.TakbisPropertyIdentityNumber != null && extraction.ProjectProperties.TakbisPropertyIdentityNumber[0] != 0)
                 {
                     if (extraction.ProjectProperties.TakbisPropertyIdentityNumber[0] == -1 && extraction.ProjectProperties.TakbisNeighbourhoodReference[0] != -1)
-                        output.OutputError(UI.Localization.LocalizationManager.GetLocalizedWordForKey("LK_TakbisNeighborNoMinusOne"), AddIDText(extraction.Building));
+                        output.OutputError(UI.Localization.LocalizationManager.GetLocalizedWordForKey("LK_TakbisNeighborNoMinusOne"), extraction.Building.AddIDText());
                 }
             }
         }

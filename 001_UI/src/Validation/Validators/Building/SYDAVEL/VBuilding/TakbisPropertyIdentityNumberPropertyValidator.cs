@@ -18,9 +18,9 @@ namespace UI.Validation.SYDAVEL.Photogrammetric.VBuilding
         public void Validate(BuildingExtraction extraction, IValidationOutput output)
         {
             if (extraction.ProjectProperties.TakbisPropertyIdentityNumber == null)
-                output.OutputError(GeneralErrors.NotFoundMessage(Name), AddIDText(extraction.Building));
+                output.OutputError(GeneralErrors.NotFoundMessage(Name), extraction.Building.AddIDText());
             else if (extraction.ProjectProperties.TakbisPropertyIdentityNumber.Length != 1)
-                output.OutputError(GeneralErrors.DuplicateValueMessage(Name), AddIDText(extraction.Building));
+                output.OutputError(GeneralErrors.DuplicateValueMessage(Name), extraction.Building.AddIDText());
         }
 
         public void Validate(CityModelExtraction extraction, IValidationOutput output)
