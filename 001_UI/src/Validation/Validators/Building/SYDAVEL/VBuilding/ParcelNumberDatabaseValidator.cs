@@ -1,13 +1,11 @@
 using UI.Validation.Core;
 using UI.Validation.Core.Output;
 using UI.Validation.SYDAVEL.Photogrammetric.Extracting;
-using UI.VTKGM.Validator;
-using UI.VTKGM.Validator.SYDAVEL;
 using static UI.Validation.Utility.GeneralUtilities;
 
 namespace UI.Validation.SYDAVEL.Photogrammetric.VBuilding
 {
-    public class ParcelNumberDatabaseValidator : IValidator<BuildingExtraction>
+    public class ParcelNumberDatabaseValidator : IValidator<BuildingExtraction>, IValidator<CityModelExtraction>
     {
         #region ATTRIBUTES
 
@@ -24,7 +22,7 @@ namespace UI.Validation.SYDAVEL.Photogrammetric.VBuilding
             if (extraction.ProjectProperties.ParcelNumber != null && extraction.ProjectProperties.ParcelNumber[0] != "-1")
             {
                 if (extraction.ProjectProperties.ParcelNumber[0] != parcelNumberDB)
-                    output.OutputError(GeneralErrors.NotEqualWithDB(extraction.ProjectProperties.ParcelNumber[0], parcelNumberDB, Name), AddIDText(extraction.Building));
+                    output.OutputError(GeneralErrors.NotEqualWithDB(extraction.ProjectProperties.ParcelNumber[0], parcelNumberDB, Name), extraction.Building.AddIDText());
             }
         }
 
