@@ -13,6 +13,7 @@ using UI.Validation.SYDAVEL;
 using UI.Validation.SYDAVEL.Architectural.Extracting;
 using UI.Validation.Utility;
 using Polygon = NetTopologySuite.Geometries.Polygon;
+using LinearRing = NetTopologySuite.Geometries.LinearRing;
 
 namespace UI.Validation.SYDAVEL
 {
