@@ -4,12 +4,8 @@ using System.IO;
 using System.Linq;
 using System.Text;
 using System.Xml;
-using CityGmlParser.Essentials.Areas.Core;
-using CityGmlParser.Essentials.Mathematics.Vector.Core;
-using CityGmlParser.Standards.GML._3._1._1;
 using CityGmlParser.Standards.W3C.Xml.Core;
 using Gml;
-using GML_3D_Validation.Database;
 using NetTopologySuite.Geometries;
 using NetTopologySuite.Operation.Union;
 using UI.Localization;
@@ -17,6 +13,7 @@ using UI.Validation.SYDAVEL;
 using UI.Validation.SYDAVEL.Architectural.Extracting;
 using UI.Validation.Utility;
 using Polygon = NetTopologySuite.Geometries.Polygon;
+using LinearRing = NetTopologySuite.Geometries.LinearRing;
 
 namespace UI.Validation.SYDAVEL
 {

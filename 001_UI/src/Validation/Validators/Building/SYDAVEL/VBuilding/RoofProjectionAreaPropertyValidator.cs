@@ -6,13 +6,11 @@ using UI.Validation.Core;
 using UI.Validation.Core.Output;
 using UI.Validation.SYDAVEL.Photogrammetric.Extracting;
 using UI.Validation.Utility;
-using UI.VTKGM.Validator;
-using UI.VTKGM.Validator.SYDAVEL;
 using static UI.Validation.Utility.GeneralUtilities;
 
 namespace UI.Validation.SYDAVEL.Photogrammetric.VBuilding
 {
-    public sealed class RoofProjectionAreaPropertyValidator : IValidator<BuildingExtraction>
+    public sealed class RoofProjectionAreaPropertyValidator : IValidator<BuildingExtraction>, IValidator<CityModelExtraction>
     {
         #region ATTRIBUTES
 
@@ -25,14 +23,14 @@ namespace UI.Validation.SYDAVEL.Photogrammetric.VBuilding
         public void Validate(BuildingExtraction extraction, IValidationOutput output)
         {
             if (extraction.ProjectProperties.RoofProjectionArea == null)
-                output.OutputError(GeneralErrors.NotFoundMessage(Name), AddIDText(extraction.Building));
+                output.OutputError(GeneralErrors.NotFoundMessage(Name), extraction.Building.AddIDText());
             else
             {
                 double roofProjectionArea = extraction.ProjectProperties.RoofProjectionArea[0];
                 if (extraction.ProjectProperties.RoofProjectionArea.Length > 1)
-                    output.OutputError(GeneralErrors.DuplicateValueMessage(Name), AddIDText(extraction.Building));
+                    output.OutputError(GeneralErrors.DuplicateValueMessage(Name), extraction.Building.AddIDText());
                 else if (roofProjectionArea <= 0 || double.IsNaN(roofProjectionArea))
-                    output.OutputError(GeneralErrors.NotValidMessage(Name), AddIDText(extraction.Building));
+                    output.OutputError(GeneralErrors.NotValidMessage(Name), extraction.Building.AddIDText());
                 else
                 {
                     double totalArea = 0;
@@ -46,7 +44,7 @@ namespace UI.Validation.SYDAVEL.Photogrammetric.VBuilding
                             totalArea += GeoCalculations.CalculateAreaOfPolygon(roofPointList);
                         }
                         if (Math.Abs(totalArea - roofProjectionArea) > 0.1)
-                            output.OutputError(Localization.LocalizationManager.GetLocalizedWordForKey("LK_RoofProjectionAreaAndRoofEdgeNotSuit", roofProjectionArea.ToString(), totalArea.ToString()), AddIDText(extraction.Building));
+                            output.OutputError(Localization.LocalizationManager.GetLocalizedWordForKey("LK_RoofProjectionAreaAndRoofEdgeNotSuit", roofProjectionArea.ToString(), totalArea.ToString()), extraction.Building.AddIDText());
                     }
                 }
             }

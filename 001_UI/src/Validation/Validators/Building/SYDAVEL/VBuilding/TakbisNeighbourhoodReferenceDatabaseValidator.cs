@@ -1,13 +1,11 @@
 using UI.Validation.Core;
 using UI.Validation.Core.Output;
 using UI.Validation.SYDAVEL.Photogrammetric.Extracting;
-using UI.VTKGM.Validator;
-using UI.VTKGM.Validator.SYDAVEL;
 using static UI.Validation.Utility.GeneralUtilities;
 
 namespace UI.Validation.SYDAVEL.Photogrammetric.VBuilding
 {
-    public class TakbisNeighbourhoodReferenceDatabaseValidator : IValidator<BuildingExtraction>
+    public class TakbisNeighbourhoodReferenceDatabaseValidator : IValidator<BuildingExtraction>, IValidator<CityModelExtraction>
     {
         #region ATTRIBUTES
 
@@ -24,7 +22,7 @@ namespace UI.Validation.SYDAVEL.Photogrammetric.VBuilding
             if (extraction.ProjectProperties.TakbisNeighbourhoodReference != null && extraction.ProjectProperties.TakbisNeighbourhoodReference[0] != -1)
             {
                 if (extraction.ProjectProperties.TakbisNeighbourhoodReference[0] != takbisNeighbourhoodReferenceDB)
-                    output.OutputError(GeneralErrors.NotEqualWithDB(extraction.ProjectProperties.TakbisNeighbourhoodReference[0].ToString(), takbisNeighbourhoodReferenceDB.ToString(), Name), AddIDText(extraction.Building));
+                    output.OutputError(GeneralErrors.NotEqualWithDB(extraction.ProjectProperties.TakbisNeighbourhoodReference[0].ToString(), takbisNeighbourhoodReferenceDB.ToString(), Name), extraction.Building.AddIDText());
             }
         }
 

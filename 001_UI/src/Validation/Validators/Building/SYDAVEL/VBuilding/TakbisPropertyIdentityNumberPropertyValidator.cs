@@ -1,13 +1,11 @@
 using UI.Validation.Core;
 using UI.Validation.Core.Output;
 using UI.Validation.SYDAVEL.Photogrammetric.Extracting;
-using UI.VTKGM.Validator;
-using UI.VTKGM.Validator.SYDAVEL;
 using static UI.Validation.Utility.GeneralUtilities;
 
 namespace UI.Validation.SYDAVEL.Photogrammetric.VBuilding
 {
-    public sealed class TakbisPropertyIdentityNumberPropertyValidator : IValidator<BuildingExtraction>
+    public sealed class TakbisPropertyIdentityNumberPropertyValidator : IValidator<BuildingExtraction>, IValidator<CityModelExtraction>
     {
         #region ATTRIBUTES
 
@@ -20,9 +18,9 @@ namespace UI.Validation.SYDAVEL.Photogrammetric.VBuilding
         public void Validate(BuildingExtraction extraction, IValidationOutput output)
         {
             if (extraction.ProjectProperties.TakbisPropertyIdentityNumber == null)
-                output.OutputError(GeneralErrors.NotFoundMessage(Name), AddIDText(extraction.Building));
+                output.OutputError(GeneralErrors.NotFoundMessage(Name), extraction.Building.AddIDText());
             else if (extraction.ProjectProperties.TakbisPropertyIdentityNumber.Length != 1)
-                output.OutputError(GeneralErrors.DuplicateValueMessage(Name), AddIDText(extraction.Building));
+                output.OutputError(GeneralErrors.DuplicateValueMessage(Name), extraction.Building.AddIDText());
         }
 
         public void Validate(CityModelExtraction extraction, IValidationOutput output)
