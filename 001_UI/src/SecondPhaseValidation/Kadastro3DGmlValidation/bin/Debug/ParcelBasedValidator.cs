@@ -6,7 +6,6 @@ using NetTopologySuite.Geometries;
 using NetTopologySuite.Operation.Union;
 using UI.Localization;
 using UI.Validation;
-using UI.Validation.Compatibility;
 using UI.Validation.Core.Output;
 using UI.Validation.SYDAVEL;
 using UI.Validation.SYDAVEL.RestAPIElements;
