@@ -89,7 +89,7 @@ namespace UI.Comparison
                 {
                     PhotoEnvelope = PhotoBuilding.BoundedBy.Element;
                     ArchEnvelope = ArchBuilding.BoundedBy.Element;
-                    if (PhotoEnvelope.SrsName != ArchEnvelope.SrsName)
+                    if (PhotoEnvelope.SrsName.Value != ArchEnvelope.SrsName.Value)
                     {
                         output.OutputError(LocalizationManager.GetLocalizedWordForKey("LK_SRSNameNotEqual"), PhotoBuilding.AddIDText());
                         return false;

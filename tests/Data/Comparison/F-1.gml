@@ -1,0 +1,18 @@
+<?xml version="1.0" encoding="UTF-8"?>
+<core:CityModel xmlns:core="http://www.opengis.net/citygml/2.0" xmlns:bldg="http://www.opengis.net/citygml/building/2.0" xmlns:gen="http://www.opengis.net/citygml/generics/2.0" xmlns:grp="http://www.opengis.net/citygml/cityobjectgroup/2.0" xmlns:gml="http://www.opengis.net/gml" xmlns:xlink="http://www.w3.org/1999/xlink">
+	<core:cityObjectMember>
+		<bldg:Building gml:id="FB_1">
+			<gml:boundedBy>
+				<gml:Envelope srsName="EPSG:5254" srsDimension="3">
+					<gml:lowerCorner>500000 4400000 1000</gml:lowerCorner>
+					<gml:upperCorner>500010 4400010 1006</gml:upperCorner>
+				</gml:Envelope>
+			</gml:boundedBy>
+			<bldg:lod0FootPrint>
+				<gml:MultiSurface>
+					<gml:surfaceMember><gml:Polygon><gml:exterior><gml:LinearRing><gml:posList srsDimension="3">500000 4400000 1000 500010 4400000 1000 500010 4400010 1000 500000 4400010 1000 500000 4400000 1000</gml:posList></gml:LinearRing></gml:exterior></gml:Polygon></gml:surfaceMember>
+				</gml:MultiSurface>
+			</bldg:lod0FootPrint>
+		</bldg:Building>
+	</core:cityObjectMember>
+</core:CityModel>
