@@ -1,3 +1,4 @@
+using System;
 using System.Globalization;
 using System.IO;
 using System.Linq;
@@ -13,6 +14,8 @@ namespace Kadastro3D.Tests
 	/// </summary>
 	public class ComparisonTests
 	{
+		static readonly string Folder = Path.Combine(Path.GetTempPath(), "comparison-" + Guid.NewGuid());
+
 		/// <summary>
 		/// A copy of Comparison/<paramref name="name"/>, moved <paramref name="dx"/> m east, heights above 1000 m scaled, 1001 values replaced.
 		/// </summary>
@@ -20,8 +23,7 @@ namespace Kadastro3D.Tests
 		{
 			string text = Regex.Replace(File.ReadAllText(ProgramRun.Data("Comparison/" + name)), @"(\d{6}) (\d{7}) (\d{4})", m => string.Format(CultureInfo.InvariantCulture, "{0} {1} {2}",
 				double.Parse(m.Groups[1].Value) + dx, m.Groups[2].Value, 1000 + (double.Parse(m.Groups[3].Value) - 1000) * heightScale));
-			string path = Path.Combine(Path.GetTempPath(), "comparison", copyName);
-			Directory.CreateDirectory(Path.GetDirectoryName(path));
+			string path = Path.Combine(Directory.CreateDirectory(Folder).FullName, copyName);
 			File.WriteAllText(path, text.Replace(">1001<", ">" + suitability + "<"));
 			return path;
 		}

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using CityGmlParser.Standards.OGC.FirstVersion.Localization;
 using CityGmlParser.Standards.W3C.Xml.Core;
 using Gml;
 using UI.Validation.SYDAVEL.RestAPIElements;
