@@ -9,8 +9,8 @@ namespace Kadastro3D.Tests
 {
 	/// <summary>
 	/// J5-J7 through the program's start: compare, district and parcel on copies of F-1.gml (FB_1: envelope and lod0 footprint
-	/// 10 m x 10 m, 6 m high) and M-1.gml (MB_1: the same envelope, construction ID 2101-A, tender 2023001, geometrySuitability 1001, TAKBİS 2101; storey K_1 with the
-	/// same floor; section BB_1, TAKBİS 3001); district.sql: main property 2101 with sections 3001 and 3002.
+	/// 10 m x 10 m, 6 m high) and M-1.gml (MB_1: the same envelope, construction ID 2101-A, tender 2023001, geometrySuitability 1001,
+	/// TAKBİS 2101; storey K_1 with the same floor; section BB_1, TAKBİS 3001); district.sql: main property 2101 with sections 3001 and 3002.
 	/// </summary>
 	public class ComparisonTests
 	{
