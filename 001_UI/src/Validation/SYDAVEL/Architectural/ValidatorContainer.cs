@@ -64,10 +64,11 @@ namespace UI.Validation.SYDAVEL.Architectural
 
         private void DetectValidationType(CityModelExtraction extraction)
         {
-            if (extraction.BuildingExtraction != null && extraction.BuildingExtraction.ProjectProperties.TenderRegistrationNumber.Length > 0)
+            if (extraction.BuildingExtraction != null && extraction.BuildingExtraction.ProjectProperties.TenderRegistrationNumber != null && extraction.BuildingExtraction.ProjectProperties.TenderRegistrationNumber.Length > 0)
             {
                 string tenderRegistrationNumber = extraction.BuildingExtraction.ProjectProperties.TenderRegistrationNumber[0];
 
+                if (extraction.ProjectType != ValidationProjectType.Lite)
                 if (tenderRegistrationNumber.StartsWith("2018"))
                 {
                     extraction.ProjectType = ValidationProjectType.V2019;
