@@ -165,11 +165,11 @@ namespace UI.Validation.SYDAVEL.Photogrammetric.VBuilding
                             {
                                 if (name1 != extraction.ProjectProperties.BlockNumber[0])
                                 {
-                                    output.OutputError(Localization.LocalizationManager.GetLocalizedWordForKey("LK_NotExpectedName", building.Names.Values[0], namePrefix + name1 + "-" + name2), Utility.GeneralUtilities.AddIDText(building));
+                                    output.OutputError(Localization.LocalizationManager.GetLocalizedWordForKey("LK_NotExpectedName", building.Names.Values[0], namePrefix + extraction.ProjectProperties.BlockNumber[0] + "-" + extraction.ProjectProperties.ParcelNumber[0]), Utility.GeneralUtilities.AddIDText(building));
                                 }
                                 else if (name2 != extraction.ProjectProperties.ParcelNumber[0])
                                 {
-                                    output.OutputError(Localization.LocalizationManager.GetLocalizedWordForKey("LK_NotExpectedName", building.Names.Values[0], namePrefix + name1 + "-" + name2), Utility.GeneralUtilities.AddIDText(building));
+                                    output.OutputError(Localization.LocalizationManager.GetLocalizedWordForKey("LK_NotExpectedName", building.Names.Values[0], namePrefix + extraction.ProjectProperties.BlockNumber[0] + "-" + extraction.ProjectProperties.ParcelNumber[0]), Utility.GeneralUtilities.AddIDText(building));
                                 }
 
                             }
