@@ -111,10 +111,6 @@
 					<bldg:lod2Geometry>
 						<gml:MultiSurface>
 							<gml:surfaceMember xlink:href="#Roof_00000000-0000-0000-0000-000000000021"/>
-							<gml:surfaceMember xlink:href="#Wall_00000000-0000-0000-0000-000000000023"/>
-							<gml:surfaceMember xlink:href="#Wall_00000000-0000-0000-0000-000000000025"/>
-							<gml:surfaceMember xlink:href="#Wall_00000000-0000-0000-0000-000000000027"/>
-							<gml:surfaceMember xlink:href="#Wall_00000000-0000-0000-0000-000000000029"/>
 						</gml:MultiSurface>
 					</bldg:lod2Geometry>
 					<bldg:boundedBy>
@@ -128,54 +124,6 @@
 								</gml:MultiSurface>
 							</bldg:lod2MultiSurface>
 						</bldg:RoofSurface>
-					</bldg:boundedBy>
-					<bldg:boundedBy>
-						<bldg:WallSurface>
-							<gml:name>Duvar</gml:name>
-							<bldg:lod2MultiSurface>
-								<gml:MultiSurface>
-									<gml:surfaceMember>
-										<gml:Polygon gml:id="Wall_00000000-0000-0000-0000-000000000023"><gml:exterior><gml:LinearRing gml:id="LinearRing_00000000-0000-0000-0000-000000000024"><gml:posList srsDimension="3">500002 4400002 1006 500004 4400002 1006 500004 4400002 1007 500002 4400002 1007 500002 4400002 1006</gml:posList></gml:LinearRing></gml:exterior></gml:Polygon>
-									</gml:surfaceMember>
-								</gml:MultiSurface>
-							</bldg:lod2MultiSurface>
-						</bldg:WallSurface>
-					</bldg:boundedBy>
-					<bldg:boundedBy>
-						<bldg:WallSurface>
-							<gml:name>Duvar</gml:name>
-							<bldg:lod2MultiSurface>
-								<gml:MultiSurface>
-									<gml:surfaceMember>
-										<gml:Polygon gml:id="Wall_00000000-0000-0000-0000-000000000025"><gml:exterior><gml:LinearRing gml:id="LinearRing_00000000-0000-0000-0000-000000000026"><gml:posList srsDimension="3">500004 4400002 1006 500004 4400004 1006 500004 4400004 1007 500004 4400002 1007 500004 4400002 1006</gml:posList></gml:LinearRing></gml:exterior></gml:Polygon>
-									</gml:surfaceMember>
-								</gml:MultiSurface>
-							</bldg:lod2MultiSurface>
-						</bldg:WallSurface>
-					</bldg:boundedBy>
-					<bldg:boundedBy>
-						<bldg:WallSurface>
-							<gml:name>Duvar</gml:name>
-							<bldg:lod2MultiSurface>
-								<gml:MultiSurface>
-									<gml:surfaceMember>
-										<gml:Polygon gml:id="Wall_00000000-0000-0000-0000-000000000027"><gml:exterior><gml:LinearRing gml:id="LinearRing_00000000-0000-0000-0000-000000000028"><gml:posList srsDimension="3">500004 4400004 1006 500002 4400004 1006 500002 4400004 1007 500004 4400004 1007 500004 4400004 1006</gml:posList></gml:LinearRing></gml:exterior></gml:Polygon>
-									</gml:surfaceMember>
-								</gml:MultiSurface>
-							</bldg:lod2MultiSurface>
-						</bldg:WallSurface>
-					</bldg:boundedBy>
-					<bldg:boundedBy>
-						<bldg:WallSurface>
-							<gml:name>Duvar</gml:name>
-							<bldg:lod2MultiSurface>
-								<gml:MultiSurface>
-									<gml:surfaceMember>
-										<gml:Polygon gml:id="Wall_00000000-0000-0000-0000-000000000029"><gml:exterior><gml:LinearRing gml:id="LinearRing_00000000-0000-0000-0000-000000000030"><gml:posList srsDimension="3">500002 4400004 1006 500002 4400002 1006 500002 4400002 1007 500002 4400004 1007 500002 4400004 1006</gml:posList></gml:LinearRing></gml:exterior></gml:Polygon>
-									</gml:surfaceMember>
-								</gml:MultiSurface>
-							</bldg:lod2MultiSurface>
-						</bldg:WallSurface>
 					</bldg:boundedBy>
 				</bldg:BuildingInstallation>
 			</bldg:outerBuildingInstallation>
@@ -268,14 +216,14 @@
 					<bldg:lod0FootPrint>
 						<gml:MultiSurface>
 							<gml:surfaceMember>
-								<gml:Polygon gml:id="Lod0FootPrint_00000000-0000-0000-0000-000000000031"><gml:exterior><gml:LinearRing><gml:posList srsDimension="3">500010 4400000 1000 500014 4400000 1000 500014 4400004 1000 500010 4400004 1000 500010 4400000 1000</gml:posList></gml:LinearRing></gml:exterior></gml:Polygon>
+								<gml:Polygon gml:id="Lod0FootPrint_00000000-0000-0000-0000-000000000023"><gml:exterior><gml:LinearRing><gml:posList srsDimension="3">500010 4400000 1000 500014 4400000 1000 500014 4400004 1000 500010 4400004 1000 500010 4400000 1000</gml:posList></gml:LinearRing></gml:exterior></gml:Polygon>
 							</gml:surfaceMember>
 						</gml:MultiSurface>
 					</bldg:lod0FootPrint>
 					<bldg:lod0RoofEdge>
 						<gml:MultiSurface>
 							<gml:surfaceMember>
-								<gml:Polygon gml:id="Lod0RoofEdge_00000000-0000-0000-0000-000000000032"><gml:exterior><gml:LinearRing><gml:posList srsDimension="3">500010 4400000 1003 500014 4400000 1003 500014 4400004 1003 500010 4400004 1003 500010 4400000 1003</gml:posList></gml:LinearRing></gml:exterior></gml:Polygon>
+								<gml:Polygon gml:id="Lod0RoofEdge_00000000-0000-0000-0000-000000000024"><gml:exterior><gml:LinearRing><gml:posList srsDimension="3">500010 4400000 1003 500014 4400000 1003 500014 4400004 1003 500010 4400004 1003 500010 4400000 1003</gml:posList></gml:LinearRing></gml:exterior></gml:Polygon>
 							</gml:surfaceMember>
 						</gml:MultiSurface>
 					</bldg:lod0RoofEdge>
@@ -284,22 +232,22 @@
 							<gml:exterior>
 								<gml:CompositeSurface>
 									<gml:surfaceMember>
-										<gml:Polygon gml:id="Lod1Poligon_00000000-0000-0000-0000-000000000033"><gml:exterior><gml:LinearRing><gml:posList srsDimension="3">500010 4400000 1000 500010 4400004 1000 500014 4400004 1000 500014 4400000 1000 500010 4400000 1000</gml:posList></gml:LinearRing></gml:exterior></gml:Polygon>
+										<gml:Polygon gml:id="Lod1Poligon_00000000-0000-0000-0000-000000000025"><gml:exterior><gml:LinearRing><gml:posList srsDimension="3">500010 4400000 1000 500010 4400004 1000 500014 4400004 1000 500014 4400000 1000 500010 4400000 1000</gml:posList></gml:LinearRing></gml:exterior></gml:Polygon>
 									</gml:surfaceMember>
 									<gml:surfaceMember>
-										<gml:Polygon gml:id="Lod1Poligon_00000000-0000-0000-0000-000000000034"><gml:exterior><gml:LinearRing><gml:posList srsDimension="3">500010 4400000 1003 500014 4400000 1003 500014 4400004 1003 500010 4400004 1003 500010 4400000 1003</gml:posList></gml:LinearRing></gml:exterior></gml:Polygon>
+										<gml:Polygon gml:id="Lod1Poligon_00000000-0000-0000-0000-000000000026"><gml:exterior><gml:LinearRing><gml:posList srsDimension="3">500010 4400000 1003 500014 4400000 1003 500014 4400004 1003 500010 4400004 1003 500010 4400000 1003</gml:posList></gml:LinearRing></gml:exterior></gml:Polygon>
 									</gml:surfaceMember>
 									<gml:surfaceMember>
-										<gml:Polygon gml:id="Lod1Poligon_00000000-0000-0000-0000-000000000035"><gml:exterior><gml:LinearRing><gml:posList srsDimension="3">500010 4400000 1000 500014 4400000 1000 500014 4400000 1003 500010 4400000 1003 500010 4400000 1000</gml:posList></gml:LinearRing></gml:exterior></gml:Polygon>
+										<gml:Polygon gml:id="Lod1Poligon_00000000-0000-0000-0000-000000000027"><gml:exterior><gml:LinearRing><gml:posList srsDimension="3">500010 4400000 1000 500014 4400000 1000 500014 4400000 1003 500010 4400000 1003 500010 4400000 1000</gml:posList></gml:LinearRing></gml:exterior></gml:Polygon>
 									</gml:surfaceMember>
 									<gml:surfaceMember>
-										<gml:Polygon gml:id="Lod1Poligon_00000000-0000-0000-0000-000000000036"><gml:exterior><gml:LinearRing><gml:posList srsDimension="3">500014 4400000 1000 500014 4400004 1000 500014 4400004 1003 500014 4400000 1003 500014 4400000 1000</gml:posList></gml:LinearRing></gml:exterior></gml:Polygon>
+										<gml:Polygon gml:id="Lod1Poligon_00000000-0000-0000-0000-000000000028"><gml:exterior><gml:LinearRing><gml:posList srsDimension="3">500014 4400000 1000 500014 4400004 1000 500014 4400004 1003 500014 4400000 1003 500014 4400000 1000</gml:posList></gml:LinearRing></gml:exterior></gml:Polygon>
 									</gml:surfaceMember>
 									<gml:surfaceMember>
-										<gml:Polygon gml:id="Lod1Poligon_00000000-0000-0000-0000-000000000037"><gml:exterior><gml:LinearRing><gml:posList srsDimension="3">500014 4400004 1000 500010 4400004 1000 500010 4400004 1003 500014 4400004 1003 500014 4400004 1000</gml:posList></gml:LinearRing></gml:exterior></gml:Polygon>
+										<gml:Polygon gml:id="Lod1Poligon_00000000-0000-0000-0000-000000000029"><gml:exterior><gml:LinearRing><gml:posList srsDimension="3">500014 4400004 1000 500010 4400004 1000 500010 4400004 1003 500014 4400004 1003 500014 4400004 1000</gml:posList></gml:LinearRing></gml:exterior></gml:Polygon>
 									</gml:surfaceMember>
 									<gml:surfaceMember>
-										<gml:Polygon gml:id="Lod1Poligon_00000000-0000-0000-0000-000000000038"><gml:exterior><gml:LinearRing><gml:posList srsDimension="3">500010 4400004 1000 500010 4400000 1000 500010 4400000 1003 500010 4400004 1003 500010 4400004 1000</gml:posList></gml:LinearRing></gml:exterior></gml:Polygon>
+										<gml:Polygon gml:id="Lod1Poligon_00000000-0000-0000-0000-000000000030"><gml:exterior><gml:LinearRing><gml:posList srsDimension="3">500010 4400004 1000 500010 4400000 1000 500010 4400000 1003 500010 4400004 1003 500010 4400004 1000</gml:posList></gml:LinearRing></gml:exterior></gml:Polygon>
 									</gml:surfaceMember>
 								</gml:CompositeSurface>
 							</gml:exterior>
@@ -307,12 +255,7 @@
 					</bldg:lod1Solid>
 					<bldg:lod2MultiSurface>
 						<gml:MultiSurface>
-							<gml:surfaceMember xlink:href="#Roof_00000000-0000-0000-0000-000000000039"/>
-							<gml:surfaceMember xlink:href="#Wall_00000000-0000-0000-0000-000000000041"/>
-							<gml:surfaceMember xlink:href="#Wall_00000000-0000-0000-0000-000000000043"/>
-							<gml:surfaceMember xlink:href="#Wall_00000000-0000-0000-0000-000000000045"/>
-							<gml:surfaceMember xlink:href="#Wall_00000000-0000-0000-0000-000000000047"/>
-							<gml:surfaceMember xlink:href="#Ground_00000000-0000-0000-0000-000000000049"/>
+							<gml:surfaceMember xlink:href="#Roof_00000000-0000-0000-0000-000000000031"/>
 						</gml:MultiSurface>
 					</bldg:lod2MultiSurface>
 					<bldg:lod2TerrainIntersection>
@@ -328,71 +271,11 @@
 							<bldg:lod2MultiSurface>
 								<gml:MultiSurface>
 									<gml:surfaceMember>
-										<gml:Polygon gml:id="Roof_00000000-0000-0000-0000-000000000039"><gml:exterior><gml:LinearRing gml:id="LinearRing_00000000-0000-0000-0000-000000000040"><gml:posList srsDimension="3">500010 4400000 1003 500014 4400000 1003 500014 4400004 1003 500010 4400004 1003 500010 4400000 1003</gml:posList></gml:LinearRing></gml:exterior></gml:Polygon>
+										<gml:Polygon gml:id="Roof_00000000-0000-0000-0000-000000000031"><gml:exterior><gml:LinearRing gml:id="LinearRing_00000000-0000-0000-0000-000000000032"><gml:posList srsDimension="3">500010 4400000 1003 500014 4400000 1003 500014 4400004 1003 500010 4400004 1003 500010 4400000 1003</gml:posList></gml:LinearRing></gml:exterior></gml:Polygon>
 									</gml:surfaceMember>
 								</gml:MultiSurface>
 							</bldg:lod2MultiSurface>
 						</bldg:RoofSurface>
-					</bldg:boundedBy>
-					<bldg:boundedBy>
-						<bldg:WallSurface>
-							<gml:name>Duvar</gml:name>
-							<bldg:lod2MultiSurface>
-								<gml:MultiSurface>
-									<gml:surfaceMember>
-										<gml:Polygon gml:id="Wall_00000000-0000-0000-0000-000000000041"><gml:exterior><gml:LinearRing gml:id="LinearRing_00000000-0000-0000-0000-000000000042"><gml:posList srsDimension="3">500010 4400000 1000 500014 4400000 1000 500014 4400000 1003 500010 4400000 1003 500010 4400000 1000</gml:posList></gml:LinearRing></gml:exterior></gml:Polygon>
-									</gml:surfaceMember>
-								</gml:MultiSurface>
-							</bldg:lod2MultiSurface>
-						</bldg:WallSurface>
-					</bldg:boundedBy>
-					<bldg:boundedBy>
-						<bldg:WallSurface>
-							<gml:name>Duvar</gml:name>
-							<bldg:lod2MultiSurface>
-								<gml:MultiSurface>
-									<gml:surfaceMember>
-										<gml:Polygon gml:id="Wall_00000000-0000-0000-0000-000000000043"><gml:exterior><gml:LinearRing gml:id="LinearRing_00000000-0000-0000-0000-000000000044"><gml:posList srsDimension="3">500014 4400000 1000 500014 4400004 1000 500014 4400004 1003 500014 4400000 1003 500014 4400000 1000</gml:posList></gml:LinearRing></gml:exterior></gml:Polygon>
-									</gml:surfaceMember>
-								</gml:MultiSurface>
-							</bldg:lod2MultiSurface>
-						</bldg:WallSurface>
-					</bldg:boundedBy>
-					<bldg:boundedBy>
-						<bldg:WallSurface>
-							<gml:name>Duvar</gml:name>
-							<bldg:lod2MultiSurface>
-								<gml:MultiSurface>
-									<gml:surfaceMember>
-										<gml:Polygon gml:id="Wall_00000000-0000-0000-0000-000000000045"><gml:exterior><gml:LinearRing gml:id="LinearRing_00000000-0000-0000-0000-000000000046"><gml:posList srsDimension="3">500014 4400004 1000 500010 4400004 1000 500010 4400004 1003 500014 4400004 1003 500014 4400004 1000</gml:posList></gml:LinearRing></gml:exterior></gml:Polygon>
-									</gml:surfaceMember>
-								</gml:MultiSurface>
-							</bldg:lod2MultiSurface>
-						</bldg:WallSurface>
-					</bldg:boundedBy>
-					<bldg:boundedBy>
-						<bldg:WallSurface>
-							<gml:name>Duvar</gml:name>
-							<bldg:lod2MultiSurface>
-								<gml:MultiSurface>
-									<gml:surfaceMember>
-										<gml:Polygon gml:id="Wall_00000000-0000-0000-0000-000000000047"><gml:exterior><gml:LinearRing gml:id="LinearRing_00000000-0000-0000-0000-000000000048"><gml:posList srsDimension="3">500010 4400004 1000 500010 4400000 1000 500010 4400000 1003 500010 4400004 1003 500010 4400004 1000</gml:posList></gml:LinearRing></gml:exterior></gml:Polygon>
-									</gml:surfaceMember>
-								</gml:MultiSurface>
-							</bldg:lod2MultiSurface>
-						</bldg:WallSurface>
-					</bldg:boundedBy>
-					<bldg:boundedBy>
-						<bldg:GroundSurface>
-							<gml:name>Zemin</gml:name>
-							<bldg:lod2MultiSurface>
-								<gml:MultiSurface>
-									<gml:surfaceMember>
-										<gml:Polygon gml:id="Ground_00000000-0000-0000-0000-000000000049"><gml:exterior><gml:LinearRing gml:id="LinearRing_00000000-0000-0000-0000-000000000050"><gml:posList srsDimension="3">500010 4400000 1000 500010 4400004 1000 500014 4400004 1000 500014 4400000 1000 500010 4400000 1000</gml:posList></gml:LinearRing></gml:exterior></gml:Polygon>
-									</gml:surfaceMember>
-								</gml:MultiSurface>
-							</bldg:lod2MultiSurface>
-						</bldg:GroundSurface>
 					</bldg:boundedBy>
 				</bldg:BuildingPart>
 			</bldg:consistsOfBuildingPart>
