@@ -1,13 +1,13 @@
 namespace UI.Validation.SYDAVEL
 {
-	public static class ClassNames
-	{
-		/// <summary>
-		/// Values of the class property of the city objects.
-		/// </summary>
-		public static class ClassCodeValues
-		{
-			public const string Balkon = "Balkon";
-		}
-	}
+    public static class ClassNames
+    {
+        /// <summary>
+        /// Values of the class property of the city objects.
+        /// </summary>
+        public static class ClassCodeValues
+        {
+            public const string Balkon = "Balkon";
+        }
+    }
 }

@@ -69,13 +69,15 @@ namespace UI.Validation.SYDAVEL.Architectural
                 string tenderRegistrationNumber = extraction.BuildingExtraction.ProjectProperties.TenderRegistrationNumber[0];
 
                 if (extraction.ProjectType != ValidationProjectType.Lite)
-                if (tenderRegistrationNumber.StartsWith("2018"))
                 {
-                    extraction.ProjectType = ValidationProjectType.V2019;
-                }
-                else
-                {
-                    extraction.ProjectType = ValidationProjectType.V2022;
+                    if (tenderRegistrationNumber.StartsWith("2018"))
+                    {
+                        extraction.ProjectType = ValidationProjectType.V2019;
+                    }
+                    else
+                    {
+                        extraction.ProjectType = ValidationProjectType.V2022;
+                    }
                 }
 
                 if (string.IsNullOrEmpty(tenderRegistrationNumber))

@@ -1,9 +1,9 @@
 namespace UI.Validation.SYDAVEL.Architectural.Extracting
 {
-	/// <summary>
-	/// Marks the extraction classes of the architectural model.
-	/// </summary>
-	public interface IExtraction
-	{
-	}
+    /// <summary>
+    /// Marks the extraction classes of the architectural model.
+    /// </summary>
+    public interface IExtraction
+    {
+    }
 }
