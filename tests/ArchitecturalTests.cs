@@ -10,7 +10,7 @@ using Xunit;
 namespace Kadastro3D.Tests
 {
 	/// <summary>
-	/// J1-J3: the two-storey SYDAVEL M- file tests/Data/Architectural/M-118230041-A.gml (tender 20230001, EPSG:5254) validated
+	/// The two-storey SYDAVEL M- file tests/Data/Architectural/M-118230041-A.gml (tender 20230001, EPSG:5254) validated
 	/// through the program's start with the server stand-in and the district rows of tests/Data/Architectural/district.sql.
 	/// </summary>
 	public class ArchitecturalTests
@@ -25,6 +25,21 @@ namespace Kadastro3D.Tests
 
 			Assert.DoesNotContain(output.Split('\n'), line => line.Split('\t').Length == 4 && line.Split('\t')[1] != "3");
 			Assert.Equal(0, code);
+		}
+
+		[Fact]
+		public void FileThatIsNotXmlGivesAnExceptionEntryAndTheNextFileIsValidated()
+		{
+			string bad = Path.Combine(Path.GetTempPath(), "M-not-xml.gml");
+			File.WriteAllText(bad, "not xml");
+			int code = ProgramRun.Run(District, null, out string output, "validate", bad, ProgramRun.Data(Gml), "--epsg", "5254", "--tender", "20230001");
+			File.Delete(bad);
+
+			string[] lines = output.Split('\n').Select(l => l.TrimEnd('\r')).ToArray();
+			Assert.StartsWith("M-not-xml.gml\t2\tCityModelExtractionCandidate\t", lines[0]);
+			Assert.Equal("1 entries", lines[1]);
+			Assert.Contains(lines, l => l.StartsWith("M-118230041-A.gml\t3\t"));
+			Assert.Equal(1, code);
 		}
 
 		[Theory]

@@ -1,6 +1,5 @@
 using System.IO;
 using System.Linq;
-using System.Runtime.CompilerServices;
 using System.Xml;
 using CityGmlParser.Standards.OGC.FirstVersion.Localization;
 using CityGmlParser.Standards.W3C.Xml.Core;
@@ -11,9 +10,9 @@ namespace Kadastro3D.Tests
 {
 	public class GmlDocumentTests
 	{
-		static string Sample([CallerFilePath] string source = "")
+		static string Sample()
 		{
-			return Path.Combine(Path.GetDirectoryName(source), "Data", "Gml", "M-sample.gml");
+			return ProgramRun.Data("Gml/M-sample.gml");
 		}
 
 		// The load of 001_UI (CityModelExtractionCandidate).
@@ -59,6 +58,7 @@ namespace Kadastro3D.Tests
 			File.WriteAllText(path, File.ReadAllText(Sample()).Replace("\t\t\t<bldg:interiorRoom>", "\t\t\t<bldg:roomCount/>\n\t\t\t<bldg:interiorRoom>"));
 			var info = new GmlDeserializationInformation();
 			Load(path, info);
+			File.Delete(path);
 			Assert.Equal("Unknown Node: bldg:roomCount [Line:29 Column:5]", info.DeserializeWarnings.Single()[Language.English]);
 		}
 
@@ -71,6 +71,7 @@ namespace Kadastro3D.Tests
 			saved.Save(path);
 			var info = new GmlDeserializationInformation();
 			var reloaded = Load(path, info);
+			File.Delete(path);
 			Assert.Empty(info.DeserializeWarnings);
 			Assert.Equal(doc.FindDocumentObjectsOfType<AbstractGML>().Select(o => o.GetType().Name + o.Id.Value), reloaded.FindDocumentObjectsOfType<AbstractGML>().Select(o => o.GetType().Name + o.Id.Value));
 			Assert.Equal(saved.OuterXml, Save(reloaded).OuterXml);

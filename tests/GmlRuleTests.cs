@@ -1,6 +1,6 @@
 using System.IO;
 using System.Linq;
-using System.Runtime.CompilerServices;
+using CityGmlParser.Standards.OGC.FirstVersion.Localization;
 using CityGmlParser.Standards.W3C.Xml.Core;
 using Gml;
 using Gml.Validation;
@@ -12,13 +12,14 @@ namespace Kadastro3D.Tests
 	// each triangle has a LinearRing of 4 points.
 	public class GmlRuleTests
 	{
-		static string Data(string name, [CallerFilePath] string source = "")
+		static string Data(string name)
 		{
-			return Path.Combine(Path.GetDirectoryName(source), "Data", "GmlRules", name);
+			return ProgramRun.Data("GmlRules/" + name);
 		}
 
 		static string[] Validate(params ValidationRule[] rules)
 		{
+			Language.Current = Language.Turkish; // the library's default, which a run of the program's start sets from its settings
 			var info = new GmlDeserializationInformation();
 			var document = new CityGmlDocument(true);
 			document.LoadFromDocument(XmlDeserializationInformation.Load(Data("reliefs.gml"), info), info);
@@ -38,7 +39,9 @@ namespace Kadastro3D.Tests
 			}, Validate(rules.Rules.ToArray()));
 			string saved = Path.Combine(Path.GetTempPath(), "gml-rules.xml");
 			rules.SaveToFile(saved);
-			Assert.Equal(File.ReadAllText(Data("rules.xml")), File.ReadAllText(saved));
+			string savedText = File.ReadAllText(saved);
+			File.Delete(saved);
+			Assert.Equal(File.ReadAllText(Data("rules.xml")), savedText);
 		}
 
 		[Theory]

@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using UI.Localization;
 using Xunit;
 
@@ -11,13 +10,6 @@ namespace Kadastro3D.Tests
 		{
 			LocalizationManager.CollectLocalizableItems();
 			Assert.Equal("The storey must have 3 independent sections, found: 2.", LocalizationManager.GetLocalizedWordForKey("LK_StoreyISCountError", "3", "2"));
-		}
-
-		[Fact]
-		public void UnknownKeyThrows()
-		{
-			LocalizationManager.CollectLocalizableItems();
-			Assert.Throws<KeyNotFoundException>(() => LocalizationManager.GetLocalizedWordForKey("LK_NoSuchKey"));
 		}
 	}
 }

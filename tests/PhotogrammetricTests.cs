@@ -7,7 +7,7 @@ using Xunit;
 namespace Kadastro3D.Tests
 {
 	/// <summary>
-	/// J4: an F- file through the program's start (UI.Program.Main), then faults put into copies of it.
+	/// An F- file through the program's start (UI.Program.Main), then faults put into copies of it.
 	/// </summary>
 	public class PhotogrammetricTests
 	{
@@ -43,7 +43,7 @@ namespace Kadastro3D.Tests
 		}
 
 		[Fact]
-		public void J4_WellFormedFileGivesNoErrors()
+		public void WellFormedFileGivesNoErrors()
 		{
 			Assert.Empty(Errors(Sample));
 		}
@@ -53,6 +53,7 @@ namespace Kadastro3D.Tests
 		[InlineData("measuredHeight", "1007.00", "1007.10", "LK_MeasuredHeightNotMatchGeometricData", "1007.1", "1007")]
 		[InlineData("imageURI", "texture.png", "missing.png", "LK_TextureFileNotInThePath", "")]
 		[InlineData("constructionID", "2101-A", "2101-B", "LK_BuildingFilenameConstructionIDNotSuit")]
+		[InlineData("tenderRegistrationNumber", "tenderRegistrationNumber", "tenderNumber", "LK_NotFound", "tenderRegistrationNumber")]
 		public void FaultGivesItsMessageWithTheBuildingId(string anchor, string old, string replacement, string key, params string[] args)
 		{
 			Assert.Contains(Errors(Fault(anchor, old, replacement)), e => e.StartsWith(Error(key, args)));

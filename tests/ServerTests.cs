@@ -22,7 +22,7 @@ namespace Kadastro3D.Tests
 		}
 
 		[Fact]
-		public void J8_TakbisLookUpsAnswerFromTheDistrictAndParcelTables()
+		public void TakbisLookUpsAnswerFromTheDistrictAndParcelTables()
 		{
 			Assert.True(ArchitecturalOperations.CheckTakbisPropertyIdentityNumber("1001"));
 			Assert.True(ArchitecturalOperations.CheckPropertyIDFileDocument("1001", "M-1001.gml", "77"));
@@ -32,7 +32,7 @@ namespace Kadastro3D.Tests
 		}
 
 		[Fact]
-		public void J9_UserProjectAndLogSessionComesBack()
+		public void UserProjectAndLogSessionComesBack()
 		{
 			int user = UserOperations.AddOrGetUser("12345678901", "Ayşe Yılmaz", "S-1");
 			Assert.Equal(user, UserOperations.AddOrGetUser("12345678901", "Ayşe Yılmaz", "S-1"));
@@ -44,7 +44,7 @@ namespace Kadastro3D.Tests
 		}
 
 		[Fact]
-		public void J10_GeometryServicesWorkOnTheHeldPolygons()
+		public void GeometryServicesWorkOnTheHeldPolygons()
 		{
 			Assert.True(PostMethods.InsertBuilding(Square("MB_A", 10, 10, 20), out string[] ids));
 			Assert.False(PostMethods.InsertBuilding(Square("MB_B", 20, 20, 20), out ids));
@@ -59,7 +59,7 @@ namespace Kadastro3D.Tests
 		}
 
 		[Fact]
-		public void J11_CodeListContainerFillsAllFourteenLists()
+		public void CodeListContainerFillsAllFourteenLists()
 		{
 			CodeListContainer.Collect();
 			Type[] lists = typeof(AbstractCodeList).Assembly.GetTypes().Where(t => t.IsSubclassOf(typeof(AbstractCodeList))).ToArray();

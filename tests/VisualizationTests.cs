@@ -1,7 +1,5 @@
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
-using System.Runtime.CompilerServices;
 using CityGmlParser.Essentials.Mathematics.Topology.Core;
 using CityGmlParser.Standards.OGC.FirstVersion.Localization;
 using CityGmlParser.Standards.OGC.FirstVersion.Visualization;
@@ -15,11 +13,11 @@ namespace Kadastro3D.Tests
 	public class VisualizationTests
 	{
 		// The host's part: load an F- file and build its visualization tree.
-		static VisualizationNode Tree([CallerFilePath] string source = "")
+		static VisualizationNode Tree()
 		{
 			var info = new GmlDeserializationInformation();
 			var doc = new CityGmlDocument(true);
-			doc.LoadFromDocument(XmlDeserializationInformation.Load(Path.Combine(Path.GetDirectoryName(source), "Data", "Visualization", "F-sample.gml"), info), info);
+			doc.LoadFromDocument(XmlDeserializationInformation.Load(ProgramRun.Data("Visualization/F-sample.gml"), info), info);
 			var visualization = new VisualizationDocument("F-sample", ".");
 			doc.AddToVisualizationTree(visualization.Root, LodMask.All);
 			return visualization.Root;

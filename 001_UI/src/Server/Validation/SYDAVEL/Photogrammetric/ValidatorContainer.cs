@@ -40,6 +40,7 @@ namespace UI.Validation.SYDAVEL.Photogrammetric
         void DetectValidationType(CityModelExtraction extraction)
         {
             if (extraction.ProjectType != ValidationProjectType.Lite && extraction.BuildingExtraction != null &&
+                extraction.BuildingExtraction.ProjectProperties.TenderRegistrationNumber != null &&
                 extraction.BuildingExtraction.ProjectProperties.TenderRegistrationNumber.Length != 0)
             {
                 string tenderRegNumber = extraction.BuildingExtraction.ProjectProperties.TenderRegistrationNumber[0];
