@@ -102,12 +102,12 @@ namespace UI.Validation.SYDAVEL.Architectural.VBuilding
                 if (storeyExtractions[i].Storey.Geometry != null && storeyExtractions[i].Storey.Geometry.Element != null)
                 {
                     MultiSurface multiSurface = storeyExtractions[i].Storey.Geometry.Element as MultiSurface;
-                    if (multiSurface.SurfaceMembers != null && multiSurface.SurfaceMembers.Elements != null)
+                    if (multiSurface != null && multiSurface.SurfaceMembers != null && multiSurface.SurfaceMembers.Elements != null)
                     {
                         List<SingleInnerClassNodeProperty<AbstractSurface>> surfaceMembers = multiSurface.SurfaceMembers.Elements;
                         for (int j = 0; j < surfaceMembers.Count; j++)
                         {
-                            if (surfaceMembers[j].Element is Gml.Polygon)
+                            if (surfaceMembers[j].Element is Gml.Polygon && (surfaceMembers[j].Element as Gml.Polygon).Exterior != null && (surfaceMembers[j].Element as Gml.Polygon).Exterior.Element != null)
                             {
                                 List<SingleInnerClassNodeProperty<Point>> points = (surfaceMembers[j].Element as Gml.Polygon).Exterior.Element.Points.Elements;
                                 for (int h = 0; h < points.Count; h++)
@@ -132,7 +132,7 @@ namespace UI.Validation.SYDAVEL.Architectural.VBuilding
             for (int i = 0; i < topMultiSurface.SurfaceMembers.Elements.Count; i++)
             {
                 bool needToSkip = true;
-                if (topMultiSurface.SurfaceMembers.Elements[i].Element is Gml.Polygon) //If Polygon
+                if (topMultiSurface.SurfaceMembers.Elements[i].Element is Gml.Polygon && (topMultiSurface.SurfaceMembers.Elements[i].Element as Gml.Polygon).Exterior != null && (topMultiSurface.SurfaceMembers.Elements[i].Element as Gml.Polygon).Exterior.Element != null) //If Polygon
                 {
                     List<SingleInnerClassNodeProperty<Point>> points = (topMultiSurface.SurfaceMembers.Elements[i].Element as Gml.Polygon).Exterior.Element.Points.Elements;
                     Coordinate[] coordinates = new Coordinate[points.Count];
