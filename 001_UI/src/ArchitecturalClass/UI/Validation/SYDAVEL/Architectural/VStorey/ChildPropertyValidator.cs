@@ -21,7 +21,7 @@ namespace UI.Validation.SYDAVEL.Architectural.VStorey
                 && extraction.ProjectProperties.IndependentSectionCount.Length != 0
                 && extraction.ProjectProperties.IndependentSectionCount[0] != 0))
             {
-                if (!commonAreas.Any(x => x.ProjectProperties.StoreyObjectReference[0] == extraction.Storey.Id.Value))
+                if (commonAreas != null && !commonAreas.Any(x => x.ProjectProperties.StoreyObjectReference[0] == extraction.Storey.Id.Value))
                 {
                     output.OutputError(LocalizationManager.GetLocalizedWordForKey("LK_StoreyMustHaveISorCommonArea"), UI.Validation.Utility.GeneralUtilities.AddIDText(extraction.Storey));
                 }
