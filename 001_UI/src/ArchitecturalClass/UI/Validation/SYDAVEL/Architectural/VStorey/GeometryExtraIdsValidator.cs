@@ -16,7 +16,7 @@ namespace UI.Validation.SYDAVEL.Architectural.VStorey
 
         public void Validate(StoreyExtraction extraction, IValidationOutput output)
         {
-            if(extraction.Storey.Geometry != null && extraction.Storey.Geometry.Element != null)
+            if(extraction.Storey.Geometry != null && extraction.Storey.Geometry.Element is MultiSurface)
             {
                 MultiSurface multiSurface = extraction.Storey.Geometry.Element as MultiSurface;
                 if(multiSurface.Id.HasValue)
@@ -36,7 +36,7 @@ namespace UI.Validation.SYDAVEL.Architectural.VStorey
                     if (surfaceMembers[i] != null && surfaceMembers[i].Element != null)
                     {
                         Polygon poly = surfaceMembers[i].Element as Polygon;
-                        if(poly.Id != null && poly.Id.Value.Contains("_"))
+                        if(poly != null && poly.Id.HasValue && poly.Id.Value.Contains("_"))
                         {
                             ValidateGUID(extraction.Storey, poly.Id.Value, output);
                         }
