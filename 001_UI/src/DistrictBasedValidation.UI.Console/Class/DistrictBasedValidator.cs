@@ -38,6 +38,10 @@ namespace UI
             {
                 for (int j = i + 1; j < polygons.Length; j++)
                 {
+                    if (polygons[i] == null || polygons[j] == null)
+                    {
+                        continue;
+                    }
                     Geometry intersectionGeom = polygons[i].Intersection(polygons[j]);
                     double halfArea = (polygons[i].Area + polygons[j].Area) * 0.5;
                     double percentage = intersectionGeom.Area / halfArea * 100;
@@ -71,7 +75,7 @@ namespace UI
             string buildingId = string.Empty;
             for (int j = 0; j < Buildings.Count; j++)
             {
-                if (Buildings[j].Element.Id.Value.StartsWith("FB_"))
+                if (Buildings[j].Element.Id.HasValue && Buildings[j].Element.Id.Value.StartsWith("FB_"))
                 {
                     AbstractGML building = Buildings[j].Element as Building;
                     buildingId = building.Id.Value;
@@ -89,7 +93,10 @@ namespace UI
                 }
             }
             Polygon polygon = CascadedPolygonUnion.Union(polygons.ToArray()) as Polygon;
-            polygon.UserData = buildingId;
+            if (polygon != null)
+            {
+                polygon.UserData = buildingId;
+            }
             return polygon;
         }
 
