@@ -11,7 +11,7 @@ namespace UI.Validation.SYDAVEL.Architectural.VCommonAreaInterior
     {
         public void Validate(CommonAreaInteriorExtraction extraction, IValidationOutput output)
         {
-            if (extraction.CommonAreaInstallation.Id == null)
+            if (extraction.CommonAreaInstallation.Id == null || extraction.CommonAreaInstallation.Id.Value == null)
             {
                 output.OutputError(GeneralErrors.NotFoundMessage(Name), extraction.CommonAreaInstallation.AddIDText());
                 return;
