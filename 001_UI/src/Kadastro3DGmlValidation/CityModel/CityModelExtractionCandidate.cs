@@ -88,11 +88,11 @@ namespace UI.Validation.SYDAVEL
 
                     if (element is Building)
                     {
-                        if (((Building)element).Id.Value.StartsWith("FB_"))
+                        if (((Building)element).Id.HasValue && ((Building)element).Id.Value.StartsWith("FB_"))
                         {
                             PhotogrammetricBuildings.Add(element as Building);
                         }
-                        else if (((Building)element).Id.Value.StartsWith("MB_"))
+                        else if (((Building)element).Id.HasValue && ((Building)element).Id.Value.StartsWith("MB_"))
                         {
                             ArchitecturalBuildings.Add(element as Building);
                         }
@@ -103,11 +103,11 @@ namespace UI.Validation.SYDAVEL
                     }
                     else if (element is CityObjectGroup)
                     {
-                        if (((CityObjectGroup)element).Id.Value.StartsWith("K_"))
+                        if (((CityObjectGroup)element).Id.HasValue && ((CityObjectGroup)element).Id.Value.StartsWith("K_"))
                         {
                             Storeys.Add(element as CityObjectGroup);
                         }
-                        else if (((CityObjectGroup)element).Id.Value.StartsWith("MBG_"))
+                        else if (((CityObjectGroup)element).Id.HasValue && ((CityObjectGroup)element).Id.Value.StartsWith("MBG_"))
                         {
                             ArchitecturalBuildingGroups.Add(element as CityObjectGroup);
                         }
@@ -118,7 +118,7 @@ namespace UI.Validation.SYDAVEL
                     }
                     else if (element is GenericCityObject)
                     {
-                        if (((GenericCityObject)element).Id.Value.StartsWith("BB_"))
+                        if (((GenericCityObject)element).Id.HasValue && ((GenericCityObject)element).Id.Value.StartsWith("BB_"))
                         {
                             IndependentSections.Add(element as GenericCityObject);
                         }
