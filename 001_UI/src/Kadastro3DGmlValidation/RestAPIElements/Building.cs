@@ -48,6 +48,11 @@ namespace UI.Validation.SYDAVEL.RestAPIElements
                 var httpResponse = httpClient.PostAsync(Constants.baseURL + url, content).Result;
                 string resultContent = httpResponse.Content.ReadAsStringAsync().Result;
 
+                if (!httpResponse.IsSuccessStatusCode)
+                {
+                    return -1;
+                }
+
                 return int.Parse(resultContent);
             }
         }
