@@ -154,21 +154,21 @@ namespace UI.Validation.SYDAVEL.Architectural.VBuilding
         {
             if (building.Lod0FootPrint != null && building.Lod0FootPrint.Element != null)
             {
-                if (building.Lod0FootPrint.Element.SurfaceMembers != null && building.Lod0FootPrint.Element.SurfaceMembers.Elements != null)
+                if (building.Lod0FootPrint.Element.SurfaceMembers != null && building.Lod0FootPrint.Element.SurfaceMembers.Elements != null && building.Lod0FootPrint.Element.SurfaceMembers.Elements.Count > 0)
                 {
                     List<Coordinate> coordinates = new List<Coordinate>();
                     Gml.Polygon polygon = building.Lod0FootPrint.Element.SurfaceMembers.Elements[0].Element as Gml.Polygon;
-                    if (polygon.Exterior != null && polygon.Exterior.Element != null && polygon.Exterior.Element.Points != null && polygon.Exterior.Element.Points.Elements != null)
+                    if (polygon != null && polygon.Exterior != null && polygon.Exterior.Element != null && polygon.Exterior.Element.Points != null && polygon.Exterior.Element.Points.Elements != null && polygon.Exterior.Element.Points.Elements.Count > 0)
                     {
                         List<SingleInnerClassNodeProperty<Gml.Point>> points = polygon.Exterior.Element.Points.Elements;
                         for (int i = 0; i < points.Count; i++)
                         {
                             coordinates.Add(new Coordinate(points[i].Element.Pos.Value.X, points[i].Element.Pos.Value.Z));
                         }
-                    }
 
-                    floorHeight = polygon.Exterior.Element.Points.Elements[0].Element.Pos.Value.Y;
-                    return new Polygon(new LinearRing(coordinates.ToArray()));
+                        floorHeight = polygon.Exterior.Element.Points.Elements[0].Element.Pos.Value.Y;
+                        return new Polygon(new LinearRing(coordinates.ToArray()));
+                    }
                 }
             }
             floorHeight = -1;
