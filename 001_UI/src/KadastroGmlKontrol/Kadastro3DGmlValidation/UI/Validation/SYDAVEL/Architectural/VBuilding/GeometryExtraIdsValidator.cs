@@ -55,7 +55,7 @@ namespace UI.Validation.SYDAVEL.Architectural.VBuilding
                         if (listOfPolys[j] != null && listOfPolys[j].Element != null)
                         {
                             Polygon poly = listOfPolys[j].Element as Polygon;
-                            if (poly.Id != null && poly.Id.Value.Contains("_"))
+                            if (poly != null && poly.Id.HasValue && poly.Id.Value.Contains("_"))
                                 ValidateGUID(extraction.Building, poly.Id.Value, output);
                         }
                     }
