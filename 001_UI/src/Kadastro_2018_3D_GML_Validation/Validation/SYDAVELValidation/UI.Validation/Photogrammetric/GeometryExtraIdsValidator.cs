@@ -52,7 +52,7 @@ namespace UI.Validation.SYDAVEL.Photogrammetric.VBuilding
                         continue;
                     }
                     Polygon polygonElement = lod0SurfaceMembers[i].Element as Polygon;
-                    if (polygonElement.Id != null && polygonElement.Id.Value.Contains("_"))
+                    if (polygonElement != null && polygonElement.Id.HasValue && polygonElement.Id.Value.Contains("_"))
                     {
                         ValidateGUID(building, polygonElement.Id.Value, output);
                     }
@@ -92,7 +92,7 @@ namespace UI.Validation.SYDAVEL.Photogrammetric.VBuilding
                         output.OutputError(LocalizationManager.GetLocalizedWordForKey("LK_ElementHasRedundantID", solidElement.Exterior.Element.GmlLocalName), GeneralUtilities.AddIDText(building));
                     }
                     CompositeSurface compositeSurface = solidElement.Exterior.Element as CompositeSurface;
-                    if (compositeSurface.Id.HasValue)
+                    if (compositeSurface != null && compositeSurface.Id.HasValue)
                     {
                         output.OutputError(LocalizationManager.GetLocalizedWordForKey("LK_ElementHasRedundantID", compositeSurface.GmlLocalName), GeneralUtilities.AddIDText(building));
 
