@@ -33,6 +33,11 @@ namespace UI.Validation.SYDAVEL.Photogrammetric.VBuilding
                     {
                         continue;
                     }
+                    if (boundaryElements[i].Element.Lod2MultiSurface == null || boundaryElements[i].Element.Lod2MultiSurface.Element == null)
+                    {
+                        output.OutputError(GeneralErrors.NotFoundMessage(Name), GeneralUtilities.AddIDText(extraction.Building));
+                        continue;
+                    }
                     List<SingleInnerClassNodeProperty<AbstractSurface>> polygonOnLod2Multisurface = boundaryElements[i].Element.Lod2MultiSurface.Element.SurfaceMembers.Elements;
                     for (int j = 0; j < polygonOnLod2Multisurface.Count; j++)
                     {
