@@ -40,7 +40,7 @@ namespace UI.Validation.SYDAVEL.Architectural.VBalcony
 						{
 							if (!(surfaceMembers[j].Element is Polygon))
 							{
-								output.OutputError(LocalizationManager.GetLocalizedWordForKey(CommonNames.LK_NonPolygonGeometriInMultiSurface,surfaceMembers[j].Element.Id.Value), extraction.Balcony.AddIDText());
+								output.OutputError(LocalizationManager.GetLocalizedWordForKey(CommonNames.LK_NonPolygonGeometriInMultiSurface,surfaceMembers[j].Element?.Id.Value), extraction.Balcony.AddIDText());
 							}
 							else 
 							{
