@@ -54,7 +54,7 @@ namespace UI.Validation.SYDAVEL.Architectural.VBalcony {
 					}
 				}
 			}
-			if (Math.Abs(wallStartHeight - floorHeight) > 1e-05)
+			if (wallStartHeight != double.MaxValue && floorHeight != double.MinValue && Math.Abs(wallStartHeight - floorHeight) > 1e-05)
 			{
 				output.OutputError(LocalizationManager.GetLocalizedWordForKey(CommonNames.LK_WallShouldStartOnTheFloor), extraction.Balcony.AddIDText());
 			}
