@@ -44,7 +44,7 @@ namespace UI.Validation.SYDAVEL.Photogrammetric.VBuildingPart
                     {
                         output.OutputError(
                           LocalizationManager.GetLocalizedWordForKey("LK_InvalidSurfaceType",
-                          boundarySurfaces[i].Element.GmlLocalName,
+                          boundarySurfaces[i].Element?.GmlLocalName,
                           "GroundSurface, WallSurface, RoofSurface and OuterFloorSurface"),
                          GeneralUtilities.AddIDText(extraction.BuildingPart));
                     }
