@@ -22,6 +22,8 @@ namespace UI.Validation.SYDAVEL.Photogrammetric.VBuildingPart
             List<SingleInnerClassNodeProperty<AbstractBoundarySurface>> boundarySurfaces = extraction.BuildingPart.BoundedBys.Elements;
             for (int i = 0; i < boundarySurfaces.Count; i++)
             {
+                if (boundarySurfaces[i] == null || boundarySurfaces[i].Element == null)
+                    continue;
                 GeneralSurfaceControls.PolygonIDControl(GeneralUtilities.AddIDText(extraction.BuildingPart), boundarySurfaces[i].Element, output);
                 GeneralSurfaceControls.LinearRingIDControl(boundarySurfaces[i].Element.Lod2MultiSurface.Element,
                                                            output, GeneralUtilities.AddIDText(extraction.BuildingPart));
