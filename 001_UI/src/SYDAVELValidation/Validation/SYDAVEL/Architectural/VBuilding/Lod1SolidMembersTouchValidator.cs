@@ -78,7 +78,7 @@ namespace UI.Validation.SYDAVEL.Architectural.VBuilding
 			}
 			for (int j = 0; j < elements.Count; j++)
 			{
-				if (!((elements[j].Element as Solid).Exterior.Element is CompositeSurface compositeSurface))
+				if (!((elements[j].Element as Solid)?.Exterior.Element is CompositeSurface compositeSurface))
 				{
 					return false;
 				}
