@@ -33,7 +33,11 @@ namespace UI.Validation.SYDAVEL.Photogrammetric.VBuildingPart
             for (int i = 0; i < appearanceSingleInnerClasses.Count; i++)
             {
                 var appearance = appearanceSingleInnerClasses[i].Element;
-                if (appearance.SurfaceDataMembers.Elements[0].Element is Gml.ParameterizedTexture)
+                if (appearance.SurfaceDataMembers.Elements.Count == 0)
+                {
+                    output.OutputError(GeneralErrors.NotFoundMessage("Texture file"), GeneralUtilities.AddIDText(extraction.BuildingPart));
+                }
+                else if (appearance.SurfaceDataMembers.Elements[0].Element is Gml.ParameterizedTexture)
                 {
                     Gml.AbstractTexture texture = (Gml.AbstractTexture)appearance.SurfaceDataMembers.Elements[0].Element;
 
