@@ -44,7 +44,7 @@ namespace UI.Validation.SYDAVEL.Photogrammetric
                 extraction.BuildingExtraction.ProjectProperties.TenderRegistrationNumber.Length != 0)
             {
                 string tenderRegNumber = extraction.BuildingExtraction.ProjectProperties.TenderRegistrationNumber[0];
-                if (int.TryParse(tenderRegNumber.Substring(0, 4), out int result))
+                if (tenderRegNumber != null && tenderRegNumber.Length >= 4 && int.TryParse(tenderRegNumber.Substring(0, 4), out int result))
                 {
                     if (result <= 2020)
                         extraction.MaksProjectType = ValidationMaksProjectType.F2020;
