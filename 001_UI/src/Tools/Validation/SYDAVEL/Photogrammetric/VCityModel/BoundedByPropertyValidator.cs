@@ -54,7 +54,7 @@ namespace UI.Validation.SYDAVEL.Photogrammetric.VCityModel
 
                 string srsNameValue = extraction.Model.BoundedBy.Element.SrsName.Value;
 
-                if (!srsNameValue.Contains(":"))
+                if (srsNameValue == null || !srsNameValue.Contains(":"))
                 {
                     output.OutputError(LocalizationManager.GetLocalizedWordForKey("LK_SrsNotValid"), UI.Validation.Utility.GeneralUtilities.AddIDText(extraction.Model));
                 }
