@@ -69,7 +69,7 @@ namespace UI
             List<SingleInnerClassNodeProperty<AbstractFeature>> Buildings = ValidationCityModels[0].CityObjectMembers.Elements;
             for (int i = 0; i < Buildings.Count; i++)
             {
-                if (Buildings[i].Element.Id.Value.StartsWith("MB_"))
+                if (Buildings[i].Element.Id.HasValue && Buildings[i].Element.Id.Value.StartsWith("MB_"))
                 {
                     ArchitecturalBuilding = Buildings[i].Element as Building;
                     break;
@@ -83,7 +83,7 @@ namespace UI
         /// <param name="output"></param>
         public void Compare(IValidationOutput output)
         {
-            List<IntAttribute> IntAttributes = ArchitecturalBuilding.IntAttributes.FilterByName("geometrySuitability");
+            List<IntAttribute> IntAttributes = ArchitecturalBuilding?.IntAttributes.FilterByName("geometrySuitability");
             if (IntAttributes != null && IntAttributes.Count > 0 && IntAttributes[0] != null && IntAttributes[0].Value == 1001L)
             {
                 var Comparer = new ComparerContainer();
