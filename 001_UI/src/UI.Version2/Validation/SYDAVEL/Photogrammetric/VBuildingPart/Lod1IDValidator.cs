@@ -28,7 +28,12 @@ namespace UI.Validation.SYDAVEL.Photogrammetric.VBuildingPart
             if (extraction.BuildingPart.Lod1Solid != null && extraction.BuildingPart.Lod1Solid.Element != null)
             {
                 Solid solid               = extraction.BuildingPart.Lod1Solid.Element as Solid;
-                CompositeSurface surface  = solid.Exterior.Element as CompositeSurface;
+                CompositeSurface surface  = solid?.Exterior.Element as CompositeSurface;
+
+                if (surface == null)
+                {
+                    return;
+                }
 
                 var surfaceMembers        = surface.SurfaceMembers.Elements;
 
