@@ -47,6 +47,7 @@ namespace UI.Validation.SYDAVEL.Photogrammetric.VBuildingPart
 
                 if (!(solid.Exterior.Element is CompositeSurface))
                 {
+                    haveError = true;
                     output.OutputError(
                             LocalizationManager.GetLocalizedWordForKey("LK_CompositeSurfaceNotFoundInLod1Solid"),
                             GeneralUtilities.AddIDText(extraction.BuildingPart));
@@ -69,6 +70,7 @@ namespace UI.Validation.SYDAVEL.Photogrammetric.VBuildingPart
                         // Bütün polygonları değerlendirme almadan önce içerdeki yapılarının hepsi polygon mu değilmi?
                         if (surface.SurfaceMembers.Elements[loop].hRefId != string.Empty)
                         {
+                            haveError = true;
                             output.OutputError(
                                     LocalizationManager.GetLocalizedWordForKey("LK_Lod1SurfaceMembersNotInline"),
                                     GeneralUtilities.AddIDText(extraction.BuildingPart));
@@ -88,8 +90,11 @@ namespace UI.Validation.SYDAVEL.Photogrammetric.VBuildingPart
                             }
                         }
                         else
+                        {
+                            haveError = true;
                             output.OutputError(LocalizationManager.GetLocalizedWordForKey("LK_NonPolygonGeometryInCompositeSurface"),
                                     GeneralUtilities.AddIDText(extraction.BuildingPart));
+                        }
                     }
 
                     for (int loop = 0; loop < polygons.Count; loop++)
@@ -121,6 +126,8 @@ namespace UI.Validation.SYDAVEL.Photogrammetric.VBuildingPart
                         else if (flagUstPoly)
                             topPolygonCount++;
                     }
+
+                    haveError |= bottomPolygonCount > POLYGON_COUNT_LIMIT || topPolygonCount > POLYGON_COUNT_LIMIT;
 
                     if (bottomPolygonCount > POLYGON_COUNT_LIMIT)
                         output.OutputError(
