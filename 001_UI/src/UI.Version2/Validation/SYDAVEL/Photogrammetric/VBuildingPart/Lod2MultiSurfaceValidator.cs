@@ -52,6 +52,9 @@ namespace UI.Validation.SYDAVEL.Photogrammetric.VBuildingPart
                     if (boundedBys[loop].Element == null) //Bütün bölgeleri barındıran geometri
                         continue;
 
+                    if (boundedBys[loop].Element.Lod2MultiSurface == null || boundedBys[loop].Element.Lod2MultiSurface.Element == null)
+                        continue;
+
                     List<SingleInnerClassNodeProperty<AbstractSurface>> polygons = boundedBys[loop].Element.Lod2MultiSurface.Element.SurfaceMembers.Elements;
 
                     for (int poly = 0; poly < polygons.Count; poly++)
@@ -67,6 +70,7 @@ namespace UI.Validation.SYDAVEL.Photogrammetric.VBuildingPart
                     // Polygon dolu ise ID'lerinden kontrol yapmak için ilgili listeye at
                     if (lod2MultiSurfaceElements[loop].Element == null)
                     {
+                        haveError = true;
                         output.OutputError(LocalizationManager.GetLocalizedWordForKey("LK_NotFoundReference",
                             new string[] { lod2MultiSurfaceElements[loop].hRefId }),
                             GeneralUtilities.AddIDText(extraction.BuildingPart));
