@@ -64,6 +64,7 @@ namespace UI.Validation.SYDAVEL.Photogrammetric.VBuildingPart
                         // Polygon dolu ise ID'lerinden kontrol yapmak için ilgili listeye at
                         if (lod2SolidElements[loop].Element == null)
                         {
+                            haveError = true;
                             output.OutputError(
                                 LocalizationManager.GetLocalizedWordForKey("LK_NotFoundReference", new string[] { lod2SolidElements[loop].hRefId }),
                                 GeneralUtilities.AddIDText(extraction.BuildingPart));
