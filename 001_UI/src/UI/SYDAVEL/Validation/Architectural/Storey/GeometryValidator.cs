@@ -158,12 +158,19 @@ namespace UI.Validation.SYDAVEL.Architectural.VStorey
 
 
                 CityObjectGroup storey = storeyExtractions[i].Storey;
-                MultiSurface multiSurface = (MultiSurface)storey.Geometry.Element;
+                MultiSurface multiSurface = storey.Geometry.Element as MultiSurface;
+                if (multiSurface == null)
+                {
+                    centroids.Add(new CityGmlParser.Essentials.Mathematics.Topology.Core.Point3D(double.NaN, double.NaN, double.NaN));
+                    continue;
+                }
                 List<SingleInnerClassNodeProperty<AbstractSurface>> elements = multiSurface.SurfaceMembers.Elements;
 
                 foreach (SingleInnerClassNodeProperty<AbstractSurface> item in elements)
                 {
                     Polygon poylgon = item.Element as Polygon;
+                    if (poylgon == null)
+                        continue;
                     List<SingleInnerClassNodeProperty<Point>> points = poylgon.Exterior.Element.Points.Elements;
 
 
