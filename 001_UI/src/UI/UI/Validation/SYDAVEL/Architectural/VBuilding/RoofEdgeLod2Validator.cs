@@ -58,6 +58,9 @@ namespace UI.Validation.SYDAVEL.Architectural.VBuilding
 
             var members = building.Lod0RoofEdge.Element.SurfaceMembers.Elements;
 
+            if (members.Count == 0 || !(members[0].Element is Polygon))
+                return false;
+
             var listPointsRoofEdgeLod0 = ((members[0].Element as Polygon)).Exterior.Element.Points.Elements;
 
             if (listPointsRoofEdgeLod0.Count == 0)
@@ -85,7 +88,7 @@ namespace UI.Validation.SYDAVEL.Architectural.VBuilding
                     if (polygon.Exterior.Element.Points == null || polygon.Exterior.Element.Points.Elements == null)
                         continue;
 
-                    if (polygon.Id.Value.Substring(0, 4) != "Wall")
+                    if (polygon.Id == null || polygon.Id.Value == null || !polygon.Id.Value.StartsWith("Wall", System.StringComparison.Ordinal))
                         continue;
 
                     for (int j = 0; j < polygon.Exterior.Element.Points.Elements.Count; j++)
