@@ -33,6 +33,9 @@ namespace UI.Validation.SYDAVEL.Photogrammetric.VBuildingPart
                 if (!(boundarySurfaces[index].Element is RoofSurface || boundarySurfaces[index].Element is OuterFloorSurface))
                     continue;
 
+                if (boundarySurfaces[index].Element.Lod2MultiSurface == null || boundarySurfaces[index].Element.Lod2MultiSurface.Element == null)
+                    continue;
+
                 surfaceMembers = boundarySurfaces[index].Element.Lod2MultiSurface.Element.SurfaceMembers.Elements;
                 for (int i1 = 0; i1 < surfaceMembers.Count; i1++)
                 {
