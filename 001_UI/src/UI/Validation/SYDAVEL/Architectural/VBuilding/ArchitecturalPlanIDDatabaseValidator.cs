@@ -22,7 +22,7 @@ namespace UI.Validation.SYDAVEL.Architectural.VBuilding
                 String architecturalPlanIDFull = extraction.ProjectProperties.ArchitecturalPlanID[0];
                 if (architecturalPlanIDFull.Contains("_"))
                 {
-                    String[] splitValues = architecturalPlanIDFull.Split('_');
+                    String[] splitValues = architecturalPlanIDFull.Split(new[] { '_' }, 2);
                     String belgeRef = splitValues[0];
                     String dosyaAdi = splitValues[1];
 
