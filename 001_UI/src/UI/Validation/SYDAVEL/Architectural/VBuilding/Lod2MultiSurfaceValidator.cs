@@ -33,9 +33,17 @@ namespace UI.Validation.SYDAVEL.Architectural.VBuilding
             List<string> allBoundedBySurfaceIDs = new List<string>();
             for (int i = 0; i < allBoundedBy.Count; i++)
             {
-                List<SingleInnerClassNodeProperty<AbstractSurface>> insideSurfaceMembers = allBoundedBy[i].Element.Lod2MultiSurface.Element.SurfaceMembers.Elements;
+                List<SingleInnerClassNodeProperty<AbstractSurface>> insideSurfaceMembers = allBoundedBy[i].Element?.Lod2MultiSurface.Element?.SurfaceMembers.Elements;
+                if (insideSurfaceMembers == null)
+                {
+                    continue;
+                }
                 for (int j = 0; j < insideSurfaceMembers.Count; j++)
                 {
+                    if (insideSurfaceMembers[j].Element == null)
+                    {
+                        continue;
+                    }
                     allBoundedBySurfaceIDs.Add(insideSurfaceMembers[j].Element.Id.Value);
                 }
             }
