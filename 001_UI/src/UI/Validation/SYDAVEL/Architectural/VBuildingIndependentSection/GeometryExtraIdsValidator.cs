@@ -24,6 +24,10 @@ namespace UI.Validation.SYDAVEL.Architectural.VBuildingIndependentSection
             if (extraction.IndependentSection.Lod2Geometry != null && extraction.IndependentSection.Lod2Geometry.Element != null)
             {
                 MultiSurface multiSurface = extraction.IndependentSection.Lod2Geometry.Element as MultiSurface;             
+                if (multiSurface == null)
+                {
+                    return;
+                }
                 if (multiSurface.Id.HasValue)
                 {
                     output.OutputError(
@@ -42,7 +46,7 @@ namespace UI.Validation.SYDAVEL.Architectural.VBuildingIndependentSection
                     if (abstractSurfaceElements[i] != null && abstractSurfaceElements[i].Element != null)
                     {
                         Polygon polygon = abstractSurfaceElements[i].Element as Polygon;
-                        if (polygon.Id != null && polygon.Id.Value.Contains("_"))
+                        if (polygon != null && polygon.Id.HasValue && polygon.Id.Value.Contains("_"))
                         {
                             ValidateGUID(extraction.IndependentSection, polygon.Id.Value, output);
                         }
