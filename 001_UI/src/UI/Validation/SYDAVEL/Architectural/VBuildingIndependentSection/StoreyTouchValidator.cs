@@ -40,7 +40,7 @@ namespace UI.Validation.SYDAVEL.Architectural.VBuildingIndependentSection
             {
                 if (Math.Abs(ISFloorZ - storeyFloorZ) < 0.1)
                 {
-                    if (storeyFloorPolygon != null && !storeyFloorPolygon.Contains(ISFloorPolygon))
+                    if (storeyFloorPolygon != null && ISFloorPolygon != null && !storeyFloorPolygon.Contains(ISFloorPolygon))
                     {
                         if (!ContainsWithTolerance(storeyFloorPolygon, ISFloorPolygon, out double errorAmount))
                         {
