@@ -112,9 +112,9 @@ namespace UI.Validation.SYDAVEL.Architectural.VBuildingIndependentSectionPart
                 {
                     output.OutputError(Localization.LocalizationManager.GetLocalizedWordForKey("LK_CeilingCountCheck", ceilingSurfaceCount.ToString()), GeneralUtilities.AddIDText(extraction.Room));
                 }
-                if (interiorWallCount < 3)
+                if (interiorWallCount + WallCount < 3)
                 {
-                    output.OutputError(Localization.LocalizationManager.GetLocalizedWordForKey("LK_InteriorWallCountCheck", interiorWallCount.ToString()), GeneralUtilities.AddIDText(extraction.Room));
+                    output.OutputError(Localization.LocalizationManager.GetLocalizedWordForKey("LK_InteriorWallCountCheck", (interiorWallCount + WallCount).ToString()), GeneralUtilities.AddIDText(extraction.Room));
                 }
                 if (FloorCount != 1)
                 {
