@@ -142,8 +142,9 @@ namespace UI.Validation.SYDAVEL.Architectural.VBuildingIndependentSectionPart
                 }
                 ISClosingPolygon = NetTopologySuite.Operation.Union.CascadedPolygonUnion.Union(ISPolygons.ToArray()) as Polygon;
                 if (ISClosingPolygon == null) return false;
+                return true;
             }
-            return true;
+            return false;
         }
 
         bool TouchWithTolerance(Polygon roomPolygon, Polygon ISPolygon, out double errorAmount)
