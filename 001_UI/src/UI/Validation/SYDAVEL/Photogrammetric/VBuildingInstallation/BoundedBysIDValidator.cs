@@ -22,6 +22,9 @@ namespace UI.Validation.SYDAVEL.Photogrammetric.VBuildingInstallation
             List<SingleInnerClassNodeProperty<AbstractBoundarySurface>> boundedBys = extraction.BuildingInstallation.BoundedBys.Elements;
             for (int i = 0; i < boundedBys.Count; i++)
             {
+                if (boundedBys[i] == null || boundedBys[i].Element == null)
+                    continue;
+
                 GeneralSurfaceControls.PolygonIDControl(GeneralUtilities.AddIDText(extraction.BuildingInstallation),
                                                         boundedBys[i].Element,
                                                         output);
