@@ -50,7 +50,7 @@ namespace UI.Validation.SYDAVEL.Architectural.VTerrace
                         if (surfaceMembers[j]!=null && surfaceMembers[j].Element != null)
                         {
                             Polygon polygon = surfaceMembers[j].Element as Polygon;
-                            if (polygon.Id!=null && polygon.Id.Value.Contains("_"))
+                            if (polygon != null && polygon.Id.HasValue && polygon.Id.Value.Contains("_"))
                             {
                                 ValidateGUID(extraction.Terrace, polygon.Id.Value, output);
                             }
