@@ -59,7 +59,8 @@ namespace UI.Validation.SYDAVEL.Architectural.VTerrace
 
                 for (int i = 0; i < boundarySurfaces.Count; i++)
                 {
-                    if (boundarySurfaces[i] == null || boundarySurfaces[i].Element == null)
+                    if (boundarySurfaces[i] == null || boundarySurfaces[i].Element == null
+                        || boundarySurfaces[i].Element.Lod2MultiSurface == null || boundarySurfaces[i].Element.Lod2MultiSurface.Element == null)
                     {
                         continue;
                     }
