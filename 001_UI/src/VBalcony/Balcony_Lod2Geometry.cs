@@ -64,7 +64,8 @@ namespace UI.Validation.SYDAVEL.Architectural.VBalcony
 
             for (int i = 0; i < boundedBysElements.Count; i++)
             {
-                if (boundedBysElements[i] == null || boundedBysElements[i].Element == null)
+                if (boundedBysElements[i] == null || boundedBysElements[i].Element == null ||
+                    boundedBysElements[i].Element.Lod2MultiSurface == null || boundedBysElements[i].Element.Lod2MultiSurface.Element == null)
                 {
                     continue;
                 }
