@@ -24,8 +24,8 @@ namespace UI.Validation.SYDAVEL.Photogrammetric.VBuildingPart
                 return;
             }
 
-            Polygon footPrintPolygon = GetMergedPolygon(extraction.BuildingPart.Lod0FootPrint.Element);
-            Polygon roofEdgePolygon = GetMergedPolygon(extraction.BuildingPart.Lod0RoofEdge.Element);
+            Geometry footPrintPolygon = GetMergedPolygon(extraction.BuildingPart.Lod0FootPrint.Element);
+            Geometry roofEdgePolygon = GetMergedPolygon(extraction.BuildingPart.Lod0RoofEdge.Element);
 
             if ((Math.Abs(roofEdgePolygon.Area - footPrintPolygon.Area) > 0.0001
                 || Math.Abs(roofEdgePolygon.EnvelopeInternal.Height - footPrintPolygon.EnvelopeInternal.Height) > 0.0001)
@@ -36,7 +36,7 @@ namespace UI.Validation.SYDAVEL.Photogrammetric.VBuildingPart
             }
         }
 
-        private Polygon GetMergedPolygon(Gml.MultiSurface ms)
+        private Geometry GetMergedPolygon(Gml.MultiSurface ms)
         {
             List<Gml.SingleInnerClassNodeProperty<Gml.AbstractSurface>> surfaces = ms.SurfaceMembers.Elements;
 
@@ -57,7 +57,7 @@ namespace UI.Validation.SYDAVEL.Photogrammetric.VBuildingPart
             var cascadedPolygonUnion = new CascadedPolygonUnion(polygons.ToArray());
 
 
-            Polygon mergedPolygon = cascadedPolygonUnion.Union() as Polygon;
+            Geometry mergedPolygon = cascadedPolygonUnion.Union();
 
             return mergedPolygon;
         }
