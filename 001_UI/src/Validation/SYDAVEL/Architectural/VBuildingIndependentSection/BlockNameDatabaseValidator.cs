@@ -28,14 +28,14 @@ namespace UI.Validation.SYDAVEL.Architectural.VBuildingIndependentSection
             {
                 string blockName = extraction.ProjectProperties.BlockName[0];
 
-                if (blockName.Trim() == String.Empty || blockName.Trim().ToLower() == "null")
+                if ((blockName.Trim() == String.Empty || blockName.Trim().ToLower() == "null") && BlockNameDB == String.Empty)
                 {
                     return;
                 }
 
                 if (BlockNameDB != String.Empty)
                 {
-                    if (blockName == String.Empty)
+                    if (blockName.Trim() == String.Empty || blockName.Trim().ToLower() == "null")
                     {
                         output.OutputError(LocalizationManager.GetLocalizedWordForKey("LK_BlockNameNotFoundInGml"), extraction.IndependentSection.AddIDText());
                     }
