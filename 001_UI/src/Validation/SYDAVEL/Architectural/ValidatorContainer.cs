@@ -87,7 +87,7 @@ namespace UI.Validation.SYDAVEL.Architectural
                 else
                 {
                     int tenderNo;
-                    if (int.TryParse(tenderRegistrationNumber.Substring(0, 4), out tenderNo))
+                    if (tenderRegistrationNumber.Length >= 4 && int.TryParse(tenderRegistrationNumber.Substring(0, 4), out tenderNo))
                     {
                         if (tenderNo <= 2018)
                         {
