@@ -26,7 +26,7 @@ namespace UI.Validation.SYDAVEL.Photogrammetric.VBuilding
 
             MultiSurface footPrint = building.Lod0FootPrint.Element;
             string srs = footPrint.SrsName.HasValue ? footPrint.SrsName.Value : srsName;
-            int.TryParse(srs.Substring(srs.LastIndexOf(':') + 1), out int epsg);
+            int.TryParse(srs?.Substring(srs.LastIndexOf(':') + 1), out int epsg);
 
             List<string> parcels = new List<string>();
             var surfaceMembers = footPrint.SurfaceMembers.Elements;
