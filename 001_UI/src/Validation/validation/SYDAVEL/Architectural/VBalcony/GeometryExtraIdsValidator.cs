@@ -51,7 +51,7 @@ public sealed class GeometryExtraIdsValidator : IValidator<BalconyExtraction>, I
                             if (surfaceMembers[j] != null && surfaceMembers[j].Element != null)
                             {
                                 Polygon polygon = surfaceMembers[j].Element as Polygon;
-                                if (polygon.Id != null && polygon.Id.Value.Contains("_"))
+                                if (polygon != null && polygon.Id.HasValue && polygon.Id.Value.Contains("_"))
                                 {
                                     ValidateGUID(extraction.Balcony, polygon.Id.Value, output);
                                 }
