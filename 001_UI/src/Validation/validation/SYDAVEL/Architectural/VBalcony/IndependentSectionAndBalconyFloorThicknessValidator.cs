@@ -75,7 +75,8 @@ namespace UI.Validation.SYDAVEL.Architectural.VBalcony
             {
                 for (int i = 0; i < boundedBys.Count; i++)
                 {
-                    if (boundedBys[i].Element is FloorSurface)
+                    if (boundedBys[i].Element is FloorSurface && boundedBys[i].Element.Lod2MultiSurface != null
+                        && boundedBys[i].Element.Lod2MultiSurface.Element != null)
                     {
                         List<SingleInnerClassNodeProperty<AbstractSurface>> surfaceMembers = boundedBys[i].Element.Lod2MultiSurface.Element.SurfaceMembers.Elements;
                         for (int j = 0; j < surfaceMembers.Count; j++)
