@@ -164,7 +164,8 @@ namespace UI.Validation.SYDAVEL.Architectural.VBalcony
 
             var l1Angle = l1.Angle < 0 ? l1.Angle + Math.PI : l1.Angle;
             var l2Angle = l2.Angle < 0 ? l2.Angle + Math.PI : l2.Angle;
-            return Math.Abs(l1Angle - l2Angle) < 0.01 && l1.Distance(l2) < DISTANCE_TOLERANCE;
+            var angleDiff = Math.Abs(l1Angle - l2Angle);
+            return Math.Min(angleDiff, Math.PI - angleDiff) < 0.01 && l1.Distance(l2) < DISTANCE_TOLERANCE;
         }
     }
 }
