@@ -35,7 +35,11 @@ namespace UI.Validation.SYDAVEL.Photogrammetric.VBuilding
             for (int j = 0; j < appearances.Count; j++)
             {
                 Gml.Appearance app = appearances[j].Element;
-                if (app.SurfaceDataMembers.Elements[0].Element is ParameterizedTexture)
+                if (app.SurfaceDataMembers.Elements.Count == 0)
+                {
+                    output.OutputError(GeneralErrors.NotFoundMessage("Texture file"), building.AddIDText());
+                }
+                else if (app.SurfaceDataMembers.Elements[0].Element is ParameterizedTexture)
                 {
                     AbstractTexture tex = (AbstractTexture)app.SurfaceDataMembers.Elements[0].Element;
                     if (tex == null || tex.ImageURI == null)
@@ -355,7 +359,7 @@ namespace UI.Validation.SYDAVEL.Photogrammetric.VBuilding
                             long takbisProperty = extraction.ProjectProperties.TakbisPropertyIdentityNumber[0];
                             if (takbisProperty == -1)
                             {
-                                if (items[0] != CityRef || items[1] != DistrictRef || items[2] != TenderRef)
+                                if (items.Length < 3 || items[0] != CityRef || items[1] != DistrictRef || items[2] != TenderRef)
                                 {
                                     output.OutputError(GeneralErrors.NotValidMessage(Name), extraction.Building.AddIDText());
                                 }
@@ -436,7 +440,7 @@ namespace UI.Validation.SYDAVEL.Photogrammetric.VBuilding
                 output.OutputError("LK_FootPrintRoofEdgeError".GetLocalizedWordForKey(), extraction.Building.AddIDText());
             }
         }
-        private NetTopologySuite.Geometries.Polygon GetMergedPolygon(MultiSurface ms)
+        private NetTopologySuite.Geometries.Geometry GetMergedPolygon(MultiSurface ms)
         {
             var surface = ms.SurfaceMembers.Elements;
             var groupRings = new List<NetTopologySuite.Geometries.Polygon>();
@@ -454,7 +458,7 @@ namespace UI.Validation.SYDAVEL.Photogrammetric.VBuilding
             }
             var cascUnion = new CascadedPolygonUnion(groupRings.ToArray());
 
-            NetTopologySuite.Geometries.Polygon uArea = cascUnion.Union() as NetTopologySuite.Geometries.Polygon;
+            NetTopologySuite.Geometries.Geometry uArea = cascUnion.Union();
             return uArea;
         }
 
