@@ -94,7 +94,7 @@ namespace UI.Validation.SYDAVEL.Architectural.VBuilding
                                                 if (!polygon.Id.Value.StartsWith("Lod1Poligon_"))
                                                     output.OutputError(LocalizationManager.GetLocalizedWordForKey("LK_PolygonIDError", "Lod1Poligon_"), GeneralUtilities.AddIDText(building));
 
-                                                string polygonID = polygon.Id.Value.Split('_')[1];
+                                                string polygonID = polygon.Id.Value.Contains("_") ? polygon.Id.Value.Split('_')[1] : string.Empty;
                                                 Guid uuidCode;
 
                                                 if (!Guid.TryParse(polygonID, out uuidCode))
