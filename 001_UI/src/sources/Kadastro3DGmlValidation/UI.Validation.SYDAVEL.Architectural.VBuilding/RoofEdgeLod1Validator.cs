@@ -68,7 +68,16 @@ namespace UI.Validation.SYDAVEL.Architectural.VBuilding
             }
 
             List<SingleInnerClassNodeProperty<AbstractSurface>> lod0RoofEdgePolygons = building.Lod0RoofEdge.Element.SurfaceMembers.Elements;
-            roofEdgeY = (lod0RoofEdgePolygons[0].Element as Polygon).Exterior.Element.Points.Elements[0].Element.Pos.Value.Y;
+            if (lod0RoofEdgePolygons.Count == 0 || !(lod0RoofEdgePolygons[0].Element is Polygon))
+            {
+                return false;
+            }
+            List<Point3D> roofEdgePoints = GeneralUtilities.GetPointsOfSurface(lod0RoofEdgePolygons[0].Element as Polygon);
+            if (roofEdgePoints == null || roofEdgePoints.Count == 0)
+            {
+                return false;
+            }
+            roofEdgeY = roofEdgePoints[0].Y;
 
             if (building.Lod1Solid == null ||
                 building.Lod1Solid.Element == null)
