@@ -61,7 +61,7 @@ namespace UI.Validation.SYDAVEL.Architectural.VBalcony
                     Coordinate c2 = new Coordinate(centroid.X - distance * Math.Cos(angleRad), centroid.Y - distance * Math.Sin(angleRad));
                     LineString ls = new LineString(new Coordinate[] { c1, c2 });
                     Geometry intersections = ls.Intersection(coverPolygon);
-                    for (int i = 0; i < intersections.Coordinates.Length; i += 2)
+                    for (int i = 0; i + 1 < intersections.Coordinates.Length; i += 2)
                     {
                         distanceList.Add(intersections.Coordinates[i].Distance(intersections.Coordinates[i + 1]));
                     }
