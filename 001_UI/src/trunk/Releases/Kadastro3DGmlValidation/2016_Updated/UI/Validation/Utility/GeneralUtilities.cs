@@ -54,6 +54,8 @@ namespace UI.Validation.Utility
         public static bool IsGUIDValid(string gmlID)
         {
             string[] IDNums = gmlID.Split('_');
+            if (IDNums.Length < 2)
+                return false;
             string normalID = IDNums[1];
             string[] groupIDs = normalID.Split('-');
             if (groupIDs.Length != 5)
@@ -273,6 +275,8 @@ namespace UI.Validation.Utility
         /// <returns>Whether surface is inside of given envelope</returns>
         public static bool IsSurfaceInEnvelope(this AbstractSurface surface, Envelope envelope)
         {
+            if (envelope == null)
+                return true;
             List<Point3D> points = GetPointsOfSurface(surface);
             for (int i = 0; i < points.Count; i++)
             {
@@ -372,7 +376,10 @@ namespace UI.Validation.Utility
                             List<SingleInnerClassNodeProperty<Point>> polygonPoints = poly.Exterior.Element.Points.Elements;
                             Coordinate[] coordinateArray = new Coordinate[polygonPoints.Count];
 
-                            if (polygonPoints.Count > 2)
+                            if (polygonPoints.Count > 3
+                                && polygonPoints[0].Element.Pos.Value.X == polygonPoints[polygonPoints.Count - 1].Element.Pos.Value.X
+                                && polygonPoints[0].Element.Pos.Value.Y == polygonPoints[polygonPoints.Count - 1].Element.Pos.Value.Y
+                                && polygonPoints[0].Element.Pos.Value.Z == polygonPoints[polygonPoints.Count - 1].Element.Pos.Value.Z)
                             {
                                 bool isPolyOnZPlane = true;
                                 for(int j = 0; j < polygonPoints.Count - 1; j++)
