@@ -41,7 +41,7 @@ namespace UI.Validation.Utility
             distances.Sort();
             if (distances.Count > 0)
             {
-                double medianCalculation = distances[(int)Math.Ceiling(distances.Count * 0.5)];
+                double medianCalculation = distances[distances.Count / 2];
                 return medianCalculation;
             }
             return 0;
