@@ -7,7 +7,7 @@ namespace CityGmlParser.Essentials.Mathematics.Topology.Core
 
         public Cylinder3D(Point3D p1, Point3D p2, double r)
         {
-            this.A = new LineSegment3D();
+            this.A = new LineSegment3D { P0 = p1, P1 = p2 };
             this.R = r;
         }
 
