@@ -165,7 +165,7 @@ namespace CityGmlParser.Essentials.Mathematics.Topology.Core
                     float c = Vector3.Distance(p1, p2);
                     float s = 0.5f * (a + b + c);
 
-                    var triangleArea = (float)Math.Sqrt(s * (s - a) * (s - b) * (s - c));
+                    var triangleArea = (float)Math.Sqrt(Math.Max(0f, s * (s - a) * (s - b) * (s - c)));
                     area += triangleArea;
                 }
             }
@@ -195,7 +195,7 @@ namespace CityGmlParser.Essentials.Mathematics.Topology.Core
                     float c = Vector3.Distance(xz1, xz2);
                     float s = 0.5f * (a + b + c);
 
-                    var triangleArea = (float)Math.Sqrt(s * (s - a) * (s - b) * (s - c));
+                    var triangleArea = (float)Math.Sqrt(Math.Max(0f, s * (s - a) * (s - b) * (s - c)));
                     areaXZ += triangleArea;
                 }
             }
