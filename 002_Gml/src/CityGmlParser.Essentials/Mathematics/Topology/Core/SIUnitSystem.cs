@@ -85,9 +85,9 @@ namespace CityGmlParser.Essentials.Mathematics.Topology.Core
             #region Time
             TimeUnitSpace = new ScalarUnitSpace(this, "h", new DoubleFraction(1d), "0.00");
             HourUnit = TimeUnitSpace.PivotUnit;
-            MilliSecondUnit = new ScalarUnit(TimeUnitSpace, "ms", new DoubleFraction(3600000d), "0.00");
-            SecondUnit = new ScalarUnit(TimeUnitSpace, "s", new DoubleFraction(3600d), "0.00");
-            MinuteUnit = new ScalarUnit(TimeUnitSpace, "m", new DoubleFraction(60d), "0.00");
+            MilliSecondUnit = new ScalarUnit(TimeUnitSpace, "ms", new DoubleFraction(1d, 3600000d), "0.00");
+            SecondUnit = new ScalarUnit(TimeUnitSpace, "s", new DoubleFraction(1d, 3600d), "0.00");
+            MinuteUnit = new ScalarUnit(TimeUnitSpace, "m", new DoubleFraction(1d, 60d), "0.00");
             #endregion
 
             #region Currency
