@@ -117,7 +117,7 @@ namespace CityGmlParser.Essentials.Mathematics.Topology.Core
 
         public static Point2L operator -(long extend, Point2L cellIndex)
         {
-            return new Point2L(cellIndex.X - extend, cellIndex.Y - extend);
+            return new Point2L(extend - cellIndex.X, extend - cellIndex.Y);
         }
 
         public static Point2L operator -(Point2L cellIndex)
