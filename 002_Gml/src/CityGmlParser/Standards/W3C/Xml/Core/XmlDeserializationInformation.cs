@@ -63,6 +63,8 @@ namespace CityGmlParser.Standards.W3C.Xml.Core
             var document = new LineInformationDocument(information);
             using (var reader = new XmlTextReader(path))
             {
+                reader.DtdProcessing = DtdProcessing.Ignore;
+                reader.XmlResolver = null;
                 document.Reader = reader;
                 document.Load(reader);
                 document.Reader = null;
