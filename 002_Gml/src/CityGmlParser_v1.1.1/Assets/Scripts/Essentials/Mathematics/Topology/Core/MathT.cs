@@ -70,42 +70,42 @@ namespace CityGmlParser.Essentials.Mathematics.Topology.Core
 
         public static int FloorToInt32(double d)
         {
-            return d >= 0.0 ? (int)d : (int)d - 1;
+            return d >= 0.0 || d == (int)d ? (int)d : (int)d - 1;
         }
 
         public static long FloorToInt64(double d)
         {
-            return d >= 0.0 ? (long)d : (long)d - 1L;
+            return d >= 0.0 || d == (long)d ? (long)d : (long)d - 1L;
         }
 
         public static int FloorToInt32(float d)
         {
-            return d >= 0f ? (int)d : (int)d - 1;
+            return d >= 0f || d == (int)d ? (int)d : (int)d - 1;
         }
 
         public static long FloorToInt64(float d)
         {
-            return d >= 0f ? (long)d : (long)d - 1L;
+            return d >= 0f || d == (long)d ? (long)d : (long)d - 1L;
         }
 
         public static int CeilToInt32(double d)
         {
-            return d >= 0.0 ? (int)d + 1 : (int)d;
+            return d > 0.0 && d != (int)d ? (int)d + 1 : (int)d;
         }
 
         public static long CeilToInt64(double d)
         {
-            return d >= 0.0 ? (long)d + 1L : (long)d;
+            return d > 0.0 && d != (long)d ? (long)d + 1L : (long)d;
         }
 
         public static int CeilToInt32(float d)
         {
-            return d >= 0f ? (int)d + 1 : (int)d;
+            return d > 0f && d != (int)d ? (int)d + 1 : (int)d;
         }
 
         public static long CeilToInt64(float d)
         {
-            return d >= 0f ? (long)d + 1L : (long)d;
+            return d > 0f && d != (long)d ? (long)d + 1L : (long)d;
         }
 
         public static int FarFromZeroToInt32(double d)
@@ -613,7 +613,7 @@ namespace CityGmlParser.Essentials.Mathematics.Topology.Core
             {
                 while (angle < min)
                     angle += 360.0;
-                if (angle >= max)
+                if (angle <= max)
                     return angle;
             }
             return null;
