@@ -34,7 +34,7 @@ namespace Gml
 		public AbstractGeometry( IGmlDocument ownerDocument, XmlNameSpace gmlNameSpace) : base(ownerDocument, gmlNameSpace)
 		{
 			this.DefineProperty(SrsName = new ValueAttributeProperty<string>(OwnerDocument, default(string),StringParser.Instance, XmlNameSpace.Empty, "srsName"));
-			this.DefineProperty(SrsDimension = new NullableValueAttributeProperty<uint>(OwnerDocument, default(uint?), UInt32Parser.Instance, GmlNameSpace, "srsDimension"));
+			this.DefineProperty(SrsDimension = new NullableValueAttributeProperty<uint>(OwnerDocument, default(uint?), UInt32Parser.Instance, XmlNameSpace.Empty, "srsDimension"));
 		}
 		#endregion
 		//-------------------------------------------------------------------------
