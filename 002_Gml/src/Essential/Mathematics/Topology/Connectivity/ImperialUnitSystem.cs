@@ -24,7 +24,7 @@ namespace CityGmlParser.Essentials.Mathematics.Topology.Core
             LandMileUnit = new ScalarUnit(LengthUnitSpace, "mi", new DoubleFraction(1760.0, 1.0), "0.00");
             SeaMileUnit = new ScalarUnit(LengthUnitSpace, "NM", new DoubleFraction(2025.37, 1.0), "0.00");
 
-            AreaUnitSpace = new ScalarUnitSpace(this, "inch²", new DoubleFraction(1.0), "0.00");
+            AreaUnitSpace = new ScalarUnitSpace(this, "inch²", new DoubleFraction(0.00064516), "0.00");
             InchSquareUnit = AreaUnitSpace.PivotUnit;
         }
     }
