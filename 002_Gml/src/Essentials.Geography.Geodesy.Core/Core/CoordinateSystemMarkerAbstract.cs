@@ -38,11 +38,6 @@ namespace CityGmlParser.Essentials.Geography.Geodesy.Core
                 result = CoordinateSystemMarkerMGRS.Instance;
             }
 
-            if( "CoordinateSystemMarkerRenderSpace" == wkt )
-            {
-                result = CoordinateSystemMarkerMGRS.Instance;
-            }
-
             return result;
         }
     }
