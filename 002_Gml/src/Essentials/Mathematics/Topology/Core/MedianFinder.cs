@@ -9,21 +9,26 @@ namespace CityGmlParser.Essentials.Mathematics.Topology.Core
 		{
 			do
 			{
-				while (values[i] <= x && i < n)
+				while (values[i] < x)
 				{
 					i = i + 1;
 				}
 
-				while (values[j] >= x && j >= 0)
+				while (values[j] > x)
 				{
 					j = j - 1;
 				}
 
-				float w = values[i];
-				values[i] = values[j];
-				values[j] = w;
+				if (i <= j)
+				{
+					float w = values[i];
+					values[i] = values[j];
+					values[j] = w;
+					i = i + 1;
+					j = j - 1;
+				}
 			}
-			while (i < j);
+			while (i <= j);
 		}
 
 		public static int Find(float[] values)
@@ -39,12 +44,12 @@ namespace CityGmlParser.Essentials.Mathematics.Topology.Core
 
 				Split(values, n, x, ref i, ref j);
 
-				if (j <= m)
+				if (j < m)
 				{
 					k = i;
 				}
 
-				if (i >= m)
+				if (m < i)
 				{
 					l = j;
 				}
