@@ -118,7 +118,7 @@ namespace CityGmlParser.Essentials.Mathematics.Topology.Core
 			float b = UnityEngine.Vector3.Distance(meshTriangleData.Px2, meshTriangleData.Px3);
 			float c = UnityEngine.Vector3.Distance(meshTriangleData.Px3, meshTriangleData.Px1);
 			float s = 0.5f * (a + b + c);
-			float area = (float)System.Math.Sqrt(s * (s - a) * (s - b) * (s - c));
+			float area = (float)System.Math.Sqrt(System.Math.Max(0f, s * (s - a) * (s - b) * (s - c)));
 			if (area <= maxArea)
 			{
 				if (activeMeshData.Vertices.Count > maximumVertexCount)
