@@ -63,7 +63,7 @@ namespace Gml
             {
                 SerializationMethod = SerializationMethod.Sum(PointListSerializationMethod.Coordinates);
                 string[] tokens = node.InnerText.SplitWhiteSpace();
-                for (int i = 0; i < tokens.Length - 1; i++)
+                for (int i = 0; i < tokens.Length; i++)
                 {
                     string[] coords = tokens[i].Split(',');
                     SingleInnerClassNodeProperty<Point> point = new SingleInnerClassNodeProperty<Point>(OwnerDocument, GmlNameSpace, GmlLocalName, VisualizationBehaviour)
