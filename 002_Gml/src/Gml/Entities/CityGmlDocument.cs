@@ -90,9 +90,9 @@ namespace Gml
                 }
                 else
                 {
-                    if (FallBackDeserialization)
+                    if (FallBackDeserialization && node.NodeType == XmlNodeType.Element)
                     {
-                        FallBackGmlNodeObject root = new FallBackGmlNodeObject(this, new XmlNameSpace(node.Prefix, string.Empty), node.LocalName);
+                        FallBackGmlNodeObject root = new FallBackGmlNodeObject(this, new XmlNameSpace(node.Prefix, node.NamespaceURI), node.LocalName);
                         root.Deserialize(node, deserializationInformation);
                         FallBackRoots.Add(root);
                     }
