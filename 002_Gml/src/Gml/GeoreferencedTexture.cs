@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Text;
 
@@ -74,12 +75,12 @@ namespace Gml
 
                 var visualizationTextureMaterial = trueTypeNode.Document.NeedVisualizationTextureMaterial(imageResource, this.WrapMode.Value.ToVisualizationTextureWrapMode());
                 ImageSize imageSize = ImageHeader.GetDimensions(new MemoryStream(visualizationTextureMaterial.Texture.DataProvider.Content));
-                double param0 = double.Parse(lines[0]);
-                double param1 = double.Parse(lines[1]);
-                double param2 = double.Parse(lines[2]);
-                double param3 = double.Parse(lines[3]);
-                double X0 = double.Parse(lines[4]);
-                double Y0 = double.Parse(lines[5]);
+                double param0 = double.Parse(lines[0], CultureInfo.InvariantCulture);
+                double param1 = double.Parse(lines[1], CultureInfo.InvariantCulture);
+                double param2 = double.Parse(lines[2], CultureInfo.InvariantCulture);
+                double param3 = double.Parse(lines[3], CultureInfo.InvariantCulture);
+                double X0 = double.Parse(lines[4], CultureInfo.InvariantCulture);
+                double Y0 = double.Parse(lines[5], CultureInfo.InvariantCulture);
                 Point2D lastPoint = new Point2D(X0, Y0);
                 Matrix2x2 imageSpaceScalingMatrix = new Matrix2x2(1.0 / imageSize.Width, 0.0, 0.0, -1.0 / imageSize.Height);
                 Matrix2x2 matrix = imageSpaceScalingMatrix.MultiplyRight(new Matrix2x2(param0, param2, param1, param3).Inverse());
