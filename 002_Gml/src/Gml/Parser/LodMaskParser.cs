@@ -53,6 +53,23 @@ namespace Gml {
                 return LodMask.All;
             }
         }
-        public void ToNode (XmlNode node, LodMask value) => node.InnerText = value.ToString ();
+        public void ToNode (XmlNode node, LodMask value) => node.InnerText = ToIndex (value);
+
+        private static string ToIndex (LodMask value) {
+            switch (value) {
+                case LodMask.Lod0:
+                    return "0";
+                case LodMask.Lod1:
+                    return "1";
+                case LodMask.Lod2:
+                    return "2";
+                case LodMask.Lod3:
+                    return "3";
+                case LodMask.Lod4:
+                    return "4";
+                default:
+                    return value.ToString ();
+            }
+        }
     }
 }
