@@ -10,6 +10,7 @@ namespace Gml
             : base(ownerDocument)
         {
             roofElevation = new SingleNullableValueNodeProperty<double>(OwnerDocument, null, DoubleParser.Instance, GmlNameSpace, "roofElevation");
+            DefineProperty(roofElevation);
         }
     }
 }
