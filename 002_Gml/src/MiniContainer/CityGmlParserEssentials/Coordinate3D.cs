@@ -107,7 +107,8 @@ namespace CityGmlParser.Essentials.Geography.Geodesy.Core
         /// </summary>
         public double SquareEuclideanDistanceXZTo(Coordinate3D p)
         {
-            return p.CoordinateSystem.ConvertTo(p.Point, CoordinateSystem).DistanceToXZ(Point);
+            double d = p.CoordinateSystem.ConvertTo(p.Point, CoordinateSystem).DistanceToXZ(Point);
+            return d * d;
         }
 
         /// <summary>
@@ -116,7 +117,8 @@ namespace CityGmlParser.Essentials.Geography.Geodesy.Core
         /// </summary>
         public double SquareEuclideanDistanceXZTo(Point3D p, CoordinateSystemAbstract coordinateSystem)
         {
-            return coordinateSystem.ConvertTo(p, CoordinateSystem).DistanceToXZ(Point);
+            double d = coordinateSystem.ConvertTo(p, CoordinateSystem).DistanceToXZ(Point);
+            return d * d;
         }
 
         /// <summary>
