@@ -133,7 +133,7 @@ namespace CityGmlParser.Essentials.Geography.Geodesy.Core
         /// </summary>
         public override Coordinate3D ConvertTo(Point3D p, CoordinateSystemMarkerMGRS targetCoordinateSystemMarker)
         {
-            return new Coordinate3D(ConvertTo(p, CoordinateSystemWGS84.Instance), CoordinateSystemWGS84.Instance);
+            return CoordinateSystemWGS84.Instance.ConvertTo(ConvertTo(p, CoordinateSystemWGS84.Instance), targetCoordinateSystemMarker);
         }
 
         /// <summary>
