@@ -38,11 +38,11 @@ namespace Gml
 			DefineProperty((Lod2Geometry = new LodSingleInnerClassNodeProperty<AbstractGeometry>(OwnerDocument, LodMask.Lod2, GmlNameSpace, "lod2Geometry", VisualizationBehaviour.AddNode)));
 			DefineProperty((Lod3Geometry = new LodSingleInnerClassNodeProperty<AbstractGeometry>(OwnerDocument, LodMask.Lod3, GmlNameSpace, "lod3Geometry", VisualizationBehaviour.AddNode)));
 			DefineProperty((Lod4Geometry = new LodSingleInnerClassNodeProperty<AbstractGeometry>(OwnerDocument, LodMask.Lod4, GmlNameSpace, "lod4Geometry", VisualizationBehaviour.AddNode)));
-			DefineProperty((Lod0TerrainIntersection = new LodSingleInnerClassNodeProperty<MultiCurve>(OwnerDocument, LodMask.Lod0, GmlNameSpace, "Lod0TerrainIntersection", VisualizationBehaviour.AddNode)));
-			DefineProperty((Lod1TerrainIntersection = new LodSingleInnerClassNodeProperty<MultiCurve>(OwnerDocument, LodMask.Lod1, GmlNameSpace, "Lod1TerrainIntersection", VisualizationBehaviour.AddNode)));
-			DefineProperty((Lod2TerrainIntersection = new LodSingleInnerClassNodeProperty<MultiCurve>(OwnerDocument, LodMask.Lod2, GmlNameSpace, "Lod2TerrainIntersection", VisualizationBehaviour.AddNode)));
-			DefineProperty((Lod3TerrainIntersection = new LodSingleInnerClassNodeProperty<MultiCurve>(OwnerDocument, LodMask.Lod3, GmlNameSpace, "Lod3TerrainIntersection", VisualizationBehaviour.AddNode)));
-			DefineProperty((Lod4TerrainIntersection = new LodSingleInnerClassNodeProperty<MultiCurve>(OwnerDocument, LodMask.Lod4, GmlNameSpace, "Lod4TerrainIntersection", VisualizationBehaviour.AddNode)));
+			DefineProperty((Lod0TerrainIntersection = new LodSingleInnerClassNodeProperty<MultiCurve>(OwnerDocument, LodMask.Lod0, GmlNameSpace, "lod0TerrainIntersection", VisualizationBehaviour.AddNode)));
+			DefineProperty((Lod1TerrainIntersection = new LodSingleInnerClassNodeProperty<MultiCurve>(OwnerDocument, LodMask.Lod1, GmlNameSpace, "lod1TerrainIntersection", VisualizationBehaviour.AddNode)));
+			DefineProperty((Lod2TerrainIntersection = new LodSingleInnerClassNodeProperty<MultiCurve>(OwnerDocument, LodMask.Lod2, GmlNameSpace, "lod2TerrainIntersection", VisualizationBehaviour.AddNode)));
+			DefineProperty((Lod3TerrainIntersection = new LodSingleInnerClassNodeProperty<MultiCurve>(OwnerDocument, LodMask.Lod3, GmlNameSpace, "lod3TerrainIntersection", VisualizationBehaviour.AddNode)));
+			DefineProperty((Lod4TerrainIntersection = new LodSingleInnerClassNodeProperty<MultiCurve>(OwnerDocument, LodMask.Lod4, GmlNameSpace, "lod4TerrainIntersection", VisualizationBehaviour.AddNode)));
 			DefineProperty((Function = new SingleStringValueNodeProperty(OwnerDocument, GmlNameSpace, "function")));
 			DefineProperty((Usage = new MultipleStringValueNodeProperty(OwnerDocument, GmlNameSpace, "usage")));
 		}
