@@ -53,7 +53,7 @@ namespace Gml
 
                 if (fallBack == null)
                 {
-                    fallBack = new FallBackGmlNodeObject(this.OwnerDocument, new XmlNameSpace(node.Prefix, String.Empty), node.LocalName);
+                    fallBack = new FallBackGmlNodeObject(this.OwnerDocument, new XmlNameSpace(node.Prefix, node.NamespaceURI), node.LocalName);
                 }
                 FallBackChildren.Add(fallBack);
                 fallBack.Deserialize(node, deserializationInformation);
