@@ -14,7 +14,7 @@ namespace UI.Validation.SYDAVEL.Architectural.VISPInterior
         public string Name => "id";
         public void Validate(ISPInteriorExtraction extraction, IValidationOutput output)
         {
-            if (extraction.RoomInstallation.Id == null)
+            if (extraction.RoomInstallation.Id == null || extraction.RoomInstallation.Id.Value == null)
             {
                 output.OutputError(GeneralErrors.NotFoundMessage(Name), extraction.RoomInstallation.AddIDText());
             }
