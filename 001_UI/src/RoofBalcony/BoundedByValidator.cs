@@ -53,7 +53,7 @@ namespace UI.Validation.SYDAVEL.Architectural.VTerrace
                             if (!(surfaces[j].Element is Polygon))
                             {
                                 output.OutputError(LocalizationManager.GetLocalizedWordForKey("LK_NonPolygonGeometriInMultiSurface",
-                                    surfaces[j].Element.Id.Value), GeneralUtilities.AddIDText(extraction.Terrace));
+                                    surfaces[j].Element?.Id.Value), GeneralUtilities.AddIDText(extraction.Terrace));
                                 continue;
                             }
                             // Controls whether the polygons are in the envelope

@@ -73,7 +73,7 @@ namespace UI.Validation.SYDAVEL.Architectural.VBuildingIndependentSectionPart
                         if (!(surfaceList[surfaceIndex].Element is Polygon))
                         {
                             output.OutputError(LocalizationManager.GetLocalizedWordForKey("LK_NonPolygonGeometriInMultiSurface",
-                            surfaceList[surfaceIndex].Element.Id.Value),
+                            surfaceList[surfaceIndex].Element?.Id.Value),
                             extraction.Room.AddIDText());
                             continue;
                         }

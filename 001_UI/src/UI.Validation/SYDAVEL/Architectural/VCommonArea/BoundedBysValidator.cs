@@ -51,7 +51,7 @@ namespace UI.Validation.SYDAVEL.Architectural.VCommonArea
                     {
                         if (!(surfaceMembers[j].Element is Polygon))
                         {
-                            output.OutputError(LocalizationManager.GetLocalizedWordForKey("LK_NonPolygonGeometriInMultiSurface", surfaceMembers[j].Element.Id.Value), extraction.Room.AddIDText());
+                            output.OutputError(LocalizationManager.GetLocalizedWordForKey("LK_NonPolygonGeometriInMultiSurface", surfaceMembers[j].Element?.Id.Value), extraction.Room.AddIDText());
                             continue;
                         }
 

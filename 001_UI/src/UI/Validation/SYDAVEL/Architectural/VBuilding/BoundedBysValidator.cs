@@ -37,7 +37,7 @@ namespace UI.Validation.SYDAVEL.Architectural.VBuilding
                     {
                         if (!(insideSurfaceMembers[j].Element is Polygon))
                         {
-                            output.OutputError(LocalizationManager.GetLocalizedWordForKey("LK_NonPolygonGeometriInMultiSurface", insideSurfaceMembers[j].Element.Id.Value), extraction.Building.AddIDText());
+                            output.OutputError(LocalizationManager.GetLocalizedWordForKey("LK_NonPolygonGeometriInMultiSurface", insideSurfaceMembers[j].Element?.Id.Value), extraction.Building.AddIDText());
                             continue;
                         }
 
