@@ -81,7 +81,7 @@ namespace UI.Validation.SYDAVEL.Architectural.VBuildingIndependentSectionPart
                                 continue;
                             }
 
-                            if (polygon.Id != null && polygon.Id.Value.Contains("_"))
+                            if (polygon.Id.HasValue && polygon.Id.Value.Contains("_"))
                             {
                                 ValidateGUID(extraction.Room, polygon.Id.Value, output);
                             }

@@ -42,7 +42,7 @@ namespace UI.Validation.SYDAVEL.Architectural.VCommonArea
                                 if (elementss[j] != null && elementss[j].Element != null)
                                 {
                                     Polygon polygon = elementss[j].Element as Polygon;
-									if (polygon.Id != null && polygon.Id.Value.Contains("_"))
+									if (polygon != null && polygon.Id.HasValue && polygon.Id.Value.Contains("_"))
 									{
 										ValidateGUID(extraction.Room, polygon.Id.Value, output);
 										
