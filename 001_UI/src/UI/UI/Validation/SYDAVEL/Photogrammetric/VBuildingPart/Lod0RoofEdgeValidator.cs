@@ -35,7 +35,7 @@ namespace UI.Validation.SYDAVEL.Photogrammetric.VBuildingPart
                     {
                         wrongGeometryCount++;
                         /// 	 Temelin ve bütün boundedby geometrilerin ID olarak anılan prefix ve postfix değerlerine denk düşmesi gerekiyor.
-                        if (!(surfaceMembers[index].Element as Gml.Polygon).Id.Value.StartsWith("Lod0RoofEdge_"))
+                        if ((surfaceMembers[index].Element as Gml.Polygon).Id.Value == null || !(surfaceMembers[index].Element as Gml.Polygon).Id.Value.StartsWith("Lod0RoofEdge_"))
                         {
                             output.OutputError(LocalizationManager.GetLocalizedWordForKey("LK_PolygonIDError", "Lod0RoofEdge_"), GeneralUtilities.AddIDText(extraction.BuildingPart));
                         }

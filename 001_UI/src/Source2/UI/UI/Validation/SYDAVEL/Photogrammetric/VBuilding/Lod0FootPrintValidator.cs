@@ -36,7 +36,7 @@ namespace UI.Validation.SYDAVEL.Photogrammetric.VBuilding
                     if (surfaceMembers[i].Element is Polygon)
                     {
                         polygonTotalCount++;
-                        if (!(surfaceMembers[i].Element as Polygon).Id.Value.StartsWith("Lod0FootPrint_"))
+                        if ((surfaceMembers[i].Element as Polygon).Id.Value == null || !(surfaceMembers[i].Element as Polygon).Id.Value.StartsWith("Lod0FootPrint_"))
                         {
                             output.OutputError(LocalizationManager.GetLocalizedWordForKey("LK_PolygonIDError", "Lod0FootPrint_"), GeneralUtilities.AddIDText(extraction.Building));
                         }

@@ -38,7 +38,7 @@ namespace UI.Validation.SYDAVEL.Photogrammetric.VBuilding
                     if (surfaceMembers[i].Element is Polygon)
                     {
                         polygonTotalCount++;
-                        if (!(surfaceMembers[i].Element as Polygon).Id.Value.StartsWith(prefix))
+                        if ((surfaceMembers[i].Element as Polygon).Id.Value == null || !(surfaceMembers[i].Element as Polygon).Id.Value.StartsWith(prefix))
                         {
                             output.OutputError(LocalizationManager.GetLocalizedWordForKey("LK_PolygonIDError", prefix), GeneralUtilities.AddIDText(extraction.Building));
                         }
