@@ -52,6 +52,8 @@ namespace Kadastro3D.Tests
 		[InlineData("", "", "M-118230041-A.gml", "--lite", true, Section, "LK_IntegrationStateMustBe1004")]
 		[InlineData("20230001", "20180001", "M-118230041-A.gml", "--tender 20180001", true, Building, "LK_RedundantAttributeError", "maksIdentityNumber")]
 		[InlineData("20230001", "20200001", "M-118230041-A.gml", "--tender 20200001", true, Section, "LK_MaksNotMinusOne")]
+		[InlineData("20230001", "7", "M-118230041-A.gml", "--tender 7", true, Building, "LK_RedundantAttributeError", "maksIdentityNumber")]
+		[InlineData(" gml:id=\"MBG_c4e27c2e698f55038a0e1b88bd51a2af\"", "", "M-118230041-A.gml", "", true, "CityModel", "LK_NotFound", "ArchitecturalBuildingGroups")]
 		[InlineData("<gen:stringAttribute name=\"tenderRegistrationNumber\"><gen:value>20230001</gen:value></gen:stringAttribute>", "", "M-118230041-A.gml", "", true, Building, "LK_NotFound", "tenderRegistrationNumber")]
 		public void FaultGivesItsMessageWithTheObjectId(string find, string replace, string name, string options, bool withDatabase, string objectId, string key, params string[] args)
 		{

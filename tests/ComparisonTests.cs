@@ -62,6 +62,14 @@ namespace Kadastro3D.Tests
 			Assert.Equal(errors.Length > 0 ? 1 : 0, code);
 		}
 
+		[Fact]
+		public void DistrictAndComparePassOverAFileWithoutTheirKindOfBuilding()
+		{
+			Assert.Equal(new[] { "0 entries" }, Run(out int code, "district", Copy("F-1.gml", "F-1.gml"), Copy("M-1.gml", "M-1.gml")));
+			Assert.Equal(new[] { "0 entries" }, Run(out code, "compare", Copy("F-1.gml", "F-1.gml"), Copy("F-1.gml", "F-2.gml")));
+			Assert.Equal(0, code);
+		}
+
 		[Theory]
 		[InlineData(5.0, true)]
 		[InlineData(9.5, false)]

@@ -63,6 +63,27 @@ namespace Kadastro3D.Tests
 		}
 
 		[Fact]
+		public void CoordinatesListKeepsItsLastTuple()
+		{
+			string path = Path.Combine(Path.GetTempPath(), "M-coordinates.gml");
+			File.WriteAllText(path, File.ReadAllText(Sample()).Replace("<gml:posList srsDimension=\"3\">544600.00 4402300.00 790.00 544600.00 4402304.00 790.00 544605.00 4402304.00 790.00 544605.00 4402300.00 790.00 544600.00 4402300.00 790.00</gml:posList>",
+				"<gml:coordinates>544600,4402300 544600,4402304 544605,4402304 544605,4402300 544600,4402300</gml:coordinates>"));
+			var building = Load(path, new GmlDeserializationInformation()).FindDocumentObjectsOfType<Building>().Single();
+			File.Delete(path);
+			var solid = (Solid)building.InteriorRooms.Elements.Single().Element.Lod4Solid.Element;
+			var floor = (Polygon)((CompositeSurface)solid.Exterior.Element).SurfaceMembers.Elements[0].Element;
+			Assert.Equal(5, ((LinearRing)floor.Exterior.Element).Points.Elements.Count);
+		}
+
+		[Fact]
+		public void SavedReliefKeepsItsLodNumber()
+		{
+			string saved = Save(Load(ProgramRun.Data("GmlRules/reliefs.gml"), new GmlDeserializationInformation())).OuterXml;
+			Assert.Contains("<dem:lod>1</dem:lod>", saved);
+			Assert.DoesNotContain("Lod1", saved);
+		}
+
+		[Fact]
 		public void SavedFileLoadsBackTheSameObjects()
 		{
 			var doc = Load(Sample(), new GmlDeserializationInformation());

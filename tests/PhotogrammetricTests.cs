@@ -62,6 +62,7 @@ namespace Kadastro3D.Tests
 		[Theory]
 		[InlineData("2020001", "9001", "LK_RedundantAttributeError", "maksIdentityNumber")]
 		[InlineData("2023001", "0", "LK_NotValid", "maksIdentityNumber")]
+		[InlineData("7", "9001", "LK_RedundantAttributeError", "maksIdentityNumber")]
 		public void TenderNumberChoosesF2020OrF2023(string tender, string maksIdentityNumber, string key, string arg)
 		{
 			string text = Fault("maksIdentityNumber", "9001", maksIdentityNumber).Replace(">2023001<", ">" + tender + "<");
