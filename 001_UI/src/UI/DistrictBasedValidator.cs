@@ -82,7 +82,7 @@ namespace UI
                     List<SingleInnerClassNodeProperty<Gml.AbstractSurface>> Surfaces = (building as Building).Lod0FootPrint.Element.SurfaceMembers.Elements;
                     for (int i = 0; i < Surfaces.Count; i++)
                     {
-                        List<SingleInnerClassNodeProperty<Gml.Point>> Points = (((SingleInnerClassNodeProperty<Gml.AbstractSurface>)Surfaces[i]).Element as Gml.Polygon).Exterior.Element.Points.Elements;
+                        List<SingleInnerClassNodeProperty<Gml.Point>> Points = (Surfaces[i].Element as Gml.Polygon).Exterior.Element.Points.Elements;
                         Coordinate[] Coordinates = new Coordinate[Points.Count];
                         for (int k = 0; k < Points.Count; k++)
                         {

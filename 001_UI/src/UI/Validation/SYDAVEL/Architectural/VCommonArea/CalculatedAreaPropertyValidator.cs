@@ -78,7 +78,7 @@ namespace UI.Validation.SYDAVEL.Architectural.VCommonArea
                         {
                             if (surfaceMembers[j].Element is Polygon)
                             {
-                                var exterior = ((Polygon)(object)surfaceMembers[j].Element).Exterior.Element.Points.Elements;
+                                var exterior = ((Polygon)surfaceMembers[j].Element).Exterior.Element.Points.Elements;
                                 NetTopologySuite.Geometries.Coordinate[] coordinates = new NetTopologySuite.Geometries.Coordinate[exterior.Count];
 
                                 for (int k = 0; k < exterior.Count; k++)
@@ -87,7 +87,7 @@ namespace UI.Validation.SYDAVEL.Architectural.VCommonArea
                                 }
 
                                 NetTopologySuite.Geometries.LinearRing ExteriorLinearRing = new NetTopologySuite.Geometries.LinearRing(coordinates);
-                                var interiors = ((Polygon)(object)surfaceMembers[j].Element).Interiors.Elements;
+                                var interiors = ((Polygon)surfaceMembers[j].Element).Interiors.Elements;
 
                                 NetTopologySuite.Geometries.LinearRing[] InteriorLinearRings = new NetTopologySuite.Geometries.LinearRing[interiors.Count];
 
