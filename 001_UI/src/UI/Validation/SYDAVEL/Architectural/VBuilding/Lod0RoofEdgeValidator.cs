@@ -79,9 +79,9 @@ namespace UI.Validation.SYDAVEL.Architectural.VBuilding
 					output.OutputError(LocalizationManager.GetLocalizedWordForKey("LK_NonPolygonGeometriInMultiSurface"), GeneralUtilities.AddIDText(building));
 				}
 			}
-			if (num > 3)
+			if (num > POLYGON_COUNT_LIMIT)
 			{
-				output.OutputError(LocalizationManager.GetLocalizedWordForKey("LK_PolygonCountError", "Lod0RoofEdge", 3.ToString(), num.ToString()), GeneralUtilities.AddIDText(building));
+				output.OutputError(LocalizationManager.GetLocalizedWordForKey("LK_PolygonCountError", "Lod0RoofEdge", POLYGON_COUNT_LIMIT.ToString(), num.ToString()), GeneralUtilities.AddIDText(building));
 			}
 		}
 
