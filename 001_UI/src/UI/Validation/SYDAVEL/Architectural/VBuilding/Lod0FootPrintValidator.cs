@@ -24,7 +24,7 @@ namespace UI.Validation.SYDAVEL.Architectural.VBuilding
 				output.OutputError(GeneralErrors.NotFoundMessage(Name), GeneralUtilities.AddIDText(building));
 				return;
 			}
-			int num = 0;
+			int polygonCount = 0;
 			List<SingleInnerClassNodeProperty<AbstractSurface>> elements = building.Lod0FootPrint.Element.SurfaceMembers.Elements;
 			for (int i = 0; i < elements.Count; i++)
 			{
@@ -35,7 +35,7 @@ namespace UI.Validation.SYDAVEL.Architectural.VBuilding
 				}
 				if (elements[i].Element is Polygon)
 				{
-					num++;
+					polygonCount++;
 					Polygon polygon = elements[i].Element as Polygon;
 					if (polygon.Id == null || polygon.Id.Value == null)
 					{
@@ -79,9 +79,9 @@ namespace UI.Validation.SYDAVEL.Architectural.VBuilding
 					output.OutputError(LocalizationManager.GetLocalizedWordForKey("LK_NonPolygonGeometriInMultiSurface"), GeneralUtilities.AddIDText(building));
 				}
 			}
-			if (num > POLYGON_COUNT_LIMIT)
+			if (polygonCount > POLYGON_COUNT_LIMIT)
 			{
-				output.OutputError(LocalizationManager.GetLocalizedWordForKey("LK_PolygonCountError", "Lod0FootPrint", POLYGON_COUNT_LIMIT.ToString(), num.ToString()), GeneralUtilities.AddIDText(building));
+				output.OutputError(LocalizationManager.GetLocalizedWordForKey("LK_PolygonCountError", "Lod0FootPrint", POLYGON_COUNT_LIMIT.ToString(), polygonCount.ToString()), GeneralUtilities.AddIDText(building));
 			}
 		}
 

@@ -25,7 +25,7 @@ namespace UI.Validation.SYDAVEL.Architectural.VBuilding
 			{
 				return;
 			}
-			int num = 0;
+			int polygonCount = 0;
 			for (int i = 0; i < surfaceMembers.Count; i++)
 			{
 				if (!GeneralUtilities.IsSurfaceInEnvelope(surfaceMembers[i].Element, envelope))
@@ -35,7 +35,7 @@ namespace UI.Validation.SYDAVEL.Architectural.VBuilding
 				}
 				if (surfaceMembers[i].Element is Polygon)
 				{
-					num++;
+					polygonCount++;
 					Polygon polygon = surfaceMembers[i].Element as Polygon;
 					if (polygon.Id == null || polygon.Id.Value == null)
 					{
@@ -79,9 +79,9 @@ namespace UI.Validation.SYDAVEL.Architectural.VBuilding
 					output.OutputError(LocalizationManager.GetLocalizedWordForKey("LK_NonPolygonGeometriInMultiSurface"), GeneralUtilities.AddIDText(building));
 				}
 			}
-			if (num > POLYGON_COUNT_LIMIT)
+			if (polygonCount > POLYGON_COUNT_LIMIT)
 			{
-				output.OutputError(LocalizationManager.GetLocalizedWordForKey("LK_PolygonCountError", "Lod0RoofEdge", POLYGON_COUNT_LIMIT.ToString(), num.ToString()), GeneralUtilities.AddIDText(building));
+				output.OutputError(LocalizationManager.GetLocalizedWordForKey("LK_PolygonCountError", "Lod0RoofEdge", POLYGON_COUNT_LIMIT.ToString(), polygonCount.ToString()), GeneralUtilities.AddIDText(building));
 			}
 		}
 

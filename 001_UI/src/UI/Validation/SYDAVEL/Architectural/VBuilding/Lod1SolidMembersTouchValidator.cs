@@ -22,23 +22,23 @@ namespace UI.Validation.SYDAVEL.Architectural.VBuilding
 			{
 				return;
 			}
-			double num = double.MaxValue;
+			double lowestSolidTop = double.MaxValue;
 			for (int i = 0; i < solidMaxYs.Length; i++)
 			{
-				if (solidMaxYs[i] < num)
+				if (solidMaxYs[i] < lowestSolidTop)
 				{
-					num = solidMaxYs[i];
+					lowestSolidTop = solidMaxYs[i];
 				}
 			}
-			double num2 = 0.0;
+			double highestSolidBottom = 0.0;
 			for (int j = 0; j < solidMinYs.Length; j++)
 			{
-				if (solidMinYs[j] > num2)
+				if (solidMinYs[j] > highestSolidBottom)
 				{
-					num2 = solidMinYs[j];
+					highestSolidBottom = solidMinYs[j];
 				}
 			}
-			if (num2 != num)
+			if (highestSolidBottom != lowestSolidTop)
 			{
 				output.OutputError(LocalizationManager.GetLocalizedWordForKey("LK_Lod1MembersSuit"), GeneralUtilities.AddIDText(extraction.Building));
 			}

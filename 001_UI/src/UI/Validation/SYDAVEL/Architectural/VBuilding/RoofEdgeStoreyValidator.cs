@@ -95,7 +95,7 @@ namespace UI.Validation.SYDAVEL.Architectural.VBuilding
         private Polygon FindTopStoreyPolygon()
         {
             //First: Find the storey with the highest Y coordinate
-            double betaC = 0;
+            double highestY = 0;
             MultiSurface topMultiSurface = null;
             for (int i = 0; i < storeyExtractions.Length; i++)
             {
@@ -112,9 +112,9 @@ namespace UI.Validation.SYDAVEL.Architectural.VBuilding
                                 List<SingleInnerClassNodeProperty<Point>> points = (surfaceMembers[j].Element as Gml.Polygon).Exterior.Element.Points.Elements;
                                 for (int h = 0; h < points.Count; h++)
                                 {
-                                    if (points[h].Element.Pos.Value.Y > betaC)
+                                    if (points[h].Element.Pos.Value.Y > highestY)
                                     {
-                                        betaC = points[h].Element.Pos.Value.Y;
+                                        highestY = points[h].Element.Pos.Value.Y;
                                         topMultiSurface = multiSurface;
                                     }
                                 }

@@ -203,10 +203,10 @@ namespace UI.Validation.SYDAVEL.Architectural.VBuildingIndependentSectionPart
                     distanceList.Sort();
                     if (distanceList.Count > 0)
                     {
-                        var stringCount = distanceList[(int)Math.Ceiling(distanceList.Count * 0.50)];
-                        if (stringCount > TOLERANCE)
+                        var medianDistance = distanceList[(int)Math.Ceiling(distanceList.Count * 0.50)];
+                        if (medianDistance > TOLERANCE)
                         {
-                            errorAmount = stringCount;
+                            errorAmount = medianDistance;
                             return false;
                         }
                     }

@@ -90,7 +90,7 @@ namespace UI.Validation.SYDAVEL.Photogrammetric.VBuildingPart
                     {
                         var polygonPoints = polygon.Exterior.Element.Points.Elements;
 
-                        NetTopologySuite.Geometries.Coordinate[] polGons = new NetTopologySuite.Geometries.Coordinate[polygonPoints.Count];
+                        NetTopologySuite.Geometries.Coordinate[] coordinates = new NetTopologySuite.Geometries.Coordinate[polygonPoints.Count];
                         for (int j = 0; j < polygonPoints.Count; j++)
                         {
                             if (minHeight != polygonPoints[j].Element.Pos.Value.Y)
@@ -98,11 +98,11 @@ namespace UI.Validation.SYDAVEL.Photogrammetric.VBuildingPart
                                 isFloor = false;
                                 break;
                             }
-                            polGons[j] = new NetTopologySuite.Geometries.Coordinate(polygonPoints[j].Element.Pos.Value.X, polygonPoints[j].Element.Pos.Value.Z);
+                            coordinates[j] = new NetTopologySuite.Geometries.Coordinate(polygonPoints[j].Element.Pos.Value.X, polygonPoints[j].Element.Pos.Value.Z);
                         }
                         if (isFloor)
                         {
-                            polygons.Add(new NetTopologySuite.Geometries.Polygon(new NetTopologySuite.Geometries.LinearRing(polGons)));
+                            polygons.Add(new NetTopologySuite.Geometries.Polygon(new NetTopologySuite.Geometries.LinearRing(coordinates)));
                         }
 
                     }
@@ -115,24 +115,24 @@ namespace UI.Validation.SYDAVEL.Photogrammetric.VBuildingPart
 
         private bool DoesTouch(AbstractBuilding lhs, AbstractBuilding rhs)
         {
-            var foots = GetLod1FloorPolygons(lhs);
-            var footr = GetLod1FloorPolygons(rhs);
-            if (foots != null && footr != null)
+            var lhsFloorPolygons = GetLod1FloorPolygons(lhs);
+            var rhsFloorPolygons = GetLod1FloorPolygons(rhs);
+            if (lhsFloorPolygons != null && rhsFloorPolygons != null)
             {
-                for (int i = 0; i < foots.Count; i++)
+                for (int i = 0; i < lhsFloorPolygons.Count; i++)
                 {
-                    if (foots[i].IsValid)
+                    if (lhsFloorPolygons[i].IsValid)
                     {
-                        for (int j = 0; j < footr.Count; j++)
+                        for (int j = 0; j < rhsFloorPolygons.Count; j++)
                         {
-                            if (footr[j].IsValid)
+                            if (rhsFloorPolygons[j].IsValid)
                             {
 
-                                if (foots[i].Touches(footr[j]))
+                                if (lhsFloorPolygons[i].Touches(rhsFloorPolygons[j]))
                                 {
                                     return true;
                                 }
-                                var intersection = foots[i].Intersection(footr[j]);
+                                var intersection = lhsFloorPolygons[i].Intersection(rhsFloorPolygons[j]);
                                 if (!intersection.IsEmpty && intersection.Area > 0)
                                 {
                                     return true;

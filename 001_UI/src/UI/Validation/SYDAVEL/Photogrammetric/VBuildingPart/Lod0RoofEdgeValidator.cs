@@ -25,7 +25,7 @@ namespace UI.Validation.SYDAVEL.Photogrammetric.VBuildingPart
             }
             else
             {
-                int wrongGeometryCount = 0;
+                int polygonCount = 0;
                 List<SingleInnerClassNodeProperty<AbstractSurface>> surfaceMembers = extraction.BuildingPart.Lod0RoofEdge.Element.SurfaceMembers.Elements;
 
                 for (int index = 0; index < surfaceMembers.Count; index++)
@@ -33,7 +33,7 @@ namespace UI.Validation.SYDAVEL.Photogrammetric.VBuildingPart
                     /// 	Temelin tanım geometrisi olarak nokta kümesi: 1. nokta = n. nokta olacak şekilde seçilen ana düzlemsel poligondan oluşur.
                     if (surfaceMembers[index].Element is Gml.Polygon)
                     {
-                        wrongGeometryCount++;
+                        polygonCount++;
                         /// 	 Temelin ve bütün boundedby geometrilerin ID olarak anılan prefix ve postfix değerlerine denk düşmesi gerekiyor.
                         if ((surfaceMembers[index].Element as Gml.Polygon).Id.Value == null || !(surfaceMembers[index].Element as Gml.Polygon).Id.Value.StartsWith("Lod0RoofEdge_"))
                         {
@@ -45,9 +45,9 @@ namespace UI.Validation.SYDAVEL.Photogrammetric.VBuildingPart
                         output.OutputWarning(LocalizationManager.GetLocalizedWordForKey("LK_NonPolygonGeometriInMultiSurface"), GeneralUtilities.AddIDText(extraction.BuildingPart));
                     }
                 }
-                if (wrongGeometryCount > POLYGON_COUNT_LIMIT)
+                if (polygonCount > POLYGON_COUNT_LIMIT)
                 {
-                    output.OutputError(LocalizationManager.GetLocalizedWordForKey("LK_PolygonCountError", "Lod0RoofEdge", POLYGON_COUNT_LIMIT.ToString(), wrongGeometryCount.ToString()), GeneralUtilities.AddIDText(extraction.BuildingPart));
+                    output.OutputError(LocalizationManager.GetLocalizedWordForKey("LK_PolygonCountError", "Lod0RoofEdge", POLYGON_COUNT_LIMIT.ToString(), polygonCount.ToString()), GeneralUtilities.AddIDText(extraction.BuildingPart));
                 }
             }
             output.OutputSuccess();
