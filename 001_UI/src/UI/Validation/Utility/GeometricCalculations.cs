@@ -41,8 +41,7 @@ namespace UI.Validation.Utility
             distances.Sort();
             if (distances.Count > 0)
             {
-                double medianCalculation = distances[distances.Count / 2];
-                return medianCalculation;
+                return distances[distances.Count / 2];
             }
             return 0;
         }

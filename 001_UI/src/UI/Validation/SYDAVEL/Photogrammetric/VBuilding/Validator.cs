@@ -458,8 +458,7 @@ namespace UI.Validation.SYDAVEL.Photogrammetric.VBuilding
             }
             var cascUnion = new CascadedPolygonUnion(groupRings.ToArray());
 
-            NetTopologySuite.Geometries.Geometry uArea = cascUnion.Union();
-            return uArea;
+            return cascUnion.Union();
         }
 
         public void Validate(CityModelExtraction extraction, IValidationOutput output)

@@ -57,9 +57,7 @@ namespace UI.Validation.SYDAVEL.Photogrammetric.VBuildingPart
             var cascadedPolygonUnion = new CascadedPolygonUnion(polygons.ToArray());
 
 
-            Geometry mergedPolygon = cascadedPolygonUnion.Union();
-
-            return mergedPolygon;
+            return cascadedPolygonUnion.Union();
         }
 
 

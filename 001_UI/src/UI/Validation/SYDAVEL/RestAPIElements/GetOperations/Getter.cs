@@ -40,8 +40,7 @@ namespace UI.Validation.SYDAVEL.RestAPIElements.GetOperations
             client.DefaultRequestHeaders.Accept.Add(new MediaTypeWithQualityHeaderValue("application/json"));
             var response = client.GetAsync("/api/" + category + "/" + query).Result;
             response.EnsureSuccessStatusCode();
-            string result = response.Content.ReadAsStringAsync().Result;
-            return result;
+            return response.Content.ReadAsStringAsync().Result;
         }
 
         #endregion

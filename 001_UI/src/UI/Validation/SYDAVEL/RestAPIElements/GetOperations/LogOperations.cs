@@ -10,8 +10,7 @@ namespace UI.Validation.SYDAVEL.RestAPIElements.GetOperations
         {
             var query = projectID.ToString();
             var result = Getter.GetLogDataFromApi(query);
-            var logEntryList = JsonConvert.DeserializeObject<LogEntry[]>(result);
-            return logEntryList;
+            return JsonConvert.DeserializeObject<LogEntry[]>(result);
         }
         #endregion
     }

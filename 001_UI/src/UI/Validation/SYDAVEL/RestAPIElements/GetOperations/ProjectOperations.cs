@@ -9,8 +9,7 @@ namespace UI.Validation.SYDAVEL.RestAPIElements.GetOperations
         {
             var query = userID.ToString();
             var result = Getter.GetProjectDataFromApi(query);
-            var projectList = JsonConvert.DeserializeObject<Project[]>(result);
-            return projectList;
+            return JsonConvert.DeserializeObject<Project[]>(result);
 
         }
         #endregion
