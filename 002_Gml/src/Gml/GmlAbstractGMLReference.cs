@@ -54,7 +54,7 @@ namespace Gml
         {
             if (Element != null)
             {
-                (Element as AbstractGmlNodeObject).AddBinaryResource(visualizationDocument);
+                Element.AddBinaryResource(visualizationDocument);
             }
             base.AddBinaryResource(visualizationDocument);
         }
@@ -63,7 +63,7 @@ namespace Gml
         {
             if (Element != null)
             {
-                (Element as AbstractGmlNodeObject).AddToVisualizationTree(node, transformationMatrix, significantType, lod);
+                Element.AddToVisualizationTree(node, transformationMatrix, significantType, lod);
             }
             base.AddToVisualizationTree(node, transformationMatrix, significantType, lod);
         }
@@ -74,7 +74,7 @@ namespace Gml
         {
             if (Element != null)
             {
-                (Element as AbstractGmlNodeObject).CalculateBoundingBox(transformationMatrix, lod, ref southWest, ref northEast);
+                Element.CalculateBoundingBox(transformationMatrix, lod, ref southWest, ref northEast);
             }
             base.CalculateBoundingBox(transformationMatrix, lod, ref southWest, ref northEast);
         }
@@ -83,7 +83,7 @@ namespace Gml
         {
             if (Element != null)
             {
-                (Element as AbstractGmlNodeObject).CalculateVertexCount(lod, ref vertexCount);
+                Element.CalculateVertexCount(lod, ref vertexCount);
             }
             base.CalculateVertexCount(lod, ref vertexCount);
         }

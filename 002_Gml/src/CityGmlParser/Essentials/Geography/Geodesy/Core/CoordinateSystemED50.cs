@@ -68,7 +68,7 @@ namespace CityGmlParser.Essentials.Geography.Geodesy.Core
 
         private static MathTransform[] CreateDatumTransforms()
         {
-            var ed50 = (CoordinateSystem)new CoordinateSystemFactory().CreateFromWkt( "GEOGCS[\"ED50\",DATUM[\"European_Datum_1950\",SPHEROID[\"International 1924\",6378388,297],TOWGS84[-87,-98,-121,0,0,0,0]],PRIMEM[\"Greenwich\",0],UNIT[\"degree\",0.0174532925199433]]" );
+            var ed50 = new CoordinateSystemFactory().CreateFromWkt( "GEOGCS[\"ED50\",DATUM[\"European_Datum_1950\",SPHEROID[\"International 1924\",6378388,297],TOWGS84[-87,-98,-121,0,0,0,0]],PRIMEM[\"Greenwich\",0],UNIT[\"degree\",0.0174532925199433]]" );
             var factory = new CoordinateTransformationFactory();
             return new[] { factory.CreateFromCoordinateSystems( ed50, GeographicCoordinateSystem.WGS84 ).MathTransform, factory.CreateFromCoordinateSystems( GeographicCoordinateSystem.WGS84, ed50 ).MathTransform };
         }

@@ -197,9 +197,9 @@ namespace CityGmlParser.Essentials.Mathematics.Topology.Core
 
         public static double? Min(double? d1, double? d2)
         {
-            if (d1 != (double?) null)
+            if (d1 != null)
             {
-                if (d2 != (double?) null)
+                if (d2 != null)
                 {
                     if (d1.Value < d2.Value)
                         return d1;
@@ -208,16 +208,16 @@ namespace CityGmlParser.Essentials.Mathematics.Topology.Core
                 return d1;
             }
 
-            if (d2 != (double?) null)
+            if (d2 != null)
                 return d2;
             return null;
         }
 
         public static double? Max(double? d1, double? d2)
         {
-            if (d1 != (double?) null)
+            if (d1 != null)
             {
-                if (d2 != (double?) null)
+                if (d2 != null)
                 {
                     if (d1.Value > d2.Value)
                         return d1;
@@ -226,16 +226,16 @@ namespace CityGmlParser.Essentials.Mathematics.Topology.Core
                 return d1;
             }
 
-            if (d2 != (double?) null)
+            if (d2 != null)
                 return d2;
             return null;
         }
 
         public static float? Min(float? d1, float? d2)
         {
-            if (d1 != (float?) null)
+            if (d1 != null)
             {
-                if (d2 != (float?) null)
+                if (d2 != null)
                 {
                     if (d1.Value < d2.Value)
                         return d1;
@@ -244,16 +244,16 @@ namespace CityGmlParser.Essentials.Mathematics.Topology.Core
                 return d1;
             }
 
-            if (d2 != (float?) null)
+            if (d2 != null)
                 return d2;
             return null;
         }
 
         public static float? Max(float? d1, float? d2)
         {
-            if (d1 != (float?) null)
+            if (d1 != null)
             {
-                if (d2 != (float?) null)
+                if (d2 != null)
                 {
                     if (d1.Value > d2.Value)
                         return d1;
@@ -262,7 +262,7 @@ namespace CityGmlParser.Essentials.Mathematics.Topology.Core
                 return d1;
             }
 
-            if (d2 != (float?) null)
+            if (d2 != null)
                 return d2;
             return null;
         }
@@ -382,9 +382,9 @@ namespace CityGmlParser.Essentials.Mathematics.Topology.Core
             gPrelim *= 255.0;
             bPrelim *= 255.0;
 
-            r = (byte) Clamp((int) RoundToInt32(rPrelim), 0, 255);
-            g = (byte) Clamp((int) RoundToInt32(gPrelim), 0, 255);
-            b = (byte) Clamp((int) RoundToInt32(bPrelim), 0, 255);
+            r = (byte) Clamp(RoundToInt32(rPrelim), 0, 255);
+            g = (byte) Clamp(RoundToInt32(gPrelim), 0, 255);
+            b = (byte) Clamp(RoundToInt32(bPrelim), 0, 255);
         }
 
         public static void HSVToRGB(double h, double s, double v,
@@ -534,10 +534,10 @@ namespace CityGmlParser.Essentials.Mathematics.Topology.Core
             Point4D shifted = modded - shiftMultiplied;
             return new Color32
             {
-                r = (byte) Clamp((int) RoundToInt32(shifted.X * 255.0), 0, 255),
-                g = (byte) Clamp((int) RoundToInt32(shifted.Y * 255.0), 0, 255),
-                b = (byte) Clamp((int) RoundToInt32(shifted.Z * 255.0), 0, 255),
-                a = (byte) Clamp((int) RoundToInt32(shifted.W * 255.0), 0, 255)
+                r = (byte) Clamp(RoundToInt32(shifted.X * 255.0), 0, 255),
+                g = (byte) Clamp(RoundToInt32(shifted.Y * 255.0), 0, 255),
+                b = (byte) Clamp(RoundToInt32(shifted.Z * 255.0), 0, 255),
+                a = (byte) Clamp(RoundToInt32(shifted.W * 255.0), 0, 255)
             };
         }
 
