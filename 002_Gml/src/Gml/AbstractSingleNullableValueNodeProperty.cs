@@ -27,8 +27,7 @@ namespace Gml
         {
             if (Value.HasValue)
             {
-                var node = parentNode.CreateAndAppendElement(GmlNameSpace, GmlLocalName);
-                WriteToNode(node, Value.Value);
+                WriteToNode(parentNode.CreateAndAppendElement(GmlNameSpace, GmlLocalName), Value.Value);
             }
         }
         public sealed override void Deserialize(XmlNode node, GmlDeserializationInformation deserializationInformation) { Value = ParseFromNode(node); }

@@ -21,8 +21,7 @@ namespace Gml
         public sealed override void Serialize(XmlNode parentNode)
         {
             if (Value == null) return;
-            var node = parentNode.CreateAndAppendElement(GmlNameSpace, GmlLocalName);
-            WriteToNode(node, Value);
+            WriteToNode(parentNode.CreateAndAppendElement(GmlNameSpace, GmlLocalName), Value);
         }
         public sealed override void Deserialize(XmlNode node, GmlDeserializationInformation deserializationInformation) { Value = ParseFromNode(node); }
         public sealed override void AddBinaryResource(VisualizationDocument visualizationDocument) { }

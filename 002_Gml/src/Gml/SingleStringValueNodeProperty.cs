@@ -24,8 +24,7 @@ namespace Gml
         {
             if (!string.IsNullOrEmpty(Value))
             {
-                XmlElement localNode = parentNode.CreateAndAppendElement(GmlNameSpace, GmlLocalName);
-                localNode.InnerText = Value;
+                parentNode.CreateAndAppendElement(GmlNameSpace, GmlLocalName).InnerText = Value;
             }
         }
 

@@ -883,15 +883,13 @@ namespace CityGmlParser.Essentials.Mathematics.Geometry.Core
             else if (t1 < 0)
             {
                 // p = ro + rd * t;
-                Point3D point = rayOrigin + rayDirection * t2;
-                return new Point3D?(point);
+                return rayOrigin + rayDirection * t2;
             }
             // t1 and t2 are both positive, take the closer point to the ray origin
             else
             {
                 // p = ro + rd * t;
-                Point3D point = rayOrigin + rayDirection * t1;
-                return new Point3D?(point);
+                return rayOrigin + rayDirection * t1;
             }
         }
 

@@ -549,8 +549,7 @@ namespace CityGmlParser.Essentials.Mathematics.Topology.Core
                 (double) color32.b / 255.0,
                 (double) color32.a / 255.0);
             var dec = new Point4D(1.0, decoder2, 1.0 / 255.0 / 255.0, 1.0 / 255.0 / 255.0 / 255.0);
-            var res = rgba.X * dec.X + rgba.Y * dec.Y + rgba.Z * dec.Z + rgba.W * dec.W;
-            return res;
+            return rgba.X * dec.X + rgba.Y * dec.Y + rgba.Z * dec.Z + rgba.W * dec.W;
         }
 
         public static void ToBlackWhiteRGB(double normalizedValue,

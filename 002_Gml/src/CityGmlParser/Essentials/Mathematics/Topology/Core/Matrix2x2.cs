@@ -37,10 +37,9 @@ namespace CityGmlParser.Essentials.Mathematics.Topology.Core
 
         public Point2D MultiplyRight(Point2D right)
         {
-            var result = new Point2D(
+            return new Point2D(
                 M11 * right.X + M21 * right.Y,
                 M12 * right.X + M22 * right.Y);
-            return result;
         }
 
         public double Determinant()
