@@ -75,13 +75,13 @@ namespace CityGmlParser.Essentials.Geography.Geodesy.Core
         public override Point3D ConvertTo(Point3D p, CoordinateSystemWGS84 coordinateSystem)
         {
                 double mx3857 = p.X / 6378137.0;
-                double mx4326Rad = mx3857 * 57.295779513082320876798154814105;
+                double mx4326Rad = mx3857 * MathTopology.RAD_TO_DEG;
                 double mx4326RadNormalisationHlp = (mx4326Rad + 180) / 360;
                 double mx4326RadNormalisationHlpFloored = Math.Floor(mx4326RadNormalisationHlp);
                 double mx4326RadNormalised = (mx4326Rad - mx4326RadNormalisationHlpFloored * 360);
 
                 double my4326Rad = Math.PI / 2 - 2 * Math.Atan(Math.Exp((-1.0 * p.Z) / 6378137.0));
-                return new Point3D(mx4326RadNormalised, p.Y, my4326Rad * 57.295779513082320876798154814105);
+                return new Point3D(mx4326RadNormalised, p.Y, my4326Rad * MathTopology.RAD_TO_DEG);
         }
 
         /// <summary>

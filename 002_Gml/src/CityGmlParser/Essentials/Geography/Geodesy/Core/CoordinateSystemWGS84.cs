@@ -15,9 +15,9 @@ namespace CityGmlParser.Essentials.Geography.Geodesy.Core
 
         public override Point3D ConvertTo(Point3D p, CoordinateSystem3857 targetCoordinateSystem)
         {
-            var tmpX = p.X*0.017453292519943295;
+            var tmpX = p.X*MathTopology.DEG_TO_RAD;
             var x = 6378137.0*(tmpX);
-            var tmpY = p.Z*0.017453292519943295;
+            var tmpY = p.Z*MathTopology.DEG_TO_RAD;
             var y = 3189068.5*Math.Log((1.0 + Math.Sin(tmpY))/(1.0 - Math.Sin(tmpY)));
             return new Point3D(x, p.Y, y);
         }

@@ -31,7 +31,7 @@ namespace CityGmlParser.Essentials.Mathematics.Topology.Core
             var b = 2.0 * perptRayD.Dot(perptReyToA);
             var c = perptReyToA.Dot(perptReyToA) - Radius * Radius;
 
-            if(a < 1e-200)
+            if(a < MathTopology.EPSILON)
             {
                 return MathTopology.Min(new Sphere3D { Center = A, Radius = Radius }.RayCast(ray), new Sphere3D { Center = B, Radius = Radius }.RayCast(ray));
             }

@@ -97,7 +97,7 @@ namespace CityGmlParser.Essentials.Mathematics.Topology.Core
                 C.Z += (current.Z + previous.Z) * F;
 
                 area *= 0.5;
-                if (Math.Abs(area) > 1e-20)
+                if (Math.Abs(area) > MathTopology.REASONABLE_EPSILON)
                 {
                     C.X /= 6d * area;
                     C.Z /= 6d * area;

@@ -38,9 +38,9 @@ namespace CityGmlParser.Essentials.Mathematics.Topology.Core
         {
             double angle = Math.Atan2(from.X * to.Z - from.Z * to.X, from.X * to.X + from.Z * to.Z);
             if (orientation == CurveOrientation.CounterClockWise && angle <= 0.0)
-                angle += 2.0 * Math.PI;
+                angle += MathTopology.TWO_PI;
             else if (orientation == CurveOrientation.ClockWise && angle >= 0.0)
-                angle -= 2.0 * Math.PI;
+                angle -= MathTopology.TWO_PI;
             double cos = Math.Cos(angle / 2.0), sin = Math.Sin(angle / 2.0);
             return new PointXZD(from.X * cos - from.Z * sin, from.X * sin + from.Z * cos).Normalized;
         }
