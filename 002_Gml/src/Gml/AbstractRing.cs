@@ -29,8 +29,8 @@ namespace Gml
 			}
 			for (int i = 0; i < vertices.Count - 1; i++)
 			{
-				double distance = vertices[i].Position.SqrDistanceTo(vertices[i + 1].Position);
-				if (distance < Epsilon)
+				double sqrDistance = vertices[i].Position.SqrDistanceTo(vertices[i + 1].Position);
+				if (sqrDistance < Epsilon)
 				{
 					vertices.RemoveAt(i + 1);
 					i--;

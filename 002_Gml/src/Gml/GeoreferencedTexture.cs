@@ -81,7 +81,7 @@ namespace Gml
                 double param3 = double.Parse(lines[3], CultureInfo.InvariantCulture);
                 double X0 = double.Parse(lines[4], CultureInfo.InvariantCulture);
                 double Y0 = double.Parse(lines[5], CultureInfo.InvariantCulture);
-                Point2D lastPoint = new Point2D(X0, Y0);
+                Point2D worldFileOrigin = new Point2D(X0, Y0);
                 Matrix2x2 imageSpaceScalingMatrix = new Matrix2x2(1.0 / imageSize.Width, 0.0, 0.0, -1.0 / imageSize.Height);
                 Matrix2x2 matrix = imageSpaceScalingMatrix.MultiplyRight(new Matrix2x2(param0, param2, param1, param3).Inverse());
 
@@ -96,7 +96,7 @@ namespace Gml
                             foreach (VisualizationVertex vertex in primitive.Vertices)
                             {
                                 Point2D localPlaneOfPoint = new Point2D(vertex.Position.X, vertex.Position.Z);
-                                vertex.UV = matrix.MultiplyRight(localPlaneOfPoint - lastPoint) + new Point2D(0.0, 1.0);
+                                vertex.UV = matrix.MultiplyRight(localPlaneOfPoint - worldFileOrigin) + new Point2D(0.0, 1.0);
                             }
                         }
                     }

@@ -73,18 +73,18 @@ namespace Gml
 					Primitive primitive = new Primitive();
 					primitive.ID = this.Exterior.Element.Id.Value;
 					this.Model.Primitives.Add(primitive);
-					int tmpCounter = 0;
+					int vertexOffset = 0;
 					for (int i = 0; i < vertices.Count; i++)
 					{
 						VisualizationVertex vertex = vertices[i];
 						Point2D point = new Point2D(Point3D.Dot(visualizationPrimitivePlaneData.XAxis, vertex.Position - visualizationPrimitivePlaneData.Origin),
 							Point3D.Dot(visualizationPrimitivePlaneData.YAxis, vertex.Position - visualizationPrimitivePlaneData.Origin));
 						inputGeometry.AddPoint(point.X, point.Y);
-						inputGeometry.AddSegment(tmpCounter + i, tmpCounter + ((i + 1) % vertices.Count));
+						inputGeometry.AddSegment(vertexOffset + i, vertexOffset + ((i + 1) % vertices.Count));
 						this.Model.Vertices.Add(vertex);
 						primitive.Vertices.Add(vertex);
 					}
-					tmpCounter += vertices.Count;
+					vertexOffset += vertices.Count;
 					foreach (var Interior in this.Interiors.Elements)
 					{
 						if (Interior.Element != null)
@@ -101,7 +101,7 @@ namespace Gml
 									VisualizationVertex vertex = vertices[i];
 									Point2D point = new Point2D(Point3D.Dot(visualizationPrimitivePlaneData.XAxis, vertex.Position - visualizationPrimitivePlaneData.Origin),
 										Point3D.Dot(visualizationPrimitivePlaneData.YAxis, vertex.Position - visualizationPrimitivePlaneData.Origin));
-									inputGeometry.AddSegment(tmpCounter + i, tmpCounter + ((i + 1) % vertices.Count));
+									inputGeometry.AddSegment(vertexOffset + i, vertexOffset + ((i + 1) % vertices.Count));
 									inputGeometry.AddPoint(point.X, point.Y);
 									this.Model.Vertices.Add(vertex);
 									primitive.Vertices.Add(vertex);
@@ -109,7 +109,7 @@ namespace Gml
 								}
 								barycenter /= (double)vertices.Count;
 								inputGeometry.AddHole(barycenter.X, barycenter.Y);
-								tmpCounter += vertices.Count;
+								vertexOffset += vertices.Count;
 							}
 						}
 					}

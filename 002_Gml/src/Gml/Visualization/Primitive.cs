@@ -15,8 +15,8 @@ namespace Gml.Visualization
             var returnVertices = new List<VisualizationVertex>(Vertices);
             for (int i = 0; i < returnVertices.Count - 1; i++)
             {
-                var distance = returnVertices[i].Position.SqrDistanceTo(returnVertices[i + 1].Position);
-                if (distance < minimumDistance)
+                var sqrDistance = returnVertices[i].Position.SqrDistanceTo(returnVertices[i + 1].Position);
+                if (sqrDistance < minimumDistance)
                 {
                     returnVertices.RemoveAt(i + 1);
                     i--;

@@ -75,13 +75,13 @@ namespace CityGmlParser.Essentials.Geography.Geodesy.Core
         public override Point3D ConvertTo(Point3D p, CoordinateSystemWGS84 coordinateSystem)
         {
                 double mx3857 = p.X / 6378137.0;
-                double mx4326Rad = mx3857 * MathTopology.RAD_TO_DEG;
-                double mx4326RadNormalisationHlp = (mx4326Rad + 180) / 360;
-                double mx4326RadNormalisationHlpFloored = Math.Floor(mx4326RadNormalisationHlp);
-                double mx4326RadNormalised = (mx4326Rad - mx4326RadNormalisationHlpFloored * 360);
+                double mx4326Deg = mx3857 * MathTopology.RAD_TO_DEG;
+                double mx4326DegNormalisationHlp = (mx4326Deg + 180) / 360;
+                double mx4326DegNormalisationHlpFloored = Math.Floor(mx4326DegNormalisationHlp);
+                double mx4326DegNormalised = (mx4326Deg - mx4326DegNormalisationHlpFloored * 360);
 
                 double my4326Rad = Math.PI / 2 - 2 * Math.Atan(Math.Exp((-1.0 * p.Z) / 6378137.0));
-                return new Point3D(mx4326RadNormalised, p.Y, my4326Rad * MathTopology.RAD_TO_DEG);
+                return new Point3D(mx4326DegNormalised, p.Y, my4326Rad * MathTopology.RAD_TO_DEG);
         }
 
         /// <summary>
@@ -519,7 +519,7 @@ namespace CityGmlParser.Essentials.Geography.Geodesy.Core
                 string strProj = string.Empty;
                 int intLon0 = int.MinValue;
                 int intZone = int.MinValue;
-                HemisphereType intHemisphere = HemisphereType.Northern;
+                HemisphereType hemisphere = HemisphereType.Northern;
 
                 for (int i = 0; i < splitProj4Text.Length; i++)
                 {
@@ -554,7 +554,7 @@ namespace CityGmlParser.Essentials.Geography.Geodesy.Core
                     {
                         if (splitProj4Text[i].Trim() == "south")
                         {
-                            intHemisphere = HemisphereType.Southern;
+                            hemisphere = HemisphereType.Southern;
                         }
 
                     }
@@ -564,14 +564,14 @@ namespace CityGmlParser.Essentials.Geography.Geodesy.Core
                 {
                     if (intLon0 != int.MinValue)
                     {
-                        return CoordinateSystemTM.GetInstanceByCentralMeridian(intHemisphere, intLon0);
+                        return CoordinateSystemTM.GetInstanceByCentralMeridian(hemisphere, intLon0);
                     }
                 }
                 else if (strProj == "utm")
                 {
                     if (intZone != int.MinValue)
                     {
-                        return CoordinateSystemUTM.GetInstanceByZone(intHemisphere, intZone);
+                        return CoordinateSystemUTM.GetInstanceByZone(hemisphere, intZone);
                     }
                 }
                 else if (strProj == "longlat")//proj=longlat +datum=WGS84 +no_defs 

@@ -20,6 +20,6 @@ namespace CityGmlParser.Essentials.Mathematics.Topology.Core
                                 Point3D.Dot(vectorFromOriginToPoint, ZAxis));
         }
 
-        public Point3D ToUniversal(PointXZD universalPoint) => Origin + universalPoint.X * XAxis + universalPoint.Z * ZAxis;
+        public Point3D ToUniversal(PointXZD localPoint) => Origin + localPoint.X * XAxis + localPoint.Z * ZAxis;
     }
 }

@@ -37,14 +37,14 @@ namespace CityGmlParser.Essentials.Mathematics.Topology.Core
                 inVerticesXZD[i].Z = p.Y;
             }
 
-            PointXZI[] outEdges = new PointXZI[edges.Length];
+            PointXZI[] edgesXZ = new PointXZI[edges.Length];
             for (int i = 0; i < edges.Length; i++)
             {
-                outEdges[i].X = edges[i].X;
-                outEdges[i].Z = edges[i].Y;
+                edgesXZ[i].X = edges[i].X;
+                edgesXZ[i].Z = edges[i].Y;
             }
 
-            if (triangulator.Triangulate(inVerticesXZD, outEdges, out PointXZD[] outVerticesXZD,
+            if (triangulator.Triangulate(inVerticesXZD, edgesXZ, out PointXZD[] outVerticesXZD,
                 out outTriangles))
             {
                 outVertices = new Point2D[outVerticesXZD.Length];

@@ -104,11 +104,11 @@ namespace CityGmlParser.Essentials.Mathematics.Topology.Core
 
             while (sourceIndex < cleanedVertices.Count)
             {
-                var vertexIndex0 = cleanedVertices[sourceIndex].CastToVector3WithY(yRange.Min);
-                var vertexIndex1 = cleanedVertices[sourceIndex++].CastToVector3WithY(yRange.Max);
+                var bottomVertex = cleanedVertices[sourceIndex].CastToVector3WithY(yRange.Min);
+                var topVertex = cleanedVertices[sourceIndex++].CastToVector3WithY(yRange.Max);
 
-                meshData.Vertices[bottomLoopIndex++] = vertexIndex0;
-                meshData.Vertices[topLoopIndex++] = vertexIndex1;
+                meshData.Vertices[bottomLoopIndex++] = bottomVertex;
+                meshData.Vertices[topLoopIndex++] = topVertex;
 
                 meshData.Triangles[triangleIndex++] = bottomLoopIndex;
                 meshData.Triangles[triangleIndex++] = topLoopIndex + 1;
@@ -117,8 +117,8 @@ namespace CityGmlParser.Essentials.Mathematics.Topology.Core
                 meshData.Triangles[triangleIndex++] = topLoopIndex;
                 meshData.Triangles[triangleIndex++] = topLoopIndex + 1;
 
-                meshData.Vertices[bottomLoopIndex++] = vertexIndex0;
-                meshData.Vertices[topLoopIndex++] = vertexIndex1;
+                meshData.Vertices[bottomLoopIndex++] = bottomVertex;
+                meshData.Vertices[topLoopIndex++] = topVertex;
             }
             meshData.Vertices[bottomLoopIndex] = meshData.Vertices[0];
             meshData.Vertices[topLoopIndex] = meshData.Vertices[loopVertexCount];

@@ -37,23 +37,23 @@ namespace CityGmlParser.Essentials.Mathematics.Topology.Core
                 C = 0.5 * (polygon[0] + polygon[1]);
             else
             {
-                Point2D current, previous;
+                Point2D current, next;
                 int i = 0;
                 for (i = 0; i < N - 1; i++)
                 {
                     current = polygon[i];
-                    previous = polygon[i + 1];
-                    F = current.X * previous.Y - previous.X * current.Y;
+                    next = polygon[i + 1];
+                    F = current.X * next.Y - next.X * current.Y;
                     area += F;
-                    C.X += (current.X + previous.X) * F;
-                    C.Y += (current.Y + previous.Y) * F;
+                    C.X += (current.X + next.X) * F;
+                    C.Y += (current.Y + next.Y) * F;
                 }
                 current = polygon[i];
-                previous = polygon[0];
-                F = current.X * previous.Y - previous.X * current.Y;
+                next = polygon[0];
+                F = current.X * next.Y - next.X * current.Y;
                 area += F;
-                C.X += (current.X + previous.X) * F;
-                C.Y += (current.Y + previous.Y) * F;
+                C.X += (current.X + next.X) * F;
+                C.Y += (current.Y + next.Y) * F;
 
                 area *= 0.5;
                 C.X /= 6d * area;
@@ -78,23 +78,23 @@ namespace CityGmlParser.Essentials.Mathematics.Topology.Core
                 C = 0.5 * (polygon[0] + polygon[1]);
             else
             {
-                Point3D current, previous;
+                Point3D current, next;
                 int i = 0;
                 for (i = 0; i < N - 1; i++)
                 {
                     current = polygon[i];
-                    previous = polygon[i + 1];
-                    F = current.X * previous.Z - previous.X * current.Z;
+                    next = polygon[i + 1];
+                    F = current.X * next.Z - next.X * current.Z;
                     area += F;
-                    C.X += (current.X + previous.X) * F;
-                    C.Z += (current.Z + previous.Z) * F;
+                    C.X += (current.X + next.X) * F;
+                    C.Z += (current.Z + next.Z) * F;
                 }
                 current = polygon[i];
-                previous = polygon[0];
-                F = current.X * previous.Z - previous.X * current.Z;
+                next = polygon[0];
+                F = current.X * next.Z - next.X * current.Z;
                 area += F;
-                C.X += (current.X + previous.X) * F;
-                C.Z += (current.Z + previous.Z) * F;
+                C.X += (current.X + next.X) * F;
+                C.Z += (current.Z + next.Z) * F;
 
                 area *= 0.5;
                 if (Math.Abs(area) > MathTopology.REASONABLE_EPSILON)

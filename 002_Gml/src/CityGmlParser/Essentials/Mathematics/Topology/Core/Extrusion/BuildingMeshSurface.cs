@@ -17,9 +17,9 @@ namespace CityGmlParser.Essentials.Mathematics.Topology.Core.Extrusion
 
 		/// <summary>
 		/// Lays the window texture on this surface: its vertices, projected onto the wall (X along it, Y up) from the
-		/// lower left corner, get their UV in <paramref name="target"/>. <paramref name="groupCount"/> is the triangle count.
+		/// lower left corner, get their UV in <paramref name="target"/>. <paramref name="triangleCount"/> is the triangle count.
 		/// </summary>
-		public bool ConstructWindowUV(Point3D[] vertices, Point2D[] target, WindowUVBuilderParameters parameters, out double floorCount, out int groupCount)
+		public bool ConstructWindowUV(Point3D[] vertices, Point2D[] target, WindowUVBuilderParameters parameters, out double floorCount, out int triangleCount)
 		{
 			Point3D along = Point3D.CrossReturnNormalized(new Point3D(0.0, 1.0, 0.0), this.Normal);
 			Dictionary<int, Point2D> projected = new Dictionary<int, Point2D>();
@@ -36,7 +36,7 @@ namespace CityGmlParser.Essentials.Mathematics.Topology.Core.Extrusion
 			int floors;
 			bool successful = StandardWindowUVBuilder.ConstructWindowUV(projected, max - min, target, parameters, out floors);
 			floorCount = floors;
-			groupCount = this.Triangles.Count / 3;
+			triangleCount = this.Triangles.Count / 3;
 			return successful;
 		}
 	}

@@ -225,9 +225,9 @@ namespace CityGmlParser.Essentials.Mathematics.Topology.Core.Extrusion
 			for (int i = 0; i < groups.Count; i++)
 			{
 				double floorCount;
-				int groupCount;
+				int triangleCount;
 
-				groups[i].ConstructWindowUV(vertices, UVSet1, parameters, out floorCount, out groupCount);
+				groups[i].ConstructWindowUV(vertices, UVSet1, parameters, out floorCount, out triangleCount);
 			}
 
 			mesh.UV2 = UVSet1.CastToVector2Array();
