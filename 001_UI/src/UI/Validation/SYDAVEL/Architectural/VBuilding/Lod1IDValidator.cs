@@ -28,7 +28,7 @@ namespace UI.Validation.SYDAVEL.Architectural.VBuilding
 			for (int i = 0; i < elements.Count; i++)
 			{
 				Solid solid = elements[i].Element as Solid;
-				if (!(solid?.Exterior?.Element is CompositeSurface compositeSurface) || compositeSurface.SurfaceMembers == null || compositeSurface.SurfaceMembers.Elements.Count <= 0)
+				if (!(solid?.Exterior.Element is CompositeSurface compositeSurface) || compositeSurface.SurfaceMembers == null || compositeSurface.SurfaceMembers.Elements.Count <= 0)
 				{
 					continue;
 				}

@@ -73,7 +73,7 @@ namespace UI.Validation.SYDAVEL.Architectural.VBuilding
                 return false;
             }
             List<Point3D> roofEdgePoints = GeneralUtilities.GetPointsOfSurface(lod0RoofEdgePolygons[0].Element as Polygon);
-            if (roofEdgePoints == null || roofEdgePoints.Count == 0)
+            if (roofEdgePoints.Count == 0)
             {
                 return false;
             }

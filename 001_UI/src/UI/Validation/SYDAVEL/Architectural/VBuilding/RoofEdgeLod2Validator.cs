@@ -88,7 +88,7 @@ namespace UI.Validation.SYDAVEL.Architectural.VBuilding
                     if (polygon.Exterior.Element.Points == null || polygon.Exterior.Element.Points.Elements == null)
                         continue;
 
-                    if (polygon.Id == null || polygon.Id.Value == null || !polygon.Id.Value.StartsWith("Wall", System.StringComparison.Ordinal))
+                    if (polygon.Id.Value == null || !polygon.Id.Value.StartsWith("Wall", System.StringComparison.Ordinal))
                         continue;
 
                     for (int j = 0; j < polygon.Exterior.Element.Points.Elements.Count; j++)

@@ -53,7 +53,7 @@ namespace UI.Validation.SYDAVEL.Architectural.VCityModel
             }
 
 
-            string srsName = extraction.Model.BoundedBy.Element.SrsName?.Value ?? string.Empty;
+            string srsName = extraction.Model.BoundedBy.Element.SrsName.Value ?? string.Empty;
 
             if (srsName.Contains(":") == false)
             {

@@ -45,7 +45,7 @@ namespace UI.Validation.SYDAVEL.Architectural.VStorey
                 {
                     for (int i = 0; i < storey.GroupMembers.Elements.Count; i++)
                     {
-                        if (storey.GroupMembers.Elements[i].Element == null || storey.GroupMembers.Elements[i].Element.Id == null || storey.GroupMembers.Elements[i].Element.Id.Value == null)
+                        if (storey.GroupMembers.Elements[i].Element == null || storey.GroupMembers.Elements[i].Element.Id.Value == null)
                             continue;
 
                         if (storey.GroupMembers.Elements[i].Element.Id.Value.StartsWith("BB_"))
