@@ -84,6 +84,16 @@ namespace Kadastro3D.Tests
 		}
 
 		[Fact]
+		public void SavedAddressKeepsTheCoreNamespace()
+		{
+			string path = Path.Combine(Path.GetTempPath(), "M-address.gml");
+			File.WriteAllText(path, File.ReadAllText(Sample()).Replace("\t\t\t<bldg:interiorRoom>", "\t\t\t<bldg:address><core:Address><core:xalAddress><xAL:AddressDetails xmlns:xAL=\"urn:oasis:names:tc:ciq:xsdschema:xAL:2.0\"><xAL:Country><xAL:CountryName>Türkiye</xAL:CountryName></xAL:Country></xAL:AddressDetails></core:xalAddress></core:Address></bldg:address>\n\t\t\t<bldg:interiorRoom>"));
+			XmlDocument saved = Save(Load(path, new GmlDeserializationInformation()));
+			File.Delete(path);
+			Assert.Equal(1, saved.GetElementsByTagName("xalAddress", "http://www.opengis.net/citygml/2.0").Count);
+		}
+
+		[Fact]
 		public void SavedFileLoadsBackTheSameObjects()
 		{
 			var doc = Load(Sample(), new GmlDeserializationInformation());

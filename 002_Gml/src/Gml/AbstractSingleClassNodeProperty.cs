@@ -50,7 +50,7 @@ namespace Gml
 
                 if (!string.IsNullOrEmpty(hRefId))
                 {
-                    node.CreateAndAppendAttribute(XmlNameSpace.Empty, "href", "#" + hRefId);
+                    node.CreateAndAppendAttribute(xlinkSchemaUtility.NameSpace, "href", "#" + hRefId);
                 }
                 else
                 {

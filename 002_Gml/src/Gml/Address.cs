@@ -2,7 +2,7 @@ namespace Gml {
   public sealed class Address : AbstractFeature {
     public readonly SingleInnerClassNodeProperty<MultiPoint> MultiPoint;
     public readonly SingleInnerClassNodeProperty<AddressDetails> XalAddress;
-    public Address(IGmlDocument ownerDocument) : base(ownerDocument, XalSchemaUtility.NameSpace) {
+    public Address(IGmlDocument ownerDocument) : base(ownerDocument, CityGmlBaseSchemaUtility.NameSpace) {
       DefineProperty(
         MultiPoint = new SingleInnerClassNodeProperty<MultiPoint>(
           OwnerDocument, GmlNameSpace, "multiPoint", Visualization.VisualizationBehaviour.Ignore));
