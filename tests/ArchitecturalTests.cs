@@ -55,6 +55,8 @@ namespace Kadastro3D.Tests
 		[InlineData("20230001", "7", "M-118230041-A.gml", "--tender 7", true, Building, "LK_RedundantAttributeError", "maksIdentityNumber")]
 		[InlineData(" gml:id=\"MBG_c4e27c2e698f55038a0e1b88bd51a2af\"", "", "M-118230041-A.gml", "", true, "CityModel", "LK_NotFound", "ArchitecturalBuildingGroups")]
 		[InlineData("<gen:stringAttribute name=\"tenderRegistrationNumber\"><gen:value>20230001</gen:value></gen:stringAttribute>", "", "M-118230041-A.gml", "", true, Building, "LK_NotFound", "tenderRegistrationNumber")]
+		[InlineData("doorUsage\"><gen:value>1003", "doorUsage\"><gen:value>1005", "M-118230041-A.gml", "", true, "KAPI_9d4abd12cf3f55e68165df53aea8795d", "LK_NotInCodelist", "doorUsage")]
+		[InlineData("<bldg:boundedBy><bldg:FloorSurface><gml:name>Taban</gml:name><bldg:lod4MultiSurface><gml:MultiSurface><gml:surfaceMember><gml:Polygon gml:id=\"Floor_cadf", "<bldg:boundedBy xlink:href=\"#missing\"/><bldg:boundedBy><bldg:FloorSurface><gml:name>Taban</gml:name><bldg:lod4MultiSurface><gml:MultiSurface><gml:surfaceMember><gml:Polygon gml:id=\"Floor_cadf", "M-118230041-A.gml", "", true, "BBK_284b607f660a534eae519bd495b16782", "LK_BoundedByHasNoInnerElement")]
 		public void FaultGivesItsMessageWithTheObjectId(string find, string replace, string name, string options, bool withDatabase, string objectId, string key, params string[] args)
 		{
 			string folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
@@ -66,6 +68,7 @@ namespace Kadastro3D.Tests
 				int code = ProgramRun.Run(withDatabase ? District : null, null, out string output, arguments);
 
 				Assert.Contains(name + "\t0\t" + objectId + "\t" + LocalizationManager.GetLocalizedWordForKey(key, args), output);
+				Assert.DoesNotContain("\t2\t", output);
 				Assert.Equal(1, code);
 			}
 			finally

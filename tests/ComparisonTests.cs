@@ -86,6 +86,14 @@ namespace Kadastro3D.Tests
 		}
 
 		[Fact]
+		public void ParcelCheckThatFailsStillLetsEachFileBeValidated()
+		{
+			string path = Copy("M-1.gml", "M-1.gml");
+			File.WriteAllText(path, File.ReadAllText(path).Replace("<gen:intAttribute name=\"integrationState\"><gen:value>1002</gen:value></gen:intAttribute>", ""));
+			Assert.Contains(Run(out int code, "parcel", path), l => l.StartsWith("M-1.gml\t"));
+		}
+
+		[Fact]
 		public void ParcelGivesTheLibraryWarningsInTheSettingsLanguageAndTheShippedVertexCountRule()
 		{
 			string path = Copy("M-1.gml", "M-1.gml");

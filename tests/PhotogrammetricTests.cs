@@ -80,6 +80,28 @@ namespace Kadastro3D.Tests
 			Assert.Equal(parcelData != null, errors.Contains(Error("LK_DBNotEqualWithValues", "8", "7", "parcelNumber")));
 		}
 
+		[Theory]
+		[InlineData(false, Building)]
+		[InlineData(true, "FBK_20000000-0000-0000-0000-000000000000")]
+		public void Lod1CompositeSolidIsReportedOnce(bool ofPart, string objectId)
+		{
+			int from = (ofPart ? Sample.LastIndexOf("<bldg:lod1Solid>", StringComparison.Ordinal) : Sample.IndexOf("<bldg:lod1Solid>", StringComparison.Ordinal)) + "<bldg:lod1Solid>".Length;
+			int to = ofPart ? Sample.LastIndexOf("</bldg:lod1Solid>", StringComparison.Ordinal) : Sample.IndexOf("</bldg:lod1Solid>", StringComparison.Ordinal);
+			string text = Sample.Substring(0, from) + "<gml:CompositeSolid><gml:solidMember>" + Sample.Substring(from, to - from) + "</gml:solidMember></gml:CompositeSolid>" + Sample.Substring(to);
+			Assert.Equal(new[] { objectId + "\t" + LocalizationManager.GetLocalizedWordForKey("LK_SolidNotFoundInLod1Solid") }, Errors(text));
+		}
+
+		[Theory]
+		[InlineData("Roof_00000000-0000-0000-0000-000000000009", Building)]
+		[InlineData("Roof_00000000-0000-0000-0000-000000000031", "FBK_20000000-0000-0000-0000-000000000000")]
+		public void BoundarySurfaceMemberThatPointsNowhereLeavesTheLod2ReferenceMissing(string roof, string objectId)
+		{
+			int at = Sample.IndexOf("<gml:Polygon gml:id=\"" + roof + "\"", StringComparison.Ordinal), from = Sample.LastIndexOf("<gml:surfaceMember>", at, StringComparison.Ordinal);
+			int to = Sample.IndexOf("</gml:surfaceMember>", at, StringComparison.Ordinal) + "</gml:surfaceMember>".Length;
+			string[] errors = Errors(Sample.Substring(0, from) + "<gml:surfaceMember xlink:href=\"#nothing\"/>" + Sample.Substring(to));
+			Assert.Contains(objectId + "\t" + LocalizationManager.GetLocalizedWordForKey("LK_NotFoundReference", roof), errors);
+		}
+
 		[Fact]
 		public void FootprintOutsideEveryParcelIsReported()
 		{

@@ -51,8 +51,6 @@ namespace UI
                     ValidateGeometryIntersection();
                     ValidateISTakbisPropertyIdentityNumbers();
                 }
-
-                ValidateGmls();
             }
             catch(Exception ex)
             {
@@ -64,6 +62,8 @@ namespace UI
                     ObjectId = "Beklenmedik bir hata oluştu.(1)"
                 });
             }
+
+            ValidateGmls();
         }
 
         private bool CheckBuildingGeometrySuitability()

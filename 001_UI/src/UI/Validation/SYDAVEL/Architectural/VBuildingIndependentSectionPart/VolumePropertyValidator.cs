@@ -105,9 +105,9 @@ namespace UI.Validation.SYDAVEL.Architectural.VBuildingIndependentSectionPart
             var boundedBys = room.BoundedBys.Elements;
             for (int i = 0; i < boundedBys.Count; i++)
             {
-                if (boundedBys[i].Element.Lod4MultiSurface != null && boundedBys[i].Element.Lod4MultiSurface.Element != null)
+                if (boundedBys[i] != null && boundedBys[i].Element != null)
                 {
-                    if (boundedBys[i] != null && boundedBys[i].Element != null)
+                    if (boundedBys[i].Element.Lod4MultiSurface != null && boundedBys[i].Element.Lod4MultiSurface.Element != null)
                     {
                         if (boundedBys[i].Element is FloorSurface)
                         {

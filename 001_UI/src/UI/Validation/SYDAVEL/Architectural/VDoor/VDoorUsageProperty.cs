@@ -28,7 +28,7 @@ namespace UI.Validation.SYDAVEL.Architectural.VDoor
             else
             {
                 var code = extraction.ProjectProperties.DoorUsage[0];
-                if (!UI.List.PartUsage.Values.Contains(code))
+                if (!UI.List.DoorUsage.Values.Contains(code))
                 {
                     output.OutputError(GeneralErrors.NotInCodeListMessage(Name), extraction.Door.AddIDText());
                 }

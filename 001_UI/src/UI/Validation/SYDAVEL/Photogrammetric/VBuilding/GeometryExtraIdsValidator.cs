@@ -78,7 +78,7 @@ namespace UI.Validation.SYDAVEL.Photogrammetric.VBuilding
         /// <param name="output">Arayüzde gösterilecek hatalar</param>
         private void ValidateForLod1(Building building, IValidationOutput output)
         {
-            if (building.Lod1Solid != null && building.Lod1Solid.Element != null)
+            if (building.Lod1Solid != null && building.Lod1Solid.Element is Solid)
             {
                 Solid solidElement = building.Lod1Solid.Element as Solid;
                 if (solidElement.Id != null && solidElement.Id.Value != null)

@@ -15,7 +15,7 @@ namespace UI.Validation.SYDAVEL.Photogrammetric.VBuilding
 
         public void Validate(BuildingExtraction extraction, IValidationOutput output)
         {
-            if (extraction.Building.Lod1Solid != null && extraction.Building.Lod1Solid.Element != null)
+            if (extraction.Building.Lod1Solid != null && extraction.Building.Lod1Solid.Element is Solid)
             {
                 Solid lod1Solid = extraction.Building.Lod1Solid.Element as Solid;
                 CompositeSurface compositeSurface = lod1Solid.Exterior.Element as CompositeSurface;

@@ -41,7 +41,8 @@ namespace UI.Validation.SYDAVEL.Photogrammetric.VBuilding
                     List<SingleInnerClassNodeProperty<AbstractSurface>> polygonOnLod2Multisurface = boundaryElements[i].Element.Lod2MultiSurface.Element.SurfaceMembers.Elements;
                     for (int j = 0; j < polygonOnLod2Multisurface.Count; j++)
                     {
-                        polygonsInBoundarysIds.Add(polygonOnLod2Multisurface[j].Element.Id.Value);
+                        if (polygonOnLod2Multisurface[j].Element != null)
+                            polygonsInBoundarysIds.Add(polygonOnLod2Multisurface[j].Element.Id.Value);
                     }
 
                 }

@@ -56,7 +56,7 @@ namespace UI.Validation.SYDAVEL.Photogrammetric.VBuildingPart
 
         private List<NetTopologySuite.Geometries.Polygon> GetLod1FloorPolygons(AbstractBuilding building)
         {
-            if (building.Lod1Solid != null && building.Lod1Solid.Element != null)
+            if (building.Lod1Solid != null && building.Lod1Solid.Element is Solid)
             {
                 Solid buildingLod1Solid = building.Lod1Solid.Element as Solid;
                 CompositeSurface compositeSurface = buildingLod1Solid.Exterior.Element as CompositeSurface;

@@ -56,7 +56,7 @@ namespace UI.Validation.SYDAVEL.Photogrammetric.VBuildingPart
 
         private void ValidateForLod1(BuildingPart buildingPart, IValidationOutput output)
         {
-            if (buildingPart.Lod1Solid != null && buildingPart.Lod1Solid.Element != null)
+            if (buildingPart.Lod1Solid != null && buildingPart.Lod1Solid.Element is Solid)
             {
                 Solid solid = buildingPart.Lod1Solid.Element as Solid;
 

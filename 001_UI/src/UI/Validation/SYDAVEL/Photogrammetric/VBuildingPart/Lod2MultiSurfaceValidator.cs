@@ -59,7 +59,8 @@ namespace UI.Validation.SYDAVEL.Photogrammetric.VBuildingPart
 
                     for (int poly = 0; poly < polygons.Count; poly++)
                     {
-                        boundedBysPolygonIds.Add(polygons[poly].Element.Id.Value);
+                        if (polygons[poly].Element != null)
+                            boundedBysPolygonIds.Add(polygons[poly].Element.Id.Value);
                     }
                 }
 
